@@ -1,0 +1,7 @@
+using System.Data.Common;
+
+namespace BELNETEC.DataAccess
+{
+   public class MoreThatOnePrimaryKeyWithAutoID : DbException
+   { }
+}

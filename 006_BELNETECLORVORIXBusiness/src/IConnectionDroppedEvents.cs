@@ -1,0 +1,8 @@
+namespace BELNETEC.LORVORIX.Business
+{
+    public interface IConnectionDroppedEvents
+    {
+        void ConnectionDropped();
+        void ConnectionRestarted();
+    }
+}

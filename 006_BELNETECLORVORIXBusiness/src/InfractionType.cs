@@ -1,0 +1,10 @@
+namespace BELNETEC.LORVORIX.Business
+{
+	public delegate void InfractionEventHandler(object sender, InfractionType infType);
+
+	public enum InfractionType
+	{
+		EntryAreaWithoutReporting,
+		ExitAreaWithoutReporting
+	}
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Xml.Serialization;
+using BELNETEC.LORVORIX.Protocol.Model.Base;
+
+namespace BELNETEC.LORVORIX.Protocol.Model
+{
+    /// <summary>
+    /// Costumed FishPresentationType
+    /// </summary>
+    [Serializable()]
+    public class FishPresentationType : DomainObject
+    {
+        #region Properties
+        /// <summary>
+        /// Code and Description_PT are the only fields written to XML.
+        /// </summary>
+        private string _code;
+
+        /// <summary>
+        /// FishPresentationType's Code
+        /// </summary>
+        public string Code
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+
+        private string _description_PT;
+        /// <summary>
+        /// FishPresentationType's Description in pt-PT
+        /// </summary>
+        public string Description_PT
+        {
+            get { return _description_PT; }
+            set { _description_PT = value; }
+        }
+        private string _description_EN;
+        /// <summary>
+        /// FishPresentationType's Description in en-US
+        /// </summary>
+        [XmlIgnore]
+        public string Description_EN
+        {
+            get { return _description_EN; }
+            set { _description_EN = value; }
+        }
+        /// <summary>
+        /// Added later; older binary data deserializes with a null French description.
+        /// </summary>
+        [System.Runtime.Serialization.OptionalField(VersionAdded = 2)]
+        private string _description_FR;
+        /// <summary>
+        /// FishPresentationType's Description in fr-PT
+        /// </summary>
+        [XmlIgnore]
+        public string Description_FR
+        {
+            get { return _description_FR; }
+            set { _description_FR = value; }
+        }
+        /// <summary>
+        /// FishPresentationType's Description by the Current UI Culture, (Description_PT if pt-PT, Description_EN if en-US)
+        /// </summary>
+        [XmlIgnore]
+        public string Description { get { return this.GetStringPropertyForCurrentUICulture("Description"); } }
+        #endregion Properties
+        #region Object related members
+
+        public override string ToString()
+        {
+            return this.Code + " - " + this.Description;
+        }
+
+        /// <summary>
+        /// The ID itself serves as the hash, matching the ID-based Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return this.ID;
+        }
+
+        public override bool Equals(object obj)
+        {
+            // Needs the exact runtime type, so a derived type is never equal to this one.
+            if (obj == null || obj.GetType() != this.GetType())
+            {
+                return false;
+            }
+            return this.ID == (obj as DomainObject).ID;
+        } 
+        #endregion
+    }
+}

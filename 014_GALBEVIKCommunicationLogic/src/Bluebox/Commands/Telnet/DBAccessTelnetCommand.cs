@@ -1,0 +1,20 @@
+using System.Net.Sockets;
+using GALBEVIK.Communication.Logic.Utilities;
+
+namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
+{
+    /// <summary>
+    /// Database access command on the DB telnet base.
+    /// </summary>
+    public class DBAccessTelnetCommand : DBTelnetCommand, IDBAccessCommand
+    {
+        #region Construct
+
+        public DBAccessTelnetCommand(BlueboxCommLogic commLogic) : base(commLogic)
+        {
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,27 @@
+namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
+{
+    /// <summary>
+    /// Base for commands that talk to the unit over its text (Telnet) channel rather than binary
+    /// frames; each subclass exposes one command family.
+    /// </summary>
+    public abstract class TelnetCommand : Command
+    {
+        public TelnetCommand(BlueboxCommLogic commLogic) : base(commLogic) { }
+
+
+        /// <summary>
+        /// Writes the command to the stream and reads the response if applicable.
+        /// </summary>
+        /// <param name="command">the command</param>
+        /// <param name="getResponse">indicates if should get the response</param>
+        /// <param name="maxFuncTimeoutSecs">the timeout of the method in seconds.</param>
+        /// <param name="timeout">timeout of the stream in milliseconds.</param>
+        /// <returns>the result of the command.</returns>
+        protected string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxFuncTimeoutSecs = 30, int? timeout = null)
+        {
+            // The trailing null is passed through unchanged; every other argument is forwarded as
+            // given, so a null timeout leaves the stream timeout to the comm logic.
+            return CommLogic.SendReceiveTelnetCommand(command, getResponse, maxFuncTimeoutSecs, timeout, null);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALBEVIK.LORVORIX.Protocol.Messages.ExternalApps
+{
+    public enum ExternalAppProtocolVersion
+    {
+        X0
+    }
+}
