@@ -284,6 +284,7 @@ namespace BELNETEC.LORVORIX.PrintReports
         /// <returns></returns>
         private StringReader LocalizeReport(Stream report)
         {
+            if (report == null) return new StringReader(string.Empty); // no .rdlc is embedded: the ReportViewer stand-in renders without a layout
             System.Resources.ResourceManager rm =
                    new System.Resources.ResourceManager(typeof(Properties.Resources));
 

@@ -99,7 +99,7 @@ namespace BELNETEC.LORVORIX.PrintReports
                         userControlGenericReportViewer1 = new UserControlRepTranshipment(tr_report);
                         break;
                     // The Transit type is shown with the trans-zonal fishing layout.
-                    case ReportTypeEnum.Transit:
+                    case ReportTypeEnum.TransZonalFishing:
                         TransZonalFishingReport tzf_report = (TransZonalFishingReport)report;
                         userControlGenericReportViewer1 = new UserControlRepTransZonalFishing(tzf_report);
                         break;
@@ -107,11 +107,11 @@ namespace BELNETEC.LORVORIX.PrintReports
                         ActivityWithoutFishingReport awf_report = (ActivityWithoutFishingReport)report;
                         userControlGenericReportViewer1 = new UserControlRepActivityWithoutFishing(awf_report);
                         break;
-                    case ReportTypeEnum.ObserverFishingActivity:
+                    case ReportTypeEnum.FishingActivityObserver:
                         FishingActivityObserverReport faobsv_report = (FishingActivityObserverReport)report;
                         userControlGenericReportViewer1 = new UserControlRepFishingActivityObserver(faobsv_report);
                         break;
-                    case ReportTypeEnum.ObserverData:
+                    case ReportTypeEnum.Observer:
                         ObserverReport obsv_report = (ObserverReport)report;
                         userControlGenericReportViewer1 = new UserControlRepObserver(obsv_report);
                         break;

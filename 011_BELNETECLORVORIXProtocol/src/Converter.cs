@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-namespace BELNETEC.LORVORIX.Protocol
+namespace GALBEVIK.LORVORIX.Protocol.Utilities
 {
     /// <summary>
     /// Converter Class
@@ -64,6 +64,14 @@ namespace BELNETEC.LORVORIX.Protocol
             }
 
             return bitArray;
+        }
+
+        /// <summary>
+        /// Unsigned form (uint values come here too); the value must fit in an int.
+        /// </summary>
+        public static BitArray ConvertNumberToBits(ulong numberToConvert, int N_Bits)
+        {
+            return ConvertNumberToBits(checked((int)numberToConvert), N_Bits);
         }
 
         /// <summary>
@@ -573,13 +581,16 @@ namespace BELNETEC.LORVORIX.Protocol
             return str;
         }
 
-        public static string RetrieveStringWithEmbeddedSize(BitArray bits, ref int index, int size_N_Bits, bool utf8 = false)
+        /// <summary>
+        /// An empty string reads as string.Empty, or as null when acceptEmptyStrings is false.
+        /// </summary>
+        public static string RetrieveStringWithEmbeddedSize(BitArray bits, ref int index, int size_N_Bits, bool utf8 = false, bool acceptEmptyStrings = true)
         {
             int strSize = Converter.RetrieveNumber(bits, ref index, size_N_Bits);
 
             if (strSize == 0)
             {
-                return string.Empty;
+                return acceptEmptyStrings ? string.Empty : null;
             }
 
             // The length check uses long so that a large size cannot overflow before it is
@@ -607,6 +618,20 @@ namespace BELNETEC.LORVORIX.Protocol
             {
                 return System.Text.Encoding.ASCII.GetString(array);
             }
+        }
+
+        /// <summary>
+        /// Reads n_bytes bytes written as new BitArray(bytes): least significant bit first.
+        /// </summary>
+        public static byte[] RetrieveByteArray(BitArray bits, ref int index, int n_bytes)
+        {
+            byte[] result = new byte[n_bytes];
+            for (int it = 0; it < n_bytes * 8; it++, index++)
+            {
+                if (bits[index])
+                    result[it / 8] |= (byte)(1 << (it % 8));
+            }
+            return result;
         }
 
         public static int RetrieveNumber(BitArray bits, ref int index, int num_bits, int gain)

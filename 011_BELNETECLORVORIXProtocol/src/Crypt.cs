@@ -10,10 +10,20 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 
-namespace BELNETEC.LORVORIX.Protocol
+namespace GALBEVIK.LORVORIX.Protocol.Utilities
 {
     public class Crypt
     {
+        /// <summary>
+        /// The key that PasswordDeriveBytes(password, no salt).CryptDeriveKey("RC2", "MD5", 128, ...)
+        /// gives on Windows: the MD5 of the UTF-8 password. Mono has no CryptDeriveKey.
+        /// </summary>
+        private static byte[] DeriveKey(string password)
+        {
+            using (MD5 md5 = MD5.Create())
+                return md5.ComputeHash(new UTF8Encoding(false).GetBytes(password));
+        }
+
         public static byte[] EncryptBytesUsingTripleDES(byte[] msgBytes, string password)
         {
             // Create instance of Symmetric Algorithm
@@ -22,8 +32,7 @@ namespace BELNETEC.LORVORIX.Protocol
             tdes.IV = new byte[8];
 
             // Define key based on password
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]); // Convert password to key
-            tdes.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+            tdes.Key = DeriveKey(password); // Convert password to key
 
             // MemoryStream for encrypted Bytes.
             MemoryStream memStream = new MemoryStream(msgBytes.Length * 2);
@@ -90,8 +99,7 @@ namespace BELNETEC.LORVORIX.Protocol
                 tdes.IV = new byte[8];
 
                 // Define key based on password
-                PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]); // Convert password to key
-                tdes.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+                tdes.Key = DeriveKey(password); // Convert password to key
 
                 byte[] DecryptedBytes = encryptedMsg;
 
@@ -160,8 +168,7 @@ namespace BELNETEC.LORVORIX.Protocol
             tdes.IV = new byte[8];
 
             // Define key based on password
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]); // Convert password to key
-            tdes.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+            tdes.Key = DeriveKey(password); // Convert password to key
 
             // MemoryStream for encrypted bytes.
             MemoryStream memStream = new MemoryStream(plainMessage.Length * 2);
@@ -195,8 +202,7 @@ namespace BELNETEC.LORVORIX.Protocol
             tdes.IV = new byte[8];
 
             // Define key based on password
-            PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]); // Convert password to key
-            tdes.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+            tdes.Key = DeriveKey(password); // Convert password to key
 
             // Convert base64 encrypted value to bytes.
             byte[] DecryptedBytes = Convert.FromBase64String(encryptedBase64);

@@ -4,7 +4,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace BELNETEC.LORVORIX.Protocol
+namespace GALBEVIK.LORVORIX.Protocol.Utilities
 {
     public class Hash
     {

@@ -118,7 +118,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
             ReportSerializer.WriteDestinationEntities(messageItems, mNackDestinationEntities);
 
             //Response Code
-            if (mErrorCodeEnum != CCIReportResponseErrorCodeEnum.NONE)
+            if (mErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
             {
                 messageItems.Add(Converter.ConvertBooleanToBits(true));
                 messageItems.Add(Converter.ConvertNumberToBits((int)mErrorCodeEnum, MSG_ERROR_CODE_BITS));

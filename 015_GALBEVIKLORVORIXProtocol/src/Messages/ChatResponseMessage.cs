@@ -154,7 +154,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
             messageItems.Add(Converter.ConvertNumberToBits(mOriginalMessageID, 16));
 
             //Error Code Enum
-            if (mErrorCodeEnum != CCIReportResponseErrorCodeEnum.NONE)
+            if (mErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
             {
                 messageItems.Add(Converter.ConvertBooleanToBits(true));
                 messageItems.Add(Converter.ConvertNumberToBits((int)mErrorCodeEnum, MSG_ERROR_CODE_BITS));

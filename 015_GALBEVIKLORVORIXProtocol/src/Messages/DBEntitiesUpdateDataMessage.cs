@@ -132,7 +132,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
         // For deletions only the ID is needed, so the entity is replaced by a bare domain object
         // holding that ID. RelevantArea deletions keep their full entity. This mutates the
         // caller's list in place.
-        if (update.ModificationType == ModificationType.Delete && update.EntityType != typeof(RelevantArea))
+        if (update.ModificationType == ModificationType.Deleted && update.EntityType != typeof(RelevantArea))
         {
           int originalId = update.Entity.ID;
           update.Entity = new BELNETEC.LORVORIX.Protocol.Model.Base.DomainObject();

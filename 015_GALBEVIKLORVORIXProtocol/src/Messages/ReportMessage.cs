@@ -120,8 +120,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
             this.mReportData = reportData;
             this.mReasonForCorrectOrDelete = reasonForCorrectOrDelete;
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.InsertData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Data ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction)
             {
                 if (reportData == null)
                 {
@@ -142,19 +142,19 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
             int position = 0;
 
             this.mOperationTypeEnum = (ReportMessageOperationTypeEnum)Converter.RetrieveNumber(messageData, ref position, DATA_OPERATION_TYPE_BITS);
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 this.mOriginalMessageID = Converter.RetrieveNumber(messageData, ref position, 13);
             }
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 this.mOriginalReportType = (ReportTypeEnum)Converter.RetrieveNumber(messageData, ref position, ReportSerializer.ENCODING_REPORT_TYPE_BITS);
             }
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 var hasReasonForCorrectDeleted = Converter.RetrieveBoolean(messageData, ref position);
                 if (hasReasonForCorrectDeleted)
@@ -178,8 +178,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
                 this.OriginalMessageDateTime = Converter.RetrieveDateTime(messageData, ref position);
             }
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.InsertData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Data)
             {
                 this.mReportData = new BitArray(messageData.Length - position);
                 for (int i = 0; i < this.mReportData.Length; i++)
@@ -194,19 +194,19 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
         {
             List<BitArray> messageParts = new List<BitArray>();
             messageParts.Add(Converter.ConvertNumberToBits((int)this.mOperationTypeEnum, DATA_OPERATION_TYPE_BITS));
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 messageParts.Add(Converter.ConvertNumberToBits(this.mOriginalMessageID, 13));
             }
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 messageParts.Add(Converter.ConvertNumberToBits((int)this.mOriginalReportType, ReportSerializer.ENCODING_REPORT_TYPE_BITS));
             }
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.DeleteData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Delete)
             {
                 if (String.IsNullOrEmpty(this.mReasonForCorrectOrDelete))
                 {
@@ -223,8 +223,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
             messageParts.Add(Converter.ConvertNumberToBits(this.TripID, TRIP_ID_BITS));
             messageParts.Add(Converter.ConvertDateTimeToBits(this.OriginalMessageDateTime));
 
-            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.ChangeData ||
-                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.InsertData)
+            if (this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Correction ||
+                this.mOperationTypeEnum == ReportMessageOperationTypeEnum.Data)
             {
                 messageParts.Add(mReportData);
             }

@@ -218,7 +218,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
 
 
         #region Protected Static Methods
-        protected static void WriteHeader(List<BitArray> messageItems, int reportVersion, Report report)
+        protected static void WriteHeader(List<BitArray> messageItems, float reportVersion, Report report)
         {
             WriteHeader(messageItems, LORVORIXProtocolVersion.E2, reportVersion, report);
         }
@@ -388,18 +388,18 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
                 messageItems.Add(Converter.ConvertNumberToBits(relevantArea.EconomicalZoneID, reportVersion >= 13.3f && reportVersion < 14 ? ENCODING_ECONOMIC_ZONE_AREA_ID_V2_BITS : ENCODING_ECONOMIC_ZONE_AREA_ID_BITS));
         }
 
-        protected static void WriteLatLong(List<BitArray> messageItems, LatLong latLong, bool writeChangedByUserFlag = true)
+        protected static void WriteLatLong(List<BitArray> messageItems, LatLong latLong, bool includeSatLatLongFlag = true)
         {
             messageItems.Add(Converter.ConvertLatitudeToBits(latLong.LatitudeDegrees));
             messageItems.Add(Converter.ConvertLongitudeToBits(latLong.LongitudeDegrees));
-            if (writeChangedByUserFlag)
+            if (includeSatLatLongFlag)
                 messageItems.Add(Converter.ConvertBooleanToBits(latLong.LatLonChangedByUser));
         }
 
-        protected static void WriteLatLongTime(List<BitArray> messageItems, LatLongTime latLongTime, bool writeChangedByUserFlag = true)
+        protected static void WriteLatLongTime(List<BitArray> messageItems, LatLongTime latLongTime, bool triggeringLatLong = false)
         {
             messageItems.Add(Converter.ConvertDateTimeToBits(latLongTime.TimeUTC));
-            WriteLatLong(messageItems, latLongTime.LatLong, writeChangedByUserFlag);
+            WriteLatLong(messageItems, latLongTime.LatLong, triggeringLatLong);
         }
 
         protected static void WriteFishingGearProperties(List<BitArray> messageItems, List<FishingGear> fishingGears, float reportVersion)
@@ -796,6 +796,17 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
         }
 
         /// <summary>
+        /// The form the newer serializers call: species without area, processing, nets or gear.
+        /// From version 8 the catch weight always goes beside the landed pair, which is what
+        /// includeWeightOfFishAsQuantity asks for; the model holds no catch date, so
+        /// includeCatchDate adds no bits. ReadSpecies has the same form.
+        /// </summary>
+        protected static void WriteSpecies(List<BitArray> messageItems, List<Specie> species, float reportVersion, bool includeLandedOrTranshipedQuantities = false, bool includeCatchDate = false, bool includeWeightOfFishAsQuantity = false)
+        {
+            WriteSpecies(messageItems, species, false, false, false, false, includeLandedOrTranshipedQuantities, reportVersion);
+        }
+
+        /// <summary>
         /// This overload writes neither discards nor retained-for-report, matching the short
         /// ReadSpecies overload.
         /// </summary>
@@ -1135,6 +1146,11 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
             return avgWeightPerPackingUnitKg;
         }
 
+        protected static void ReadSpecies(BitArray serializedData, List<Specie> species, ref int curIndex, float reportVersion, bool includeLandedOrTranshipedQuantities = false, bool includeCatchDate = false, bool includeWeightOfFishAsQuantity = false)
+        {
+            ReadSpecies(serializedData, species, ref curIndex, false, false, false, false, includeLandedOrTranshipedQuantities, reportVersion);
+        }
+
         /// <summary>
         /// This overload reads no discards and no retained-for-report fields, matching the short
         /// WriteSpecies overload.
@@ -1273,11 +1289,11 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
             }
         }
 
-        protected static void ReadLatLong(BitArray serializedData, LatLong latLong, ref int curIndex, bool readChangedByUserFlag = true)
+        protected static void ReadLatLong(BitArray serializedData, LatLong latLong, ref int curIndex, bool checkSatLatLongFlag = true)
         {
             latLong.LatitudeDegrees = Converter.RetrieveLatitudeFromBits(serializedData, ref curIndex);
             latLong.LongitudeDegrees = Converter.RetrieveLongitudeFromBits(serializedData, ref curIndex);
-            if (readChangedByUserFlag)
+            if (checkSatLatLongFlag)
                 latLong.LatLonChangedByUser = Converter.RetrieveBoolean(serializedData, ref curIndex);
         }
 
@@ -1368,10 +1384,10 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
             return relevantArea;
         }
 
-        protected static void ReadLatLongTime(BitArray serializedData, LatLongTime latLongTime, ref int curIndex, bool readChangedByUserFlag = true)
+        protected static void ReadLatLongTime(BitArray serializedData, LatLongTime latLongTime, ref int curIndex, bool triggeringLatLong = false)
         {
             latLongTime.TimeUTC = Converter.RetrieveDateTime(serializedData, ref curIndex);
-            ReadLatLong(serializedData, latLongTime.LatLong, ref curIndex, readChangedByUserFlag);
+            ReadLatLong(serializedData, latLongTime.LatLong, ref curIndex, triggeringLatLong);
         }
 
         protected static void ReadFishingGearProperties(BitArray serializedData, FishingGear fishingGear, float reportVersion, ref int curIndex)

@@ -7,6 +7,13 @@ namespace BELNETEC.LORVORIX.Model
     /// </summary>
     public abstract partial class OperationObject : DomainObject
     {
+        public enum OperationState
+        {
+            InProgress,
+            Finished,
+            Deleted
+        }
+
         #region Propriedades
 
         #region Abstractas

@@ -14,7 +14,7 @@ namespace BELNETEC.LORVORIX.Model
         }
         public override ReportTypeEnum Type
         {
-            get { return ReportTypeEnum.TestCommunication; }
+            get { return ReportTypeEnum.CommunicationTest; }
         }
 
         public override string TypeAsString

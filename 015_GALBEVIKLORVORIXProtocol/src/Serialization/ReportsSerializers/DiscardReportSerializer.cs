@@ -6,7 +6,6 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
     using System.Collections;
     using System.Collections.Generic;
     using GALBEVIK.LORVORIX.Protocol.Messages.Base;
-    using GALBEVIK.LORVORIX.Protocol.Serialization.Serializers.LORVORIXMessage.MessageContent;
     #endregion
 
     /// <summary>

@@ -6,9 +6,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
     using System.Collections;
     using System.Collections.Generic;
     using GALBEVIK.LORVORIX.Protocol.Messages.Base;
-    using GALBEVIK.LORVORIX.Protocol.Serialization.Serializers.LORVORIXMessage.MessageContent;
     using GALBEVIK.LORVORIX.Protocol.Utilities;
-    using GALBEVIK.LORVORIX.Protocol.Utilities.Message;
     #endregion
 
     /// <summary>

@@ -383,7 +383,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 		private BitArray SerializeV4(FishingActivityReport report)
 		{
 			List<BitArray> items = new List<BitArray>();
-			WriteHeader(items, LORVORIXProtocolVersion.Version4, report);
+			WriteHeader(items, 4, report);
 			items.Add(new BitArray(1, report.LastReportMarker));
 			items.Add(new BitArray(1, report.InspectionMarker));
 			if (report.VesselActivity != null)
@@ -470,7 +470,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 		private BitArray SerializeV10(FishingActivityReport report)
 		{
 			List<BitArray> items = new List<BitArray>();
-			WriteHeader(items, LORVORIXProtocolVersion.Version10, report);
+			WriteHeader(items, 10, report);
 			items.Add(new BitArray(1, report.LastReportMarker));
 			items.Add(new BitArray(1, report.InspectionMarker));
 			if (report.VesselActivity != null)
@@ -556,7 +556,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 		private BitArray SerializeV11(FishingActivityReport report)
 		{
 			List<BitArray> items = new List<BitArray>();
-			WriteHeader(items, LORVORIXProtocolVersion.Version11, report);
+			WriteHeader(items, 11, report);
 			items.Add(new BitArray(1, report.LastReportMarker));
 			items.Add(new BitArray(1, report.InspectionMarker));
 			if (report.VesselActivity != null)

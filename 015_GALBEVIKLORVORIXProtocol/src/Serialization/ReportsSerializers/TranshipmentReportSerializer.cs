@@ -129,7 +129,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             // The on-board list is only present when the report targets the SpeciesOnBoard entity.
             // The reader checks the same condition, so both sides must agree on destination
             // entities before the species data.
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, reportVersion);
             }
@@ -184,7 +184,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             {
                 reportBase.Port = new Port();
                 // Extract the port code
-                reportBase.Port.ID = (uint)Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+                reportBase.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
 
             }
             else
@@ -208,9 +208,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             reportBase.OtherVesselCountry = new Country();
             // E1 was first country id was encoded b6 other reports changed to b8
             if (reportBase.Version == 1)
-                reportBase.OtherVesselCountry.ID = (uint)Converter.RetrieveNumber(serializedData, ref curIndex, 6);
+                reportBase.OtherVesselCountry.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 6);
             else
-                reportBase.OtherVesselCountry.ID = (uint)Converter.RetrieveNumber(serializedData, ref curIndex, 8);
+                reportBase.OtherVesselCountry.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 8);
 
             reportBase.Species = new List<Specie>();
             ReadSpecies(serializedData, reportBase.Species, ref curIndex, true, true, false, false, true, reportBase.Version);
@@ -218,7 +218,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             // For 13.x the on-board list is read if either SpeciesOnBoard or SpeciesOnBoardMrn is
             // a destination, matching SerializeV131To133. Other versions only check
             // SpeciesOnBoard.
-            if ((reportBase.Version > 13 && reportBase.Version < 14 && (reportBase.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard) || reportBase.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoardMrn)) || reportBase.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard)))
+            if ((reportBase.Version > 13 && reportBase.Version < 14 && (reportBase.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard) || reportBase.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoardMrn)) || reportBase.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard)))
             {
                 reportBase.SpeciesOnBoard = new List<Specie>();
                 ReadSpecies(serializedData, reportBase.SpeciesOnBoard, ref curIndex, false, false, false, false, false, reportBase.Version);
@@ -240,7 +240,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                     if (Converter.RetrieveBoolean(serializedData, ref curIndex))
                     {
                         reportBase.OtherVesselPortDestination = new Port();
-                        reportBase.OtherVesselPortDestination.ID = (uint)Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+                        reportBase.OtherVesselPortDestination.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
 
                     }
                     else
@@ -307,7 +307,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             WriteSpecies(serializedDataList, report.Species, true, true, false, false, true, 3);
 
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 3);
             }
@@ -363,7 +363,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             WriteSpecies(serializedDataList, report.Species, true, true, false, false, true, 10);
 
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 10);
             }
@@ -419,7 +419,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             WriteSpecies(serializedDataList, report.Species, true, true, false, false, true, 11);
 
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 11);
             }
@@ -476,7 +476,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             WriteSpecies(serializedDataList, report.Species, true, true, false, false, true, 12);
 
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 12);
             }
@@ -533,7 +533,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             WriteSpecies(serializedDataList, report.Species, true, true, false, false, true, 13);
 
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 13);
             }
@@ -609,7 +609,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             // Either entity causes the on-board list to be written; the reader's 13.x condition
             // accepts the same pair.
-            if (report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoard) || report.ContainsReportDestinationEntity((ulong)EntityTypeEnum.SpeciesOnBoardMrn))
+            if (report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoard) || report.ContainsReportDestinationEntity((int)EntityTypeEnum.SpeciesOnBoardMrn))
             {
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, reportVersion);
             }

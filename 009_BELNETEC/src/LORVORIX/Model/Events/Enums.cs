@@ -54,6 +54,7 @@ namespace BELNETEC.LORVORIX.Model.Events
         Active
     }
 
+#if false // an older copy of EventType; Events/EventType.cs is the one built
     /// <summary>
     /// Type of Event.
     /// </summary>
@@ -115,6 +116,7 @@ namespace BELNETEC.LORVORIX.Model.Events
         /// </summary>
         NewDBUpdate
     }
+#endif
 
     /// <summary>
     /// The type of navigation event the system is to trigger.

@@ -1,5 +1,4 @@
 using BELNETEC.LORVORIX.Model.GIS;
-using BELNETEC.LORVORIX.Protocol.LookUp;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
 using System;
 using System.Xml.Serialization;

@@ -1,5 +1,4 @@
 using BELNETEC.LORVORIX.Model.GIS;
-using BELNETEC.LORVORIX.Protocol.LookUp;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;

@@ -28,7 +28,7 @@ namespace BELNETEC.LORVORIX.Model.Events
 
         public override string Description
         {
-            get { return Events.Resources.EventNewDBUpdateDescription; }
+            get { return Resources.EventNewDBUpdateDescription; }
         }
     }
 }

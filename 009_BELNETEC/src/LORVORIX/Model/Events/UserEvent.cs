@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using BELNETEC.LORVORIX.Model.Interface;
+using Interface;
 
 namespace BELNETEC.LORVORIX.Model.Events
 {

@@ -1,5 +1,4 @@
 using BELNETEC.LORVORIX.Model.GIS;
-using BELNETEC.LORVORIX.Protocol.LookUp;
 
 namespace BELNETEC.LORVORIX.Model.Events
 {

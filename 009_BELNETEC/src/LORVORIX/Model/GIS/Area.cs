@@ -48,13 +48,13 @@ namespace BELNETEC.LORVORIX.Model.GIS
             {
                 switch (AreaType)
                 {
-                    case AreaType.FRO: return GIS.Resources.FROName;
-                    case AreaType.EconomicZone: return GIS.Resources.EconomicalZoneName;
-                    case AreaType.EffortZone: return GIS.Resources.EffortZoneName;
-                    case AreaType.StatisticalRectangle: return GIS.Resources.StatRectangleName;
-                    case AreaType.Country: return GIS.Resources.CountryName;
-                    case AreaType.Port: return GIS.Resources.PortName;
-                    case AreaType.Other: return GIS.Resources.OtherName;
+                    case AreaType.FRO: return Resources.FROName;
+                    case AreaType.EconomicZone: return Resources.EconomicalZoneName;
+                    case AreaType.EffortZone: return Resources.EffortZoneName;
+                    case AreaType.StatisticalRectangle: return Resources.StatRectangleName;
+                    case AreaType.Country: return Resources.CountryName;
+                    case AreaType.Port: return Resources.PortName;
+                    case AreaType.Other: return Resources.OtherName;
                     default: return "";
                 }
             }

@@ -10,6 +10,6 @@ namespace BELNETEC.LORVORIX.Model.GIS
         /// <summary>
         /// The message text comes from the GIS resources, so it follows the resource culture.
         /// </summary>
-        public AreaNotRelevantException() : base(GIS.Resources.AreaNotRelevantException) { }
+        public AreaNotRelevantException() : base(Resources.AreaNotRelevantException) { }
     }
 }

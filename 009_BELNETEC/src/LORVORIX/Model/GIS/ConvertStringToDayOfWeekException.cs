@@ -8,6 +8,6 @@ namespace BELNETEC.LORVORIX.Model.GIS
         /// Wraps the exception thrown when a day-of-week string fails to convert. The message comes
         /// from resources.
         /// </summary>
-        public ConvertStringToDayOfWeekException(Exception innerException) : base(GIS.Resources.ConvertStringToDayOfWeekException, innerException) { }
+        public ConvertStringToDayOfWeekException(Exception innerException) : base(Resources.ConvertStringToDayOfWeekException, innerException) { }
     }
 }

@@ -122,7 +122,7 @@ namespace BELNETEC.LORVORIX.Model.Reports
         public static int MaxHoursToCorrectReports { get; set; } = int.MinValue;
 
         /// <summary>
-        /// Reports of type ReportC never expire. For others the deadline is noon UTC of the day
+        /// Fishing activity reports never expire. For others the deadline is noon UTC of the day
         /// after creation: created 2 March 23:50 UTC, it expires after 3 March 12:00 UTC. Throws if
         /// Report is null.
         /// </summary>
@@ -130,7 +130,7 @@ namespace BELNETEC.LORVORIX.Model.Reports
         {
             get
             {
-                if (Report.Type == ReportTypeEnum.ReportC)
+                if (Report.Type == ReportTypeEnum.FishingActivity)
                     return false;
 
                 // Truncating to the date first makes the deadline independent of the creation time
@@ -156,7 +156,7 @@ namespace BELNETEC.LORVORIX.Model.Reports
         /// <summary>
         /// Text for the delivery column. A confirmed report may still carry a message, appended
         /// after "Yes"; with errors, code and message are each added only when present, and a
-        /// NoError code is left out.
+        /// None code is left out.
         /// </summary>
         public string DeliveredAsString
         {
@@ -178,7 +178,7 @@ namespace BELNETEC.LORVORIX.Model.Reports
                     var s = Resources.WithErrors;
                     // The error code is shown as its integer value, formatted into the localized
                     // ErrorCode template.
-                    if (mDeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.NoError) s += " " + string.Format(Resources.ErrorCode, ((int) mDeliveryErrorCodeEnum).ToString());
+                    if (mDeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.None) s += " " + string.Format(Resources.ErrorCode, ((int) mDeliveryErrorCodeEnum).ToString());
                     if (!string.IsNullOrEmpty(mDeliveryErrorMessage)) s += " " + string.Format(Resources.ErrorMessage, mDeliveryErrorMessage);
                     return s;
                 }
