@@ -27,7 +27,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Utilities
             ulong crc = 0;
             foreach (byte b in p)
                 crc = (crc >> 8) ^ crctab[(crc ^ b) & 0xff];
-            return 0;
+            return crc;
         }
     }
 }
