@@ -1,4 +1,4 @@
-namespace BELNETEC.Communication.Logic
+namespace GALBEVIK.Communication.Logic.Configurations
 {
     public class BlueboxCommLogicConfig : CommLogicConfig
     {
@@ -30,6 +30,15 @@ namespace BELNETEC.Communication.Logic
         public bool DeleteMonicapInboxMsgAfterRead { get; set; }
 
         /// <summary>
+        /// Encrypted Telnet passwords of the terminals, by the organization the terminal reports.
+        /// </summary>
+        public byte[] DGPAIRPATelnetPassword { get; set; }
+
+        public byte[] SOLROTORTelnetPassword { get; set; }
+
+        public byte[] TORDAVIATelnetPassword { get; set; }
+
+        /// <summary>
         /// Defaults apply when no settings file exists; LoadData replaces them with the values it
         /// reads from the file.
         /// </summary>
@@ -48,16 +57,31 @@ namespace BELNETEC.Communication.Logic
             // int range.
             AutoResetConnectionTimeElapseMS = (int)System.TimeSpan.FromHours(1.5d).TotalMilliseconds;
             DeleteMonicapInboxMsgAfterRead = true;
+            DGPAIRPATelnetPassword = TelnetEncryptedPassword;
+            SOLROTORTelnetPassword = TelnetEncryptedPassword;
+            TORDAVIATelnetPassword = TelnetEncryptedPassword;
+        }
+
+        /// <summary>
+        /// The defaults; the factories name the customer, whose terminals share these settings.
+        /// </summary>
+        public BlueboxCommLogicConfig(GALBEVIK.Communication.Channel.Utilities.ConfigurationsClient client) : this()
+        {
+        }
+
+        internal string GetTelnetPasswords(byte[] encryptedPassword)
+        {
+            return GALBEVIK.Communication.Channel.Utilities.Utils.DesencryptString(encryptedPassword);
         }
 
         internal string GetTelnetPassword()
         {
-            return BELNETEC.Utilities.Utils.DesencryptString(TelnetEncryptedPassword);
+            return GALBEVIK.Communication.Channel.Utilities.Utils.DesencryptString(TelnetEncryptedPassword);
         }
 
         internal void SetTelnetPassword(string pass)
         {
-            TelnetEncryptedPassword = BELNETEC.Utilities.Utils.EncryptString(pass);
+            TelnetEncryptedPassword = GALBEVIK.Communication.Channel.Utilities.Utils.EncryptString(pass);
         }
     }
 }

@@ -1,6 +1,6 @@
-namespace BELNETEC.Communication.Logic
+namespace GALBEVIK.Communication.Logic.Configurations
 {
-    public class CCICommLogicConfig : CommLogicConfig
+    public class CCICommLogicConfig : TestCommLogicConfig
     {
         public override int CurrentVersion
         {

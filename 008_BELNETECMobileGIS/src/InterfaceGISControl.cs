@@ -9,7 +9,7 @@ using TatukGIS.NDK;
 using System.Collections;
 using System.IO;
 using System.Runtime.InteropServices;
-using BELNETEC.Mobile.Utilities;
+using GALBEVIK.Communication.Logic.Utilities;
 using BELNETEC.LORVORIX.Protocol.Model;
 using Point = System.Drawing.Point;
 
@@ -515,7 +515,7 @@ namespace BELNETEC.Mobile.GIS
                 this.selected_shape.IsSelected = true;
                 this.selected_shape.Invalidate(true);
 
-                return new GISSelectedObject(GISSelectedObject.selectedObjectType.CatchMark, (int)tempShape.GetField("StockOperationID"));
+                return new GISSelectedObject(GISSelectedObject.selectedObjectType.StockOperation, (int)tempShape.GetField("StockOperationID"));
             }
 
             // No more points, the object should be searched in areas.
@@ -547,7 +547,7 @@ namespace BELNETEC.Mobile.GIS
             this.selected_shape.IsSelected = true;
             this.selected_shape.Invalidate(true);
 
-            return new GISSelectedObject(GISSelectedObject.selectedObjectType.Zee, (int)tempShape.GetField("AreaID"));
+            return new GISSelectedObject(GISSelectedObject.selectedObjectType.Area, (int)tempShape.GetField("AreaID"));
         }
 
         /// <summary>
@@ -901,20 +901,20 @@ namespace BELNETEC.Mobile.GIS
                 TatukGIS.NDK.TGIS_SymbolList symbol = new TGIS_SymbolList();
                 // Operation types other than catch, transhipment and landing get the layer's
                 // default marker and no label.
-                if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.catchType)
+                if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.Catch)
                 {
                     shp.Params.Marker.Symbol = symbol.Prepare(ImagesPath + "\\catch.ico");
 
                     shp.SetField("MarkLabel", "Captura");
                 }
-                else if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.transhipmentLanding
-                   || stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.transhipmentTrip)
+                else if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.TranshipTo
+                   || stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.TranshipFrom)
                 {
                     shp.Params.Marker.Symbol = symbol.Prepare(ImagesPath + "\\trans.ico");
 
                     shp.SetField("MarkLabel", "Transbordo");
                 }
-                else if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.landingType)
+                else if (stockOperation.operationType == BELNETEC.Mobile.StockOperationType_OLD.Land)
                 {
                     shp.Params.Marker.Symbol = symbol.Prepare(ImagesPath + "\\cubes.ico");
 
@@ -2089,8 +2089,8 @@ namespace BELNETEC.Mobile.GIS
             // X and Latitude the Y, which are converted here to degrees.
             m.ConvertMercatorToGeodetic(p.Longitude, p.Latitude, ref lat, ref lon);
 
-            this.labelLatitude.Text = BELNETEC.LORVORIX.Protocol.Converter.DoubleToDegreeString(lat, true);
-            this.labelLongitude.Text = BELNETEC.LORVORIX.Protocol.Converter.DoubleToDegreeString(lon, false);
+            this.labelLatitude.Text = GALBEVIK.LORVORIX.Protocol.Utilities.Converter.DoubleToDegreeString(lat, true);
+            this.labelLongitude.Text = GALBEVIK.LORVORIX.Protocol.Utilities.Converter.DoubleToDegreeString(lon, false);
 
             // During a right-button zoom-ex drag the mode is not touched, so the drag is not
             // interrupted.
@@ -2235,16 +2235,16 @@ namespace BELNETEC.Mobile.GIS
                     locp = GisMapViewer.ScreenToMap(p);
                     m.ConvertMercatorToGeodetic(locp.X, locp.Y, ref lat, ref lon);
 
-                    grid.DrawString(BELNETEC.LORVORIX.Protocol.Converter.DoubleToDegreeString(lat, true), drawFont, drawBrush, left + 10, top - 14 + (i * c));
+                    grid.DrawString(GALBEVIK.LORVORIX.Protocol.Utilities.Converter.DoubleToDegreeString(lat, true), drawFont, drawBrush, left + 10, top - 14 + (i * c));
                     // The middle vertical line's longitude is drawn lower so it does not overlap
                     // the latitude labels.
                     if (i == (quad / 2))
                     {
-                        grid.DrawString(BELNETEC.LORVORIX.Protocol.Converter.DoubleToDegreeString(lon, false), drawFont, drawBrush, left + 1 + (i * l), top + 30, format);
+                        grid.DrawString(GALBEVIK.LORVORIX.Protocol.Utilities.Converter.DoubleToDegreeString(lon, false), drawFont, drawBrush, left + 1 + (i * l), top + 30, format);
                     }
                     else
                     {
-                        grid.DrawString(BELNETEC.LORVORIX.Protocol.Converter.DoubleToDegreeString(lon, false), drawFont, drawBrush, left + 1 + (i * l), top + 5, format);
+                        grid.DrawString(GALBEVIK.LORVORIX.Protocol.Utilities.Converter.DoubleToDegreeString(lon, false), drawFont, drawBrush, left + 1 + (i * l), top + 5, format);
                     }
                 }
             }

@@ -10,14 +10,12 @@ using System.Threading;
 using System.Timers;
 using GALBEVIK.Communication.Channel;
 using GALBEVIK.Communication.Channel.Configurations;
-using GALBEVIK.Communication.Channel.Tools.Firewall;
 using GALBEVIK.Communication.Channel.Utilities;
 using GALBEVIK.Communication.Logic.Bluebox.Commands;
 using GALBEVIK.Communication.Logic.Bluebox.Commands.Local;
-using GALBEVIK.Communication.Logic.Bluebox.Commands.Local.LocalCommand;
+using static GALBEVIK.Communication.Logic.Bluebox.Commands.Local.LocalCommand;
 using GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet;
 using GALBEVIK.Communication.Logic.Configurations;
-using GALBEVIK.Communication.Logic.Exceptions;
 using GALBEVIK.Communication.Logic.Serialization;
 using GALBEVIK.Communication.Logic.Utilities;
 
@@ -1687,7 +1685,7 @@ namespace GALBEVIK.Communication.Logic
 
         #region internal commands
 
-        internal string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxFuncTimeoutSecs = 30, int ? timeout = null, Encoding responseEncoding = null)
+        internal string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxFuncTimeoutSecs = 30, int ? timeout = null, Encoding responseEncoding = null, bool highPriority = false)
         {
             if (command == null)
                 throw new ArgumentNullException(@"command");
@@ -1697,9 +1695,18 @@ namespace GALBEVIK.Communication.Logic
 
             string resp = null;
 
+            // A normal command lets the waiting high-priority ones take the channel first.
+            if (highPriority)
+                Interlocked.Increment(ref _highPriorityTelnetCommandsWaiting);
+            else
+                while (Volatile.Read(ref _highPriorityTelnetCommandsWaiting) > 0)
+                    Thread.Sleep(10);
+
             //Only one command can be send at each instant
             lock (_telnetChannel)
             {
+                if (highPriority)
+                    Interlocked.Decrement(ref _highPriorityTelnetCommandsWaiting);
                 string str = $"{command}\r";
                 byte[] commandP = Encoding.ASCII.GetBytes(str);
                 _telnetChannel.SendData(commandP, timeout);
@@ -1732,6 +1739,7 @@ namespace GALBEVIK.Communication.Logic
 
             return resp;
         }
+        private int _highPriorityTelnetCommandsWaiting;
         #endregion internal commands
 
         #region Events Handlers

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using GALBEVIK.Communication.Logic.Configurations;
-using GALBEVIK.Communication.Channel.Rockwell;
 using GALBEVIK.Communication.Channel;
 using GALBEVIK.Communication.Logic.Properties;
 using GALBEVIK.Communication.Logic.Bluebox.Commands;
@@ -100,7 +99,7 @@ namespace GALBEVIK.Communication.Logic
 
             // Handlers are attached once here and never detached in the shown code.
             channel.ReceivedDataEvent += new ReceivedDataHandler(channel_ReceivedDataEvent);
-            channel.StateDescriptionChangedEvent += new StateDescriptionChangedEventHandler(channel_StateDescriptionChangedEvent);
+            channel.StateDescriptionChangedEvent += channel_StateDescriptionChangedEvent;
             channel.ConnectionDroppedEvent += new EventHandler(channel_ConnectionDroppedEvent);
             channel.ConnectionEstablishedEvent += new EventHandler(channel_ConnectionEstablishedEvent);
         }

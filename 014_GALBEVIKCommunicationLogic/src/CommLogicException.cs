@@ -13,10 +13,10 @@ namespace GALBEVIK.Communication.Logic
         public CommLogicException(string message, Exception innerException)
             : base(message, innerException) { }
 
-        public CommLogicException(string message, Exception innerException, CommunicationLogicExceptionReasonEnum exceptionReasonEnum)
+        public CommLogicException(string message, Exception innerException = null, CommunicationLogicExceptionReasonEnum reasonEnum = CommunicationLogicExceptionReasonEnum.Unknown)
             : base(message, innerException)
         {
-            this.exceptionReasonEnum = exceptionReasonEnum;
+            this.exceptionReasonEnum = reasonEnum;
         }
 
         public CommLogicException(string message)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GALBEVIK.Communication.Logic.Configurations;
-using GALBEVIK.Communication.Channel.Rockwell;
 using GALBEVIK.Communication.Channel;
 using GALBEVIK.Communication.Logic.Bluebox.Commands;
 using System.ComponentModel;
@@ -80,7 +79,7 @@ namespace GALBEVIK.Communication.Logic
             worker.WorkerSupportsCancellation = true;
             worker.DoWork += new DoWorkEventHandler(worker_DoWork);
 
-            this.channel.StateDescriptionChangedEvent += new StateDescriptionChangedEventHandler(channel_StateDescriptionChangedEvent);
+            this.channel.StateDescriptionChangedEvent += channel_StateDescriptionChangedEvent;
         }
 
         #region ICommLogic Members

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using ManagedZLib;
 using System.IO;
 
-namespace BELNETEC.Compression
+namespace GALBEVIK.Communication.Channel.Utilities
 {
 	/// <summary>
 	/// Provides methods needed to perform data compression/decompression
@@ -51,7 +51,7 @@ namespace BELNETEC.Compression
 		[DllImport("lzo2.dll", EntryPoint = "_lzo1f_decompress_asm_fast")]
 		private static extern int _lzo1f_decompress_asm_fast(
 			byte[] input,
-			int srcLen,
+			long srcLen,	// lzo_uint: 64-bit on 64-bit Linux (liblzo2)
 			[In, Out] System.IntPtr output,	//Pointer to the destination buffer
 			[In, Out] System.IntPtr outputlen,	//Pointer to the Size of the decompressed data
 			[In, Out] System.IntPtr temp);	//IntPtr.Zero
@@ -69,7 +69,7 @@ namespace BELNETEC.Compression
 		[DllImport("lzo2.dll", EntryPoint = "_lzo1f_decompress_asm_fast_safe")]
 		private static extern int _lzo1f_decompress_asm_fast_safe(
 			byte[] input,
-			int srcLen,
+			long srcLen,	// lzo_uint: 64-bit on 64-bit Linux (liblzo2)
 			[In, Out] System.IntPtr output,	//Pointer to the destination buffer
 			[In, Out] System.IntPtr outputlen,	//Pointer to the Size of the decompressed data
 			[In, Out] System.IntPtr temp);	//IntPtr.Zero
@@ -88,7 +88,7 @@ namespace BELNETEC.Compression
 		[DllImport("lzo2.dll", EntryPoint = "_lzo1x_decompress_asm_safe")]
 		private static extern int _lzo1x_decompress_asm_safe(
 			byte[] input,
-			int srcLen,
+			long srcLen,	// lzo_uint: 64-bit on 64-bit Linux (liblzo2)
 			[In, Out] System.IntPtr output,	//Pointer to the destination buffer
 			[In, Out] System.IntPtr outputlen,	//Pointer to the Size of the decompressed data
 			[In, Out] System.IntPtr temp);	//IntPtr.Zero
@@ -118,8 +118,8 @@ namespace BELNETEC.Compression
 				byte[] inputBufferCopy = new byte[length]; //input buffer length is irrelevant here
 				Array.Copy(inputBuffer, index, inputBufferCopy, 0, length);
 
-				IntPtr lzodecompressedbytes = Marshal.AllocHGlobal(4);	//4 bytes
-				Marshal.WriteInt32(lzodecompressedbytes, iInitialDecompressSize);
+				IntPtr lzodecompressedbytes = Marshal.AllocHGlobal(8);	//lzo_uint, 8 bytes on 64-bit Linux
+				Marshal.WriteInt64(lzodecompressedbytes, iInitialDecompressSize);
 
 				IntPtr decompressout = Marshal.AllocHGlobal(iInitialDecompressSize);	//output buffer
 
@@ -157,7 +157,7 @@ namespace BELNETEC.Compression
 								Marshal.FreeHGlobal(decompressout);
 								iInitialDecompressSize = iInitialDecompressSize * 10;
 
-								Marshal.WriteInt32(lzodecompressedbytes, iInitialDecompressSize);
+								Marshal.WriteInt64(lzodecompressedbytes, iInitialDecompressSize);
 								decompressout = Marshal.AllocHGlobal(iInitialDecompressSize);
 							}
 						}
@@ -168,7 +168,7 @@ namespace BELNETEC.Compression
 					}
 
 					//returns the buffer read
-					int lzoDecompressedBytes = Marshal.ReadInt32(lzodecompressedbytes);
+					int lzoDecompressedBytes = (int)Marshal.ReadInt64(lzodecompressedbytes);
 					byte[] outBuf = new byte[lzoDecompressedBytes];
 					for (int i = 0; i < lzoDecompressedBytes; i++)
 					{

@@ -1,6 +1,6 @@
 using System;
 
-namespace BELNETEC.Utilities
+namespace GALBEVIK.Communication.Channel.Utilities
 {
     /// <summary>
     /// Implements a bit buffer.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 
-namespace BELNETEC.Utilities
+namespace GALBEVIK.Communication.Channel.Utilities
 {
     /// <summary>
     /// Summary description for Converters.

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace BELNETEC.Utilities
+namespace GALBEVIK.Communication.Channel.Utilities
 {
 	/// <summary>
 	/// Utilities.

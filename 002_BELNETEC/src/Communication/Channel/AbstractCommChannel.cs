@@ -2,7 +2,7 @@ using System;
 
 using System.Threading;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
 	/// <summary>
 	/// This is a base abstract class for all communication channels.
@@ -59,6 +59,11 @@ namespace BELNETEC.Communication.Channel
         public event EventHandler ConnectionDroppedEvent;
 
         /// <summary>
+        /// Channel connection established event
+        /// </summary>
+        public event EventHandler ConnectionEstablishedEvent;
+
+        /// <summary>
         /// Gets the Channel user friendly description taking into account the configured channel description.
         /// Defaults to "{Name} - {Config.ChannelDescription}" but can be overridden.
         /// </summary>
@@ -93,12 +98,14 @@ namespace BELNETEC.Communication.Channel
         /// <summary>
         /// Connect to host application
         /// </summary>
-        public virtual void Connect()
+        public virtual void Connect(ConnectionParams connParams = null)
         {
             int numTry = 0;
 
             while (numTry < Config.ConnectionRetries)
             {
+                if (connParams != null && connParams.CancelConnection)
+                    return;
                 try
                 {
                     bool isLastTry = (numTry == (Config.ConnectionRetries - 1));
@@ -114,6 +121,7 @@ namespace BELNETEC.Communication.Channel
 					if (Connected)
 					{
 						StateDescription = Properties.Resources.ChannelConnTestingOk;
+						ConnectionEstablishedEvent?.Invoke(this, EventArgs.Empty);
 						break; // Connection OK
 					}
 					else
@@ -149,6 +157,39 @@ namespace BELNETEC.Communication.Channel
         /// <param name="data">Data to receive</param>
         /// <returns>Number of bytes receivd</returns>
         public abstract int ReceiveData(byte[] data);
+
+        public void SendData(byte[] data, int? timeoutMS)
+        {
+            System.Net.Sockets.Socket socket = TimeoutSocket;
+            if (timeoutMS == null || socket == null)
+            {
+                SendData(data);
+                return;
+            }
+            int configured = socket.SendTimeout;
+            socket.SendTimeout = timeoutMS.Value;
+            try { SendData(data); }
+            finally { socket.SendTimeout = configured; }
+        }
+
+        public int ReceiveData(byte[] data, int? timeoutMS)
+        {
+            System.Net.Sockets.Socket socket = TimeoutSocket;
+            if (timeoutMS == null || socket == null)
+                return ReceiveData(data);
+            int configured = socket.ReceiveTimeout;
+            socket.ReceiveTimeout = timeoutMS.Value;
+            try { return ReceiveData(data); }
+            finally { socket.ReceiveTimeout = configured; }
+        }
+
+        /// <summary>
+        /// The socket whose timeouts the timed SendData/ReceiveData set, null if the channel has none.
+        /// </summary>
+        protected virtual System.Net.Sockets.Socket TimeoutSocket
+        {
+            get { return null; }
+        }
 
         /// <summary>
         /// Initialize all automatic communication processes

@@ -1,7 +1,7 @@
 using System;
-using BELNETEC.Utilities;
+using GALBEVIK.Communication.Channel.Utilities;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel.Configurations
 {
     /// <summary>
     /// Base class for the communication channel configuration object.

@@ -1,12 +1,17 @@
 using System;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
 	/// <summary>
 	/// Exception class for communication channel. All exceptions sent by this channel are of this class.
 	/// </summary>
 	public class CommChannelException : ApplicationException
 	{
+		/// <summary>
+		/// Reason of the failure, numbered as the logic's CommunicationLogicExceptionReasonEnum (0: unknown).
+		/// </summary>
+		public int exceptionReasonEnum;
+
 		public CommChannelException(string message, Exception innerException)
 			: base (message, innerException)
 		{

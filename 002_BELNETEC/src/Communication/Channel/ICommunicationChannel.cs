@@ -1,5 +1,5 @@
 using System;
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
     /// <summary>
     /// These are the different capabilities for a communication channel.
@@ -50,6 +50,10 @@ namespace BELNETEC.Communication.Channel
         /// itself.
         /// </summary>
         event EventHandler ConnectionDroppedEvent;
+        /// <summary>
+        /// An event triggered when Connect has established the connection.
+        /// </summary>
+        event EventHandler ConnectionEstablishedEvent;
 
         /// <summary>Gets the name of the channel.</summary>
         string Name { get; }
@@ -70,7 +74,7 @@ namespace BELNETEC.Communication.Channel
         /// successfully calling this fonction (some channels support sending/reception of data without this function).
         /// </summary>
         /// <exception cref="CommChannelException">Something weird happened sometime during the process.</exception>
-        void Connect();
+        void Connect(ConnectionParams connParams = null);
         /// <summary>
         /// This method will disconnect/close the channel. 
         /// </summary>
@@ -83,6 +87,10 @@ namespace BELNETEC.Communication.Channel
         /// <exception cref="CommChannelException">Something weird happened sometime during the process.</exception>
         void SendData(byte[] data);
         /// <summary>
+        /// SendData with a write timeout in ms for this call (null: the configured one).
+        /// </summary>
+        void SendData(byte[] data, int? timeoutMS);
+        /// <summary>
         /// This method will read/get data from a communication channel the has some data to give.
         /// If the channel supports data reception events, you will not need to use this function manually.
         /// Invoke this method periodically to get the data sent from the other end using this channel.
@@ -93,5 +101,9 @@ namespace BELNETEC.Communication.Channel
         /// <returns>The number of bytes read from the channel.</returns>
         /// <exception cref="CommChannelException">Something weird happened sometime during the process.</exception>
         int ReceiveData(byte[] data);
+        /// <summary>
+        /// ReceiveData with a read timeout in ms for this call (null: the configured one).
+        /// </summary>
+        int ReceiveData(byte[] data, int? timeoutMS);
     }
 }

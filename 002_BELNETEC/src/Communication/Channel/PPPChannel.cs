@@ -1,12 +1,12 @@
 using System;
 
-using BELNETEC.Utilities;
+using GALBEVIK.Communication.Channel.Utilities;
 using System.IO;
 using System.Text;
 using DotRas;
 using System.Collections.ObjectModel;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
     public class PPPChannel : AbstractCommChannel
     {

@@ -2,7 +2,7 @@ using DotRas;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel.Configurations
 {
     /// <summary>A PPPChannelConfig contains configuration elements for the 
     /// PPPChannel class. See the corresponding class and its

@@ -1,9 +1,9 @@
 using System;
 using BELNETEC.Communication.Remoting;
-using BELNETEC.Utilities;
+using GALBEVIK.Communication.Channel.Utilities;
 using BELNETEC.Remoting;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
 
     /// <summary>
@@ -175,6 +175,10 @@ namespace BELNETEC.Communication.Channel
 
     }
 
+}
+
+namespace GALBEVIK.Communication.Channel.Configurations
+{
     /// <summary>
     /// Configuration object for a RPCChannel, inheriting from CommChannelConfig
     /// </summary>
@@ -192,6 +196,13 @@ namespace BELNETEC.Communication.Channel
             RemotingReconnectTries = 180;
             RemotingUseEncryption = true;
             SetRemotingEncryptionKey("REMOTING_ENCRYPTION_KEY");
+        }
+
+        /// <summary>
+        /// The defaults; the client only names whose settings file this is (all clients share them).
+        /// </summary>
+        public RPCChannelConfig(ConfigurationsClient client) : this()
+        {
         }
 
         public override int CurrentVersion
@@ -224,12 +235,12 @@ namespace BELNETEC.Communication.Channel
 
         internal string GetRemotingEncryptionKey()
         {
-            return BELNETEC.Utilities.Utils.DesencryptString(this.RemotingEncryptionKey);
+            return Utils.DesencryptString(this.RemotingEncryptionKey);
         }
 
         internal void SetRemotingEncryptionKey(string pass)
         {
-            this.RemotingEncryptionKey = BELNETEC.Utilities.Utils.EncryptString(pass);
+            this.RemotingEncryptionKey = Utils.EncryptString(pass);
         }
     }
 }

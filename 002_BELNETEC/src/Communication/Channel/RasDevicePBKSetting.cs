@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel.Configurations
 {
     /// <summary> Use this class to specify extended RAS entry device configuration settings. Set
     ///  the RasDeviceSetting property with this class.

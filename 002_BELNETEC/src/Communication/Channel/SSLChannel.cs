@@ -5,10 +5,10 @@ using System.Net.Sockets;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Authentication;
-using BELNETEC.Utilities;
+using GALBEVIK.Communication.Channel.Utilities;
 using System.Threading;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel
 {
 	/// <summary>
 	/// TCP communication channel secured with SSL and client certificate authentication.
@@ -24,6 +24,17 @@ namespace BELNETEC.Communication.Channel
             if (channelConfig == null)
                 throw new ArgumentNullException("channelConfig");
             this.config = channelConfig;
+        }
+
+        /// <summary>
+        /// Creates an instance SSLChannel channel whose client certificate is the given .pfx file
+        /// (the configured PfxCertFilePath and password when pfxFilePath is empty).
+        /// </summary>
+        public SSLChannel(SSLChannelConfig channelConfig, string pfxFilePath, System.Security.SecureString pfxPassword)
+            : this(channelConfig)
+        {
+            this.pfxFilePath = pfxFilePath;
+            this.pfxPassword = pfxPassword;
         }
 
         #region Public Members
@@ -117,7 +128,9 @@ namespace BELNETEC.Communication.Channel
 
                 // Authenticate the server
                 StateDescription = Properties.Resources.SSLLoadingCert;
-                X509Certificate2 clientCertFinal = new X509Certificate2(config.PfxCertFilePath, config.GetPfxPassword(), X509KeyStorageFlags.MachineKeySet);
+                X509Certificate2 clientCertFinal = string.IsNullOrEmpty(this.pfxFilePath)
+                    ? new X509Certificate2(config.PfxCertFilePath, config.GetPfxPassword(), X509KeyStorageFlags.MachineKeySet)
+                    : new X509Certificate2(this.pfxFilePath, this.pfxPassword, X509KeyStorageFlags.MachineKeySet);
                 X509CertificateCollection colCerts = new X509CertificateCollection();
                 colCerts.Add(clientCertFinal);
                 StateDescription = Properties.Resources.SSLCertLoadedOk;
@@ -312,8 +325,15 @@ namespace BELNETEC.Communication.Channel
         protected TcpClient tcpClient;
         protected Stream netStream;
         private SSLChannelConfig config;
+        private string pfxFilePath;
+        private System.Security.SecureString pfxPassword;
         private bool crashNextRead = false;
 
 		#endregion
+
+        protected override Socket TimeoutSocket
+        {
+            get { return this.tcpClient == null ? null : this.tcpClient.Client; }
+        }
     }
 }

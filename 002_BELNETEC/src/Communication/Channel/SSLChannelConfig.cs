@@ -1,7 +1,7 @@
 using System;
 using System.Security.Authentication;
 
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel.Configurations
 {
     /// <summary>
     /// Configuration object for a SSLChannel, inheriting from CommChannelConfig
@@ -76,12 +76,12 @@ namespace BELNETEC.Communication.Channel
 
         internal string GetPfxPassword()
         {
-            return BELNETEC.Utilities.Utils.DesencryptString(this.PfxEcryptedPassword);
+            return GALBEVIK.Communication.Channel.Utilities.Utils.DesencryptString(this.PfxEcryptedPassword);
         }
 
         internal void SetPfxPassword(string pass)
         {
-            this.PfxEcryptedPassword = BELNETEC.Utilities.Utils.EncryptString(pass);
+            this.PfxEcryptedPassword = GALBEVIK.Communication.Channel.Utilities.Utils.EncryptString(pass);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Net.Sockets;
-using BELNETEC.Communication.Channel.Properties;
-namespace BELNETEC.Communication.Channel
+using GALBEVIK.Communication.Channel.Properties;
+namespace GALBEVIK.Communication.Channel
 {
     /// <summary>A TCPChannel is a communication channel that establishes TCP/IP connections. 
     /// See the <see cref="ICommunicationChannel"/> interface for more details.
@@ -258,6 +258,11 @@ namespace BELNETEC.Communication.Channel
                 ThrowCommChannelException(Resources.ChannelReceivingDataError, ex);
             }
             return returnValue;
+        }
+
+        protected override Socket TimeoutSocket
+        {
+            get { return this.tcpClient == null ? null : this.tcpClient.Client; }
         }
     }
 }

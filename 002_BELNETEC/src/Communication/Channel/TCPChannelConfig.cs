@@ -1,4 +1,4 @@
-namespace BELNETEC.Communication.Channel
+namespace GALBEVIK.Communication.Channel.Configurations
 {
     /// <summary>A TCPChannelConfig contains configuration elements for the 
     /// <see cref="TCPChannel"/> class. 

@@ -115,6 +115,14 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands
         /// <summary>
         /// The not present
         /// </summary>
-        NotPresent
+        NotPresent,
+        /// <summary>
+        /// Same as Ok (the spelling of the status checks)
+        /// </summary>
+        OK = Ok,
+        /// <summary>
+        /// Same as Failure
+        /// </summary>
+        KO = Failure
     }
 }

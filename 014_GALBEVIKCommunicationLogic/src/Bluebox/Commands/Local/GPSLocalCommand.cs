@@ -159,6 +159,101 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Local
         }
 
         /// <summary>
+        /// Asks the unit for a fix without waiting for the report (respReq false); the report is
+        /// read later with GetPositionMessage.
+        /// </summary>
+        public void ExecuteGPSCommand()
+        {
+            try
+            {
+                ushort totalBytes = ((BlueboxCommLogicConfig)CommLogic.Config).SendReceiveBinaryDataLenght;
+                BlueboxBinMessage request = new BlueboxBinMessage()
+                {
+                    commandID = (byte)CommandID.GET_POSITION,
+                    formatID = (byte)FormatID.GET_GENERIC_GPS_POSITION,
+                    requestACK = true,
+                    respReq = false,
+                    compressionType = CompressionType.Uncompressed,
+                    messageLen = 0
+                };
+                SendReceiveBinCommand(request.Serialize(totalBytes));
+            }
+            catch (Exception e)
+            {
+                CommLogic.ThrowCommLogicException(Properties.Resources.BBResponseError, e);
+            }
+        }
+
+        /// <summary>
+        /// The manual (on demand) position report is a Telnet request of the terminal; the binary
+        /// protocol has no frame for it, so it is asked over the Telnet channel.
+        /// </summary>
+        public string GetManualPositionMessage()
+        {
+            return new Telnet.GPSTelnetCommand(CommLogic).GetManualPositionMessage();
+        }
+
+        /// <summary>
+        /// Switches the unit's satellite receiver on; the one-bit payload is 1, as in RestartGPS.
+        /// </summary>
+        public void StartGPS()
+        {
+            SendGPSReceiverCommand(FormatID.START_GPS_RECEIVER, 1);
+        }
+
+        /// <summary>
+        /// Switches the unit's satellite receiver off; the one-bit payload is 0.
+        /// </summary>
+        public void StopGPS()
+        {
+            SendGPSReceiverCommand(FormatID.STOP_GPS_RECEIVER, 0);
+        }
+
+        /// <summary>
+        /// Asks for the receiver's firmware version; the unit answers in its log, so the reply is
+        /// only checked for errors.
+        /// </summary>
+        public void GetGPSVersion()
+        {
+            SendGPSReceiverCommand(FormatID.GPS_RECEIVER_VERSION, 0);
+        }
+
+        /// <summary>
+        /// One GPS_RESTART frame with a one-bit payload; a missing or "ERR" reply is a response error.
+        /// </summary>
+        private string SendGPSReceiverCommand(FormatID format, uint value)
+        {
+            string result = null;
+            try
+            {
+                ushort totalBytes = ((BlueboxCommLogicConfig)CommLogic.Config).SendReceiveBinaryDataLenght;
+                BlueboxBinMessage request = new BlueboxBinMessage()
+                {
+                    commandID = (byte)CommandID.GPS_RESTART,
+                    formatID = (byte)format,
+                    requestACK = false,
+                    respReq = true,
+                    compressionType = CompressionType.Uncompressed,
+                    messageLen = 1
+                };
+                BitBuffer bb = new BitBuffer(1, 0);
+                bb.Write(value, 1);
+                request.message = bb.GetBuffer();
+                byte[] resp = SendReceiveBinCommand(request.Serialize(totalBytes));
+                if (resp == null)
+                    throw new ArgumentNullException("Response Data");
+                result = BlueboxBinMessage.Deserialize(resp).messageStr;
+                if (result.IndexOf("ERR") >= 0)
+                    throw new InvalidOperationException(result);
+            }
+            catch (Exception e)
+            {
+                CommLogic.ThrowCommLogicException(Properties.Resources.BBResponseError + string.Format(" [{0}]", result), e);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Parses the unit's "Key:value" lines into GPSData; each value runs from its key to the
         /// next newline, and the last key (LonE) runs to the end of text.
         /// </summary>

@@ -5,8 +5,23 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Local
     /// <summary>
     /// Marker implementation of the records tar.gz interface; it has no members.
     /// </summary>
-    internal class RecordsTarGZLocalCommand : ICompressRecordsTarGZ
+    internal class RecordsTarGZLocalCommand : LocalCommand, ICompressRecordsTarGZ
     {
+        public RecordsTarGZLocalCommand(BlueboxCommLogic commLogic) : base(commLogic) { }
+
+        /// <summary>
+        /// The records are packed by tar in the terminal's shell, which only the Telnet channel
+        /// reaches.
+        /// </summary>
+        public void CompressRecords(RecordType recordType)
+        {
+            new Telnet.CompressRecordsTarGZTelnetCommand(CommLogic).CompressRecords(recordType);
+        }
+
+        public string DeleteCompressedRecords(string command)
+        {
+            return new Telnet.CompressRecordsTarGZTelnetCommand(CommLogic).DeleteCompressedRecords(command);
+        }
     }
 
 }

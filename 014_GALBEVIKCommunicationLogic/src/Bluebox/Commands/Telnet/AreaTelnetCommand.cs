@@ -1,12 +1,9 @@
-using GALBEVIK.Communication.Logic.Bluebox.LogDump;
-using GALBEVIK.Communication.Logic.Bluebox.SignatureChecks;
-using GALBEVIK.Communication.Logic.Bluebox.Upgrade;
 using GALBEVIK.Communication.Logic.Utilities;
 
 namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 {
     /// <summary>
-    /// Area command on the shared telnet base, declaring no members of its own.
+    /// Area command on the shared telnet base.
     /// </summary>
     public class AreaTelnetCommand : TelnetCommand, IAreaCommand
     {
@@ -18,5 +15,9 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
         }
 
         #endregion
+
+        // The terminal's shell has no tool for this request; like the MiniC status in
+        // BlueboxCommLogic, it goes over the binary protocol of the same logic.
+        public string SetFishnetMode(FishnetModeID fishnetMode) { return new Local.AreaLocalCommand(CommLogic).SetFishnetMode(fishnetMode); }
     }
 }

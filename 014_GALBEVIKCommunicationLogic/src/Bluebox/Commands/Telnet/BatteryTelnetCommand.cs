@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using GALBEVIK.Communication.Logic.Bluebox.SignatureChecks;
 using GALBEVIK.Communication.Logic.Properties;
 using GALBEVIK.Communication.Logic.Utilities;
 

@@ -2,10 +2,6 @@
 
 using System;
 using System.Net.Sockets;
-using GALBEVIK.Communication.Logic.Bluebox.IO;
-using GALBEVIK.Communication.Logic.Bluebox.LogDump;
-using GALBEVIK.Communication.Logic.Bluebox.SignatureChecks;
-using GALBEVIK.Communication.Logic.Bluebox.Upgrade;
 using GALBEVIK.Communication.Logic.Properties;
 using GALBEVIK.Communication.Logic.Utilities;
 

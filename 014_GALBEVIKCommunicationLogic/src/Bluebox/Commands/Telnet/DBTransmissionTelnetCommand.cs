@@ -16,5 +16,9 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
         }
 
         #endregion
+
+        // The terminal's shell has no tool for this request; like the MiniC status in
+        // BlueboxCommLogic, it goes over the binary protocol of the same logic.
+        public string CleanDBTrasmission() { return new Local.DBTransmissionLocalCommand(CommLogic).CleanDBTrasmission(); }
     }
 }

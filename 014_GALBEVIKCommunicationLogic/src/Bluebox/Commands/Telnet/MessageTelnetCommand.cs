@@ -1,4 +1,3 @@
-using GALBEVIK.Communication.Logic.Bluebox.SignatureChecks;
 using GALBEVIK.Communication.Logic.Properties;
 
 namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet

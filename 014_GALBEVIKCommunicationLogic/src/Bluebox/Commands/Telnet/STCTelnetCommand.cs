@@ -4,7 +4,7 @@ using GALBEVIK.Communication.Logic.Utilities;
 namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 {
     /// <summary>
-    /// STC command on the telnet base, with no members.
+    /// STC command on the telnet base.
     /// </summary>
     public class STCTelnetCommand : TelnetCommand, ISTCCommand
     {
@@ -16,5 +16,13 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
         }
 
         #endregion
+
+        // The terminal's shell has no tool for this request; like the MiniC status in
+        // BlueboxCommLogic, it goes over the binary protocol of the same logic.
+        public string RestartMiniC() { return new Local.STCLocalCommand(CommLogic).RestartMiniC(); }
+
+        public string DisableSOSState() { return new Local.STCLocalCommand(CommLogic).DisableSOSState(); }
+
+        public string GetHardwareSoftwareVersion() { return new Local.STCLocalCommand(CommLogic).GetHardwareSoftwareVersion(); }
     }
 }

@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using System.Threading;
-using GALBEVIK.Communication.Logic.Bluebox.Upgrade;
 using GALBEVIK.Communication.Logic.Properties;
 using GALBEVIK.Communication.Logic.Utilities;
 
