@@ -18,12 +18,21 @@ namespace BELNETEC.Communication.DevicesConfig
         [STAThread]
         static int Main()
         {
+            return Run(System.Environment.GetCommandLineArgs());
+        }
+
+        /// <summary>
+        /// Takes the arguments as GetCommandLineArgs gives them, executable path first. MainForm's
+        /// options -f:"folder" -b:N -s:N -l:"lang" are read as the positional arguments, in that order.
+        /// </summary>
+        internal static int Run(string[] args)
+        {
             Application.EnableVisualStyles();
             // Arguments count the executable path too, so 4 or 5 entries mean 3 or 4 user
             // arguments.
             Application.DoEvents();
 
-            string[] args = System.Environment.GetCommandLineArgs();
+            for (int i = 1; i < args.Length; i++) if (args[i].Length > 2 && args[i][0] == '-' && args[i][2] == ':') args[i] = args[i].Substring(3);
             if (args.Length != 4 && args.Length != 5 && args.Length != 1)
             {
                 MessageBox.Show("You must pass 3 or 4 command arguments for this app <communication folder path> <current bluebox type> <current connection type> [<gui language (en, pt, etc.)>], or no arguments",
