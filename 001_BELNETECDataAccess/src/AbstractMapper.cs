@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.Data.Common;
 using BELNETEC.Utilities;
+using IUnsubscribePropertyChangedEvent = BELNETEC.LORVORIX.Protocol.Model.Base.IUnsubscribePropertyChangedEvent;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using System.IO;

@@ -3,7 +3,6 @@
 using System;
 using System.Configuration;
 using System.Data.Common;
-using BELNETEC.DataAccess.DataMappers;
 
 #endregion
 

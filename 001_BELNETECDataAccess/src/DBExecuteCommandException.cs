@@ -1,5 +1,6 @@
 using System;
 using System.Data.Common;
+using Properties = BELNETEC.LORVORIX.DataAccess;
 
 namespace BELNETEC.DataAccess
 {

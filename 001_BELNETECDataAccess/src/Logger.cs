@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Data.SqlClient;
 
-using BELNETEC.LORVORIX.Model;
-using BELNETEC.LORVORIX.Protocol.Message;
-using BELNETEC.LORVORIX.Protocol.Model;
-using BELNETEC.Utilities;
+using BELNETEC.DataAccess;
 
-namespace BELNETEC.DataAccess
+namespace BELNETEC.Utilities
 {
 	public class Logger
     {
@@ -30,16 +27,19 @@ namespace BELNETEC.DataAccess
 
         #region Public Properties
 
+        private static string mLoggerFolder;
         public static string LoggerFolder
         {
             get
             {
-               return AppDataFolderUtils.GetAppDataPathCP();
+               return mLoggerFolder ?? AppDataFolderUtils.GetAppDataPathCP();
             }
+            set { mLoggerFolder = value; }
         }
+        public static string LoggerFileName { get; set; } = LOG_FILE_NAME;
         public static string LoggerFileFullPath
         {
-            get { return LoggerFolder + @"\" + Logger.LOG_FILE_NAME; }
+            get { return LoggerFolder + @"\" + Logger.LoggerFileName; }
         }
         #endregion
 
@@ -229,7 +229,7 @@ namespace BELNETEC.DataAccess
         {
             if (string.IsNullOrEmpty(mAppVersion))
             {
-                System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetEntryAssembly();
+                System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly();
                 System.Diagnostics.FileVersionInfo fvi = System.Diagnostics.FileVersionInfo.GetVersionInfo(myAssembly.Location);
                 mAppVersion = fvi.FileMajorPart.ToString() + "." + fvi.FileMinorPart.ToString() + "." + fvi.FileBuildPart.ToString();
             }

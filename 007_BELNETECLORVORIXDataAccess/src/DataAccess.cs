@@ -145,7 +145,7 @@ namespace BELNETEC.LORVORIX.DataAccess
 
         private string vesselID = "";
 
-        public enum Database { User = 0, Entity = 1 };
+        public enum Database { User = 0, Entity = 1, EntitiesDB = Entity };
 
         public const char STRINGLIST_SEPARATOR_CHAR = ';';
         
@@ -2128,7 +2128,7 @@ namespace BELNETEC.LORVORIX.DataAccess
         /// The caller supplies the operation object, and it is filled in place. It is left partly
         /// filled if a column read throws.
         /// </summary>
-        public bool GetStockOperationData(int operationID, BELNETEC.LORVORIX.Protocol.Model.Base.StockOperation operation)
+        public bool GetStockOperationData(int operationID, BELNETEC.LORVORIX.Model.StockOperation operation)
         {
             String query = "SELECT *  FROM StockOperation WHERE ID = " + operationID.ToString();
             OleDbCommand comm = new OleDbCommand(query);
@@ -2152,7 +2152,7 @@ namespace BELNETEC.LORVORIX.DataAccess
                 operation.TripID = Convert.ToInt32(result["TripID"]);
                 // State is stored as the enum's integer value, so reordering
                 // StockOperationStateEnum changes the meaning of existing rows.
-                operation.StateEnum = (BELNETEC.LORVORIX.Protocol.Model.Base.StockOperationStateEnum)Convert.ToInt32(result["State"]);
+                operation.StateEnum = (BELNETEC.LORVORIX.Model.StockOperationStateEnum)Convert.ToInt32(result["State"]);
                 operation.CreationLatLongTime.TimeUTC = Convert.ToDateTime(result["OperationDate"]);
                 operation.CreationLatLongTime.LatitudeDegrees = Convert.ToDouble(result["Latitude"]);
                 operation.CreationLatLongTime.LongitudeDegrees = Convert.ToDouble(result["Longitude"]);
@@ -2203,7 +2203,7 @@ namespace BELNETEC.LORVORIX.DataAccess
 
         }
 
-        public bool InsertStockOperation(BELNETEC.LORVORIX.Protocol.Model.Base.StockOperation operation)
+        public bool InsertStockOperation(BELNETEC.LORVORIX.Model.StockOperation operation)
         {
             // Jet OLE DB binds "?" parameters by position, not by name. The order of
             // Parameters.Add calls must match the column list exactly, and the @names are only
@@ -2265,7 +2265,7 @@ namespace BELNETEC.LORVORIX.DataAccess
             return true;
         }
 
-        public bool UpdateStockOperation(BELNETEC.LORVORIX.Protocol.Model.Base.StockOperation operation)
+        public bool UpdateStockOperation(BELNETEC.LORVORIX.Model.StockOperation operation)
         {
             // The ID is put into the text rather than bound, so the 14 placeholders line up one to
             // one with the parameters below.
@@ -2430,7 +2430,7 @@ namespace BELNETEC.LORVORIX.DataAccess
         /// Delete-then-insert replaces the whole link set. A failure part way through leaves only
         /// the links inserted before it, because nothing runs in a transaction.
         /// </summary>
-        private bool InsertOperationReportsIDs(BELNETEC.LORVORIX.Protocol.Model.Base.StockOperation operation)
+        private bool InsertOperationReportsIDs(BELNETEC.LORVORIX.Model.StockOperation operation)
         {
             if (!this.DeleteOperationReportsIDs(operation.ID))
             {

@@ -321,7 +321,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             // Restrictions" contain spaces and parentheses.
             string sqlStatement = "SELECT * FROM [" + RestrictionsTableName + "]";
 
-            DataTable dataTable = SQLExecuteQueryDT(sqlStatement);
+            DataTable dataTable = SQLExecuteQueryDT(sqlStatement, null);
 
             foreach (DataRow dataRow in dataTable.Rows)
             {

@@ -149,7 +149,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             sqlParams.Add(new DBParameter(@"@EndDateAndTime", endDate.ToString(), DbType.DateTime));
 
             // NoOperation means every operation code matches.
-            if (operation != AuditOperationCode.NoOperation)
+            if (operation != AuditOperationCode.None)
             {
                 sql += " AND OperationCode = @OperationCode";
                 sqlParams.Add(new DBParameter(@"@OperationCode", (int)operation, DbType.Int32));

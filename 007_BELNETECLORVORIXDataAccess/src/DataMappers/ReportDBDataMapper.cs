@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Text;
 using BELNETEC.DataAccess;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
+using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Protocol.Model;
 
 namespace BELNETEC.LORVORIX.DataAccess.DataMappers

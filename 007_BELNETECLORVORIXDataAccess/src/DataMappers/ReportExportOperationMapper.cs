@@ -4,6 +4,7 @@ using System.Data.Common;
 using BELNETEC.DataAccess;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
+using BELNETEC.LORVORIX.Model.Reports;
 
 namespace BELNETEC.LORVORIX.DataAccess.DataMappers
 {
