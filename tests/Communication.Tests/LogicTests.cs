@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using GALBEVIK.Communication.Channel;
+using GALBEVIK.Communication.Channel.Configurations;
+using GALBEVIK.Communication.Channel.Utilities;
+using GALBEVIK.Communication.Logic;
+using GALBEVIK.Communication.Logic.Bluebox.Commands;
+using GALBEVIK.Communication.Logic.Bluebox.Commands.Local;
+using GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet;
+using GALBEVIK.Communication.Logic.Configurations;
+using Xunit;
+
+namespace Communication.Tests
+{
+    public class LogicTests
+    {
+        private const int FrameBytes = 64;
+
+        private static BlueboxCommLogicConfig QuietConfig() => new BlueboxCommLogicConfig
+        {
+            SendReceiveBinaryDataLenght = FrameBytes, SendReceiveTelnetDataLenght = 1024, DelayBetweenSendAndReceiveDataMS = 0,
+            AutoGetGPSData = false, AutoCheckNewMessages = false, AutoCheckSendMessageState = false,
+            AutoGetBlueboxStatus = false, AutoGetBatteryStatus = false, AutoGetMiniCStatus = false
+        };
+
+        /// <summary>
+        /// The Bluebox stand-in's binary side: answers CLEAN_DB_ACCESS with an LZO1X frame and
+        /// GET_POSITION with an error text.
+        /// </summary>
+        private static void ServeBinary(TcpListener listener)
+        {
+            using (var client = listener.AcceptTcpClient())
+            {
+                var s = client.GetStream();
+                while (true)
+                {
+                    byte[] req = ChannelTests.ReadBytes(s, 5); // header; the requests here carry at most 1 payload byte
+                    if (req.Length < 5) return;
+                    ChannelTests.ReadBytes(s, req[3] << 8 | req[4]);
+                    Assert.Equal(0x04, req[1] & 0x04); // respReq
+                    byte[] body;
+                    byte compression;
+                    if (req[0] == (byte)CommandID.CLEAN_DB_ACCESS && req[1] >> 4 == (int)FormatID.CLEAN_DB_ACCESS)
+                    {
+                        body = ChannelTests.Lzo(Encoding.ASCII.GetBytes("DB access cleaned"), true);
+                        compression = (byte)LocalCommand.CompressionType.LZO1X;
+                    }
+                    else
+                    {
+                        body = Encoding.ASCII.GetBytes("ERR no fix");
+                        compression = (byte)LocalCommand.CompressionType.Uncompressed;
+                    }
+                    var reply = new List<byte> { req[0], (byte)(req[1] & 0xF0), compression, (byte)(body.Length >> 8), (byte)body.Length };
+                    reply.AddRange(body);
+                    s.Write(reply.ToArray(), 0, reply.Count);
+                }
+            }
+        }
+
+        private const string BatteryReport =
+            "\r\nNúmero de Série:   00151\r\nData de Fabrico:   2021-03-01\r\nTensão:            12.5 V\r\nCorrente:          0.2 A\r\n" +
+            "Carga:             50 %\r\nCapacidade Actual: 1.5 Ah\r\nCapacidade Total:  2.0 Ah\r\nCapacid. Fabrico:  2.5 Ah\r\nCiclos de Carga:   10\r\n";
+
+        /// <summary>
+        /// The Bluebox stand-in's shell: the login the logic starts once the channel is up, then one
+        /// command, whose output is the battery report. Returns the user and the command it got.
+        /// </summary>
+        private static string ServeTelnet(TcpListener listener)
+        {
+            using (var client = listener.AcceptTcpClient())
+            {
+                var s = client.GetStream();
+                Func<string, string> say = text =>
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(text);
+                    s.Write(bytes, 0, bytes.Length);
+                    var line = new StringBuilder();
+                    int b;
+                    while ((b = s.ReadByte()) >= 0 && b != '\r') line.Append((char)b);
+                    return line.ToString();
+                };
+                string user = say("mtm login: ");
+                say("Password: ");
+                string command = say("\r\n[root ~]$ ");
+                say(command + "\r\n" + BatteryReport + "[root ~]$ ");
+                return user + ":" + command;
+            }
+        }
+
+        [Fact]
+        public void LocalAndTelnetCommandsBuildTheirRequestsAndParseTheReplies()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "commtests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var binL = ChannelTests.Listen();
+            var telL = ChannelTests.Listen();
+            var binServer = Task.Run(() => ServeBinary(binL));
+            var telServer = Task.Run(() => ServeTelnet(telL));
+            var bin = new TCPChannel(new TCPChannelConfig { HostPort = ChannelTests.Port(binL), DelayAfterConnectionMS = 0 });
+            var tel = new TCPChannel(new TCPChannelConfig { HostPort = ChannelTests.Port(telL), DelayAfterConnectionMS = 0 });
+            var logic = new BlueboxCommLogic(new List<ICommunicationChannel> { bin, tel }, bin, tel, QuietConfig(), Path.Combine(dir, "internal.xml"));
+            bin.Connect();
+            tel.Connect();
+
+            Assert.Equal("DB access cleaned", new DBAccessLocalCommand(logic).CleanDBAccess());
+            Assert.Throws<CommLogicException>(() => new GPSLocalCommand(logic).GetPositionFromSpecificGPS(GPSID.Standalone));
+
+            BatteryData battery = new BatteryTelnetCommand(logic).GetBatteryData();
+            Assert.Equal("00151", battery.SerialNumber);
+            Assert.Equal(50, battery.Charge);
+            Assert.Equal(2.5f, battery.MakeCapacity);
+            Assert.Equal(HardwareStatus.OK, battery.Status); // 2.0 / 2.5 of the make capacity is left
+
+            bin.Disconnect();
+            tel.Disconnect();
+            Assert.True(Task.WaitAll(new Task[] { binServer, telServer }, 5000));
+            Assert.Equal("root:ucio_read_bat", telServer.Result);
+            binL.Stop();
+            telL.Stop();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void AbstractConfigSavesLoadsAndReplacesAnOtherVersionWithTheDefaults()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "commtests-" + Guid.NewGuid().ToString("N") + ".xml");
+            AbstractConfig first = new BlueboxCommLogicConfig();
+            AbstractConfig.LoadData(file, ref first); // no file yet: the defaults are written
+            Assert.True(File.Exists(file));
+            ((BlueboxCommLogicConfig)first).TelnetUserName = "skipper";
+            first.SaveDataToLoadedFile();
+
+            AbstractConfig loaded = new BlueboxCommLogicConfig();
+            AbstractConfig.LoadData(file, ref loaded);
+            Assert.Equal("skipper", ((BlueboxCommLogicConfig)loaded).TelnetUserName);
+
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<Version>1</Version>", "<Version>99</Version>"));
+            AbstractConfig old = new BlueboxCommLogicConfig();
+            AbstractConfig.LoadData(file, ref old);
+            Assert.Equal("root", ((BlueboxCommLogicConfig)old).TelnetUserName);
+            Assert.Contains("<Version>1</Version>", File.ReadAllText(file));
+            File.Delete(file);
+        }
+    }
+}
