@@ -266,10 +266,10 @@ namespace BELNETEC.LORVORIX.Business
 
                 // These lists are copied while the top lists are still in load order, so
                 // FishingZones does not reflect the sorting done below.
-                fishingZones.AddRange(GetTopAreasList(AreaType.AREA_FRO));
-                fishingZones.AddRange(GetTopAreasList(AreaType.AREA_EFFORT_ZONE));
-                fishingZones.AddRange(GetTopAreasList(AreaType.AREA_STATISTICAL_RECTANGLE));
-                fishingZones.AddRange(GetTopAreasList(AreaType.AREA_ECONOMIC_ZONE));
+                fishingZones.AddRange(GetTopAreasList(AreaType.FRO));
+                fishingZones.AddRange(GetTopAreasList(AreaType.EffortZone));
+                fishingZones.AddRange(GetTopAreasList(AreaType.StatisticalRectangle));
+                fishingZones.AddRange(GetTopAreasList(AreaType.EconomicZone));
 
                 froAreas.Sort();
                 economicZoneAreas.Sort();
@@ -345,7 +345,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (relevantArea.HasFRO)
             {
-               Area area = GetArea(relevantArea.FROID, AreaType.AREA_FRO);
+               Area area = GetArea(relevantArea.FROID, AreaType.FRO);
                 if (area != null)
                 {
                     areaList.Add(area);
@@ -356,7 +356,7 @@ namespace BELNETEC.LORVORIX.Business
             if (relevantArea.HasEconomicalZone)
             {
                 Area area = GetArea(relevantArea.EconomicalZoneID
-                  , AreaType.AREA_ECONOMIC_ZONE);
+                  , AreaType.EconomicZone);
                 if (area != null)
                 {
                     areaList.Add(area);
@@ -366,7 +366,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (relevantArea.HasEffortZone)
             {
-                Area area = GetArea(relevantArea.EffortZoneID, AreaType.AREA_EFFORT_ZONE);
+                Area area = GetArea(relevantArea.EffortZoneID, AreaType.EffortZone);
                 if (area != null)
                 {
                     areaList.Add(area);
@@ -375,7 +375,7 @@ namespace BELNETEC.LORVORIX.Business
             if (relevantArea.HasStatisticalRectangle)
             {
                 Area area = GetArea(relevantArea.StatisticalRectangleID
-                  , AreaType.AREA_STATISTICAL_RECTANGLE);
+                  , AreaType.StatisticalRectangle);
                 if (area != null)
                 {
                     areaList.Add(area);
@@ -394,7 +394,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 throw new AreasManNotInitException();
             }
-            Area a = GetArea(id, AreaType.AREA_PORT);
+            Area a = GetArea(id, AreaType.Port);
 
             if (a == null)
             {
@@ -422,7 +422,7 @@ namespace BELNETEC.LORVORIX.Business
                 return country;
             }
             
-            Area area = GetArea(id, AreaType.AREA_COUNTRY);
+            Area area = GetArea(id, AreaType.Country);
 
             if (area == null)
             {
@@ -477,7 +477,7 @@ namespace BELNETEC.LORVORIX.Business
               RelevantArea relArea, ReportDestinationEntity repDestEnt)
         {
             return IsRelevantAreaValidForReportDestEntity(relArea, repDestEnt
-                  , AreaType.ALL);
+                  , AreaType.None);
         }
 
         /// <summary>
@@ -527,7 +527,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (relArea.HasFRO)
             {
-                Area fro = GetArea(relArea.FROID, AreaType.AREA_FRO);
+                Area fro = GetArea(relArea.FROID, AreaType.FRO);
 
                 if (fro == null)
                 {
@@ -544,7 +544,7 @@ namespace BELNETEC.LORVORIX.Business
             if (relArea.HasEconomicalZone)
             {
                 Area eZone = GetArea(relArea.EconomicalZoneID
-                  , AreaType.AREA_ECONOMIC_ZONE);
+                  , AreaType.EconomicZone);
 
                 if (eZone == null)
                 {
@@ -560,7 +560,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (relArea.HasEffortZone)
             {
-               Area ez = GetArea(relArea.EffortZoneID, AreaType.AREA_EFFORT_ZONE);
+               Area ez = GetArea(relArea.EffortZoneID, AreaType.EffortZone);
                
                if (ez == null)
                {
@@ -575,7 +575,7 @@ namespace BELNETEC.LORVORIX.Business
             if (relArea.HasStatisticalRectangle)
             {
                 Area sRect = GetArea(relArea.StatisticalRectangleID
-                  , AreaType.AREA_STATISTICAL_RECTANGLE);
+                  , AreaType.StatisticalRectangle);
 
                 if (sRect == null)
                 {
@@ -592,7 +592,7 @@ namespace BELNETEC.LORVORIX.Business
 
             switch (areaType)
             {
-                case AreaType.ALL:
+                case AreaType.None:
                     // Absent kinds are ignored. Example: FRO valid, statistical rectangle invalid,
                     // no zones gives false; FRO valid alone gives true.
                     valid =
@@ -601,16 +601,16 @@ namespace BELNETEC.LORVORIX.Business
                       && (!(relArea.HasEffortZone) || ezValid)
                       && (!(relArea.HasStatisticalRectangle) || sRectValid);
                     break;
-                case AreaType.AREA_FRO:
+                case AreaType.FRO:
                     valid = froValid;
                     break;
-                case AreaType.AREA_EFFORT_ZONE:
+                case AreaType.EffortZone:
                     valid = ezValid;
                     break;
-                case AreaType.AREA_ECONOMIC_ZONE:
+                case AreaType.EconomicZone:
                     valid = eZoneValid;
                     break;
-                case AreaType.AREA_STATISTICAL_RECTANGLE:
+                case AreaType.StatisticalRectangle:
                     valid = sRectValid;
                     break;
                 // AREA_COUNTRY, AREA_PORT and OTHER_AREA are not supported for this check.
@@ -692,27 +692,27 @@ namespace BELNETEC.LORVORIX.Business
       {
         switch (type)
         {
-           case AreaType.AREA_COUNTRY:
+           case AreaType.Country:
               return countryAreas.ConvertAll<Area>(AreaCountry.ThisToArea);
 
-           case AreaType.AREA_ECONOMIC_ZONE:
+           case AreaType.EconomicZone:
               return economicZoneAreas.ConvertAll<Area>(
                  AreaEconomicZone.ThisToArea);
 
-            case AreaType.AREA_EFFORT_ZONE:
+            case AreaType.EffortZone:
                 return effortZoneAreas.ConvertAll<Area>(AreaEffortZone.ThisToArea);
 
-            case AreaType.AREA_FRO:
+            case AreaType.FRO:
                 return froAreas.ConvertAll<Area>(AreaFRO.ThisToArea);
 
-            case AreaType.AREA_PORT:
+            case AreaType.Port:
                 return portAreas.ConvertAll<Area>(AreaPort.ThisToArea);
 
-            case AreaType.AREA_STATISTICAL_RECTANGLE:
+            case AreaType.StatisticalRectangle:
                 return statRectAreas.ConvertAll<Area>
                    (AreaStatisticalRectangle.ThisToArea);
 
-            case AreaType.OTHER_AREA:
+            case AreaType.Other:
                return otherAreas.ConvertAll<Area>(AreaOther.ThisToArea);
 
             default:
@@ -728,27 +728,27 @@ namespace BELNETEC.LORVORIX.Business
       {
          switch (type)
          {
-            case AreaType.AREA_COUNTRY:
+            case AreaType.Country:
                return allCountryAreas.ConvertAll<Area>(AreaCountry.ThisToArea);
 
-            case AreaType.AREA_ECONOMIC_ZONE:
+            case AreaType.EconomicZone:
                return allEconomicZoneAreas.ConvertAll<Area>(
                   AreaEconomicZone.ThisToArea);
 
-            case AreaType.AREA_EFFORT_ZONE:
+            case AreaType.EffortZone:
                return allEffortZoneAreas.ConvertAll<Area>(AreaEffortZone.ThisToArea);
 
-            case AreaType.AREA_FRO:
+            case AreaType.FRO:
                return allFROAreas.ConvertAll<Area>(AreaFRO.ThisToArea);
 
-            case AreaType.AREA_PORT:
+            case AreaType.Port:
                return allPortAreas.ConvertAll<Area>(AreaPort.ThisToArea);
 
-            case AreaType.AREA_STATISTICAL_RECTANGLE:
+            case AreaType.StatisticalRectangle:
                return allStatRectAreas.ConvertAll<Area>
                   (AreaStatisticalRectangle.ThisToArea);
 
-            case AreaType.OTHER_AREA:
+            case AreaType.Other:
                return allOtherAreas.ConvertAll<Area>(AreaOther.ThisToArea);
 
             default:

@@ -51,11 +51,11 @@ namespace BELNETEC.LORVORIX.Business
             // one alone marks it Failed.
             if (cmsg.ErrorCodeEnum == BELNETEC.LORVORIX.Protocol.Model.CCIReportResponseErrorCodeEnum.None && string.IsNullOrEmpty(cmsg.ErrorMessage))
             {
-                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Sent;
+                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Confirmed;
             }
             else
             {
-                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Failed;
+                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.ConfirmedWithErrors;
             }
             ChatTextMessageMapper.Instance.Update(ctm, null);
             if (ChatTextMessageDeliveryStateChanged != null)
@@ -80,8 +80,8 @@ namespace BELNETEC.LORVORIX.Business
             ctm.Deleted = false;
             // Inbound messages have already arrived, so they are stored as Sent and carry no
             // communication ID.
-            ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Sent;
-            ctm.Direction = ChatMessageDirectionEnum.Inbound;
+            ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Confirmed;
+            ctm.Direction = ChatMessageDirectionEnum.Received;
             ctm.Text = cmsg.MessageText;
 
             try
@@ -93,7 +93,7 @@ namespace BELNETEC.LORVORIX.Business
             { 
                 ChatTextMessageReceived(ctm);
             }
-            AuditOperationManager.Insert(AuditOperationCode.R02, null);
+            AuditOperationManager.Insert(AuditOperationCode.ChatTextMessage_receive, null);
         }
         
         private static void MonicapCommunication_MessageFailedEvent(OutboxMessage msg, GALBEVIK.Communication.Logic.MessageNotDeliveredReason reason)
@@ -107,13 +107,13 @@ namespace BELNETEC.LORVORIX.Business
             if (ctm == null) { Logger.WriteError("ChatTextMessage message response received with unexpected message ID: " + messageID.ToString()); return; }
             // Any other reason leaves the stored state unchanged, but the update and the
             // notification still happen.
-            if (reason == GALBEVIK.Communication.Logic.MessageNotDeliveredReason.NotSent)
+            if (reason == GALBEVIK.Communication.Logic.MessageNotDeliveredReason.Timeout)
             {
-                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.NotSent;
+                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.TimeoutReached;
             }
-            else if (reason == GALBEVIK.Communication.Logic.MessageNotDeliveredReason.SendError)
+            else if (reason == GALBEVIK.Communication.Logic.MessageNotDeliveredReason.TransmitionError)
             {
-                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Error;
+                ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.TransmitionErros;
             }
             ChatTextMessageMapper.Instance.Update(ctm, null);
             if (ChatTextMessageDeliveryStateChanged != null)
@@ -157,16 +157,16 @@ namespace BELNETEC.LORVORIX.Business
             string title = Resources.TextMessage;
             // The returned ID is stored so later responses and failures can be matched back to
             // this message.
-            int messageID = CommunicationsManager.Instance.SendMessage(GALBEVIK.LORVORIX.Protocol.Messages.Base.MessageTypeEnum.Misc, "", title, ba, true, description, 0);
+            int messageID = CommunicationsManager.Instance.SendMessage(GALBEVIK.LORVORIX.Protocol.Messages.Base.MessageTypeEnum.Chat, "", title, ba, true, description, 0);
             ctm.CommMessageID = messageID;
             // Outbound times are stored in UTC, but inbound times use local time.
             ctm.DateTime = DateTime.UtcNow;
-            ctm.Direction = ChatMessageDirectionEnum.Outbound;
-            ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Pending;
+            ctm.Direction = ChatMessageDirectionEnum.Sent;
+            ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.WaitingForConfirmation;
             // The record is inserted only after SendMessage returns, so a response handled before
             // this insert would find no match.
             ChatTextMessageMapper.Instance.Insert(ctm, null);
-            AuditOperationManager.Insert(AuditOperationCode.R01, null);
+            AuditOperationManager.Insert(AuditOperationCode.ChatTextMessage_Send, null);
         }
     }
 }

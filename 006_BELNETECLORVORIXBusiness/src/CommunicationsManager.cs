@@ -14,7 +14,7 @@ using GALBEVIK.Communication.Logic;
 using GALBEVIK.Communication.Logic.CommFactories;
 using System.Collections;
 using GALBEVIK.LORVORIX.Protocol.Messages.Base;
-using GALBEVIK.Communication.Logic.Exceptions;
+using GALBEVIK.Communication.Channel.Utilities;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Protocol.Model;
 
@@ -32,7 +32,7 @@ namespace BELNETEC.LORVORIX.Business
 
         public delegate void PCAndCommDateTimeDiffEventHandler(DateTime commUTC, DateTime pcUTC);
         public delegate void AsyncOperationExceptionEventHandler(object sender, Exception ex);
-        public delegate void GPSReportEventHandler(BELNETEC.LORVORIX.GIS.Interface.GPS_Report report);
+        public delegate void GPSReportEventHandler(Interface.GPS_Report report);
         public delegate void CCIResponseMessageReceived(Message msg, int originalMessageID);
         public delegate void CCIMessageReceived(Message msg);
         public delegate void EGCMessageEventHandler(string msgContents);
@@ -326,8 +326,8 @@ namespace BELNETEC.LORVORIX.Business
 
             // Messages still in Sending state go back to the outbox to be sent again. Every other
             // state, including IsBeingSent, is treated as already handed to the channel.
-            List<OutboxMessage> outboxTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState == OutboxMessage.SentMessageState.SendingStateId; });
-            List<OutboxMessage> sentTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState != OutboxMessage.SentMessageState.SendingStateId; });
+            List<OutboxMessage> outboxTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState == OutboxMessage.SentMessageState.NotSentToCommLogic; });
+            List<OutboxMessage> sentTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState != OutboxMessage.SentMessageState.NotSentToCommLogic; });
 
             lock (lockObject)
             {
@@ -466,7 +466,7 @@ namespace BELNETEC.LORVORIX.Business
         /// <param name="payloadData">payload data to send. The maximum size is given by the property ICommLogic.CommCapabilities.MaximumDataPayloadSize</param>
         /// <param name="requestACK">The request acknowledge flag</param>
         /// <returns>Message identifier</returns>
-        public int SendMessage(MessageTypeEnum MessageTypeEnum, string msgText, string msgDesc, BitArray payloadData, bool requestACK, string msg_area, int fatherID)
+        public int SendMessage(MessageTypeEnum MessageTypeEnum, string msgText, string msgDesc, BitArray payloadData, bool requestACK, string msg_area, int fatherID = 0)
         {
             try
             {
@@ -575,7 +575,7 @@ namespace BELNETEC.LORVORIX.Business
         /// <param name="messageID"></param>
         /// <param name="msgDesc"></param>
         /// <returns>Message identifier</returns>
-        public int ResendMessage(int messageID, MessageTypeEnum MessageTypeEnum, string msgText, string msgDesc, string msg_area, int fatherID)
+        public int ResendMessage(int messageID, MessageTypeEnum MessageTypeEnum, string msgText, string msgDesc, string msg_area, int fatherID = 0)
         {
             try
             {
@@ -596,7 +596,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 // Only messages that have left the Sending state can be resent. A message still
                 // queued would otherwise be added to the outbox twice.
-                if (msg.MsgSentState == OutboxMessage.SentMessageState.SendingStateId)
+                if (msg.MsgSentState == OutboxMessage.SentMessageState.NotSentToCommLogic)
                 {
                     throw new CommunicationsManagerResendOfNotSentMessageException();
                 }
@@ -612,7 +612,7 @@ namespace BELNETEC.LORVORIX.Business
                     //this date time is now used to check if message was sent to CCI or not
                     msg.LastResendDateHour = DateTime.UtcNow;
 
-                    msg.MsgSentState = OutboxMessage.SentMessageState.SendingStateId;
+                    msg.MsgSentState = OutboxMessage.SentMessageState.NotSentToCommLogic;
 
                     BELNETEC.LORVORIX.DataAccess.DataMappers.OutboxMessageMapper.Instance.Update(msg);
 
@@ -658,7 +658,7 @@ namespace BELNETEC.LORVORIX.Business
                 lock (lockObject)
                 {
                     //if a message waiting ACK
-                    if (sentMessages.Find(x => x.MsgSentState == OutboxMessage.SentMessageState.WaitingACKId) != null)
+                    if (sentMessages.Find(x => x.MsgSentState == OutboxMessage.SentMessageState.CommLogicWaiting) != null)
                     {
                         return true;
                     }
@@ -695,7 +695,7 @@ namespace BELNETEC.LORVORIX.Business
                         return;
                     }
 
-                    List<OutboxMessage> tmpMsgsToResend = sentMessages.FindAll(x => x.MsgSentState == OutboxMessage.SentMessageState.WaitingACKId);
+                    List<OutboxMessage> tmpMsgsToResend = sentMessages.FindAll(x => x.MsgSentState == OutboxMessage.SentMessageState.CommLogicWaiting);
 
                     foreach (OutboxMessage msg in tmpMsgsToResend)
                     {
@@ -729,7 +729,7 @@ namespace BELNETEC.LORVORIX.Business
             //like the Navigator need to be done clean when there is any type of communications available
             //The Bluebox as the Navigator commands updates affect the behavior of each device
 
-            if (blueboxType == CommunicationsManagerConfig.BlueboxTypeEnum.Bluebox)
+            if (blueboxType == CommunicationsManagerConfig.BlueboxTypeEnum.MTX)
             {
                 if (blueboxConnectionType == CommunicationsManagerConfig.ConnectionType.RS232)
                 {
@@ -913,7 +913,7 @@ namespace BELNETEC.LORVORIX.Business
                 //validate if confirm of message send
                 //only with send sucess from CCI to satellite
                 if (message is CCIReportResponseMessage &&
-                    ((CCIReportResponseMessage)message).ErrorCodeEnum == CCIReportResponseErrorCodeEnum.LastPositionMoreThan15M)
+                    ((CCIReportResponseMessage)message).ErrorCodeEnum == CCIReportResponseErrorCodeEnum.CCIMessageNotYetSentToDestination)
                 {
                     msg.MessageSentConfirmedOnlyInCCI = true;
                 }
@@ -924,7 +924,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 // Confirmed is final. The status handler ignores later channel updates for
                 // messages in this state.
-                msg.MsgSentState = OutboxMessage.SentMessageState.ConfirmedId;
+                msg.MsgSentState = OutboxMessage.SentMessageState.Confirmed;
 
                 //update message in database
                 if (BELNETEC.LORVORIX.DataAccess.DataMappers.OutboxMessageMapper.Instance.IsDBConnectionDefined)
@@ -970,13 +970,13 @@ namespace BELNETEC.LORVORIX.Business
             message.ID = messageID;
 
             //send chat response message
-            ChatResponseMessage responseMessage = new ChatResponseMessage(CCIReportResponseErrorCodeEnum.ok, null, messageID);
+            ChatResponseMessage responseMessage = new ChatResponseMessage(CCIReportResponseErrorCodeEnum.None, null, messageID);
 
             try
             {
                 // The delivery confirmation is queued before subscribers see the chat. If queuing
                 // fails, the exception is rethrown and the chat is not passed on.
-                SendMessage(MessageTypeEnum.ChatResponseMessageTypeId, "", Resources.TextMessageDeliveryConf, responseMessage.Serialize(), false, "", 0);
+                SendMessage(MessageTypeEnum.ChatResponse, "", Resources.TextMessageDeliveryConf, responseMessage.Serialize(), false, "", 0);
             }
             catch (Exception ex)
             {
@@ -1004,7 +1004,7 @@ namespace BELNETEC.LORVORIX.Business
 
             try
             {
-                SendMessage(MessageTypeEnum.DBVersionResponseMessageTypeId, "", Resources.DBVersionResponse, responseMessage.Serialize(), false, "", 0);
+                SendMessage(MessageTypeEnum.DBVersionResponse, "", Resources.DBVersionResponse, responseMessage.Serialize(), false, "", 0);
             }
             catch (Exception ex)
             {
@@ -1139,12 +1139,12 @@ namespace BELNETEC.LORVORIX.Business
                             // outbox are skipped.
                             if (commLogic.ChannelsConnected &&
                                 !sendMessagesWorker.CancellationPending &&
-                                msg.MsgSentState == OutboxMessage.SentMessageState.SendingStateId)
+                                msg.MsgSentState == OutboxMessage.SentMessageState.NotSentToCommLogic)
                             {
                                 //check if is necessarie need for MTM_ID
                                 if (commLogic.CommCapabilities.GetMTMID &&
-                                    msg.MessageType != MessageTypeEnum.GetVesselListRequestMessageTypeId &&
-                                    msg.MessageType != MessageTypeEnum.LoginRequestMessageTypeId)
+                                    msg.MessageType != MessageTypeEnum.GetVesselsList &&
+                                    msg.MessageType != MessageTypeEnum.Login)
                                 {
                                     //if MTM ID isn't valid stop sending in this cycle
                                     //continue could cause a deadlock when resending negatives messages that will not work
@@ -1166,17 +1166,17 @@ namespace BELNETEC.LORVORIX.Business
                                 msg.IsFromCCIRemoting = false;
 
                                 //serialize the message to send
-                                byte[] msgToSend = msg.Serialize(LORVORIXProtocolVersion.LocalCommVersion);
+                                byte[] msgToSend = msg.Serialize(LORVORIXProtocolVersion.E2);
 
                                 try
                                 {
                                     //try to send
-                                    msg.MsgSentState = OutboxMessage.SentMessageState.IsBeingSentId;
+                                    msg.MsgSentState = OutboxMessage.SentMessageState.SentToCommLogic;
                                     msg.CommChannelMsgID = commLogic.SendMessage(msgToSend, null);
                                 }
                                 catch (Exception)
                                 {
-                                    msg.MsgSentState = OutboxMessage.SentMessageState.SendingStateId;
+                                    msg.MsgSentState = OutboxMessage.SentMessageState.NotSentToCommLogic;
 
                                     //no sent confirmed to comm channel
                                     throw;
@@ -1259,7 +1259,7 @@ namespace BELNETEC.LORVORIX.Business
             lastGPSRep = gpsData;
             lastGPSRepDate = DateTime.UtcNow;
 
-            BELNETEC.LORVORIX.GIS.Interface.GPS_Report report = new BELNETEC.LORVORIX.GIS.Interface.GPS_Report(
+            Interface.GPS_Report report = new Interface.GPS_Report(
                 gpsData.Latitude,
                 gpsData.Longitude,
                 Math.Round(gpsData.SOG, 2),
@@ -1322,13 +1322,13 @@ namespace BELNETEC.LORVORIX.Business
 
                 switch (responseMessage.MessageType)
                 {
-                    case MessageTypeEnum.CCIReportResponseMessageTypeId:
+                    case MessageTypeEnum.ReportResponse:
                         {
                             CCIReportResponseMessage ccr = new CCIReportResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             HandleCCIMessageResponseReceived(ccr, responseMessage.MessageID, responseMessage.MessageType, ccr.DataHora);
                         }
                         break;
-                    case MessageTypeEnum.CommunicationTestResponseMessageTypeId:
+                    case MessageTypeEnum.CommunicationTestResponse:
                         {
                             CCICommunicationTestResponseMessage tr = new CCICommunicationTestResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             // DateTime.MinValue only fills the log text when no original message
@@ -1336,13 +1336,13 @@ namespace BELNETEC.LORVORIX.Business
                             HandleCCIMessageResponseReceived(tr, responseMessage.MessageID, responseMessage.MessageType, DateTime.MinValue);
                         }
                         break;
-                    case MessageTypeEnum.OperabilityTestResponseMessageTypeId:
+                    case MessageTypeEnum.OperabilityTestResponse:
                         {
                             OperabilityTestResponseMessage otr = new OperabilityTestResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             HandleCCIMessageResponseReceived(otr, responseMessage.MessageID, responseMessage.MessageType, DateTime.MinValue);
                         }
                         break;
-                    case MessageTypeEnum.ChatResponseMessageTypeId:
+                    case MessageTypeEnum.ChatResponse:
                         {
                             ChatResponseMessage cr = new ChatResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             // Chat, vessel list and login replies carry the original ID inside the
@@ -1350,30 +1350,30 @@ namespace BELNETEC.LORVORIX.Business
                             HandleCCIMessageResponseReceived(cr, cr.OriginalMessageID, responseMessage.MessageType, DateTime.MinValue);
                         }
                         break;
-                    case MessageTypeEnum.ChatMessageTypeId:
+                    case MessageTypeEnum.Chat:
                         {
                             ChatMessage cm = new ChatMessage(responseMessage.PayloadData);
                             HandleChatMessageReceived(cm, responseMessage.MessageID);
                         }
                         break;
-                    case MessageTypeEnum.DBVersionMessageTypeId:
+                    case MessageTypeEnum.DBVersion:
                         {
                             DBVersionMessage vm = new DBVersionMessage(responseMessage.PayloadData);
                             HandleDBVersionRequestMessage(vm);
                         }
                         break;
-                    case MessageTypeEnum.DBEntitiesUpdateDataMessageTypeId:
+                    case MessageTypeEnum.DBEntitiesUpdateData:
                         {
                             HandleDBEntitiesUpdateDataMessage(responseMessage.PayloadData);
                         }
                         break;
-                    case MessageTypeEnum.GetVesselsListResponseMessageTypeId:
+                    case MessageTypeEnum.GetVesselsListResponse:
                         {
                             GetVesselsListResponseMessage vlm = new GetVesselsListResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             HandleCCIMessageResponseReceived(vlm, vlm.OriginalMessageID, responseMessage.MessageType, DateTime.MinValue);
                         }
                         break;
-                    case MessageTypeEnum.LoginResponseMessageTypeId:
+                    case MessageTypeEnum.LoginResponse:
                         {
                             LoginResponseMessage lr = new LoginResponseMessage(responseMessage.PayloadData, responseMessage.MessageID);
                             HandleCCIMessageResponseReceived(lr, lr.OriginalMessageID, responseMessage.MessageType, DateTime.MinValue);
@@ -1449,7 +1449,7 @@ namespace BELNETEC.LORVORIX.Business
                     //if message not found or confirmation received
                     //don't handle the receveiver different of message sent
                     if (msg == null ||
-                        msg.MsgSentState == OutboxMessage.SentMessageState.ConfirmedId)
+                        msg.MsgSentState == OutboxMessage.SentMessageState.Confirmed)
                     {
                         return;
                     }
@@ -1458,7 +1458,7 @@ namespace BELNETEC.LORVORIX.Business
                     {
                         // This relies on an implicit conversion from the channel's
                         // MessageDeliveryStatus to the logbook's SentMessageState.
-                        BELNETEC.LORVORIX.Model.Messages.OutboxMessage.SentMessageState sentMsgState = status;
+                        BELNETEC.LORVORIX.Model.Messages.OutboxMessage.SentMessageState sentMsgState = (BELNETEC.LORVORIX.Model.Messages.OutboxMessage.SentMessageState)status;
 
                         msg.MsgSentState = sentMsgState;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using BELNETEC.Utilities;
+using GALBEVIK.Communication.Channel.Utilities;
 
 namespace BELNETEC.LORVORIX.Business
 {

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Threading;
 using BELNETEC.Mobile.GIS;
 using Interface;
-using GIS=BELNETEC.LORVORIX.GIS;
 using BELNETEC.LORVORIX.Model.Reports;
 using System.Globalization;
 using System.Reflection;
@@ -616,11 +615,11 @@ namespace BELNETEC.LORVORIX.Business
                         // marked reported and lowered to INFO priority.
                         if (navEvent.Area?.ReportDestinationEntityForCatchOnEntryExit != null && TripManager.CurrentTrip != null)
                         {
-                            if (navEvent.NavEventType == NavigationEventType.Entering || navEvent.NavEventType == NavigationEventType.Leaving)
+                            if (navEvent.NavEventType == NavigationEventType.EntryAreaWarning || navEvent.NavEventType == NavigationEventType.ExitAreaWarning)
                             {
                                 StockOperation lastOperationReported = OperationsManager.GetLastOperationByActivityDate();
-                                StockOperationType opType = navEvent.NavEventType == NavigationEventType.Entering ? StockOperationType.EnterArea : StockOperationType.LeaveArea;
-                                List<StockOperation> ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, opType, DateTime.UtcNow.AddHours(-12), DateTime.MaxValue, notForwardedOnly:false);
+                                StockOperationType opType = navEvent.NavEventType == NavigationEventType.EntryAreaWarning ? StockOperationType.CatchOnEntry : StockOperationType.CatchOnExit;
+                                List<StockOperation> ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, opType, DateTime.UtcNow.AddHours(-12), DateTime.MaxValue, false, true);
 
                                 StockOperation foundOp = ops.Find(x =>
                                 {
@@ -634,15 +633,15 @@ namespace BELNETEC.LORVORIX.Business
                                 if (foundOp != null)
                                 {
                                     navEvent.Reported = true;
-                                    navEvent.Priority = EventPriority.INFO;
+                                    navEvent.Priority = EventPriority.Low;
                                 }
                             }
                         }
 
                         // Entering and leaving area events start suspended. They are activated
                         // only by the approach-time rule below, so a single fix does not alert.
-                        if ( navEvent.NavEventType == NavigationEventType.Entering
-                            || navEvent.NavEventType == NavigationEventType.Leaving )
+                        if ( navEvent.NavEventType == NavigationEventType.EntryAreaWarning
+                            || navEvent.NavEventType == NavigationEventType.ExitAreaWarning )
                         {
                             navEvent.Suspend();
                         }
@@ -703,11 +702,11 @@ namespace BELNETEC.LORVORIX.Business
                     // thresholds the state does not flap on each fix.
                     if ( !navEvent.HasTimeOut )
                     {
-                        if ( navEvent.EventState == EventState.SUSPENDED && navEvent.TimeClosingArea > TimeSpan.FromMinutes( areaApproachTimeMinToAlert ) )
+                        if ( navEvent.EventState == EventState.Pending && navEvent.TimeClosingArea > TimeSpan.FromMinutes( areaApproachTimeMinToAlert ) )
                         {
                             navEvent.Reactivate();
                         }
-                        else if ( navEvent.EventState == EventState.ACTIVE && navEvent.TimeClosingArea < TimeSpan.FromMinutes( areaApproachTimeMinToAlert ) )
+                        else if ( navEvent.EventState == EventState.Active && navEvent.TimeClosingArea < TimeSpan.FromMinutes( areaApproachTimeMinToAlert ) )
                         {
                             navEvent.Suspend();
                         }
@@ -726,7 +725,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 foreach (Event ev in checkingEvents)
                 {
-                    if (ev.EventType == EventType.NAVIGATION && !triggeredEvents.Contains(ev) && !ev.HasTimeOut && ev.EventState != EventState.DISABLED)
+                    if (ev.EventType == EventType.Navigation && !triggeredEvents.Contains(ev) && !ev.HasTimeOut && ev.EventState != EventState.Dismissed)
                     {
                         ((NavigationEvent)ev).Suspend();
                     }
@@ -739,8 +738,8 @@ namespace BELNETEC.LORVORIX.Business
             ignoreEvent = false;
             if (!EventsConfig.WarnEntryArea)
             {
-                if ( ev.NavEventType == NavigationEventType.EnteringMeshBlock
-                    || ev.NavEventType == NavigationEventType.Entering )
+                if ( ev.NavEventType == NavigationEventType.EntryArea
+                    || ev.NavEventType == NavigationEventType.EntryAreaWarning )
                 {
                     ev.Dismiss();
                 }
@@ -748,8 +747,8 @@ namespace BELNETEC.LORVORIX.Business
 
             if (!EventsConfig.WarnExitArea)
             {
-                if ( ev.NavEventType == NavigationEventType.LeavingMeshBlock
-                    || ev.NavEventType == NavigationEventType.Leaving)
+                if ( ev.NavEventType == NavigationEventType.ExitArea
+                    || ev.NavEventType == NavigationEventType.ExitAreaWarning)
                 {
                     ev.Dismiss();
                 }
@@ -758,20 +757,20 @@ namespace BELNETEC.LORVORIX.Business
             // The time of entry is registered for mesh-block entries and removed on mesh-block
             // exits. This happens even when the entry or exit warnings are switched off, because
             // Dismiss above does not stop this step.
-            if ( ev.NavEventType == NavigationEventType.EnteringMeshBlock )
+            if ( ev.NavEventType == NavigationEventType.EntryArea )
             {
                 DataAccess.RegisterTimeOfEntry( ev.CreatedDate, ev.Area.ID );
             }
-            else if (ev.NavEventType == NavigationEventType.LeavingMeshBlock)
+            else if (ev.NavEventType == NavigationEventType.ExitArea)
             {
                 DataAccess.UnregisterTimeOfEntry( ev.Area.ID );
             }
 
             // An infraction is raised when a mesh block is entered or left while the matching area
             // Entering or Leaving event exists and has not been reported.
-            if ( ev.NavEventType == NavigationEventType.EnteringMeshBlock )
+            if ( ev.NavEventType == NavigationEventType.EntryArea )
             {
-                NavigationEvent lastEntering = FindNavEvent( NavigationEventType.Entering, ev.Area.ID, ev.Area.AreaType );
+                NavigationEvent lastEntering = FindNavEvent( NavigationEventType.EntryAreaWarning, ev.Area.ID, ev.Area.AreaType );
                 if ( this.EventsConfig.WarnInfractions && lastEntering != null && !lastEntering.Reported )
                 {
                     InfractionEvent infr = new InfractionEvent( Resources.InfractionEntryArea, ev.Area );
@@ -781,9 +780,9 @@ namespace BELNETEC.LORVORIX.Business
                     }
                 }
             }
-            if ( ev.NavEventType == NavigationEventType.LeavingMeshBlock )
+            if ( ev.NavEventType == NavigationEventType.ExitArea )
             {
-                NavigationEvent lastLeaving = FindNavEvent( NavigationEventType.Leaving, ev.Area.ID, ev.Area.AreaType );
+                NavigationEvent lastLeaving = FindNavEvent( NavigationEventType.ExitAreaWarning, ev.Area.ID, ev.Area.AreaType );
                 if ( this.EventsConfig.WarnInfractions && lastLeaving != null && !lastLeaving.Reported )
                 {
                     InfractionEvent infr = new InfractionEvent( Resources.InfractionExitArea, ev.Area );
@@ -813,7 +812,7 @@ namespace BELNETEC.LORVORIX.Business
                 // if leaving port (or trip) from state Idle then fire a TripAlert.
                 if (TripManager.CurrentTrip == null)
                 {
-                    TripEvent ev = new TripEvent(TripEventType.LeavingPort);
+                    TripEvent ev = new TripEvent(TripEventType.LeavingPortWithNoTripStarted);
                     lock (checkingEvents)
                     {
                         if (!HasActiveTripEvent(ev.TripEventType))
@@ -829,7 +828,7 @@ namespace BELNETEC.LORVORIX.Business
                 // if entering port with a trip in progress then fire a TripAlert.
                 if (TripManager.CurrentTrip != null)
                 {
-                    TripEvent ev2 = new TripEvent(TripEventType.EnteringPort);
+                    TripEvent ev2 = new TripEvent(TripEventType.EnterPort);
                     lock (checkingEvents)
                     {
                         if (!HasActiveTripEvent(ev2.TripEventType))
@@ -838,9 +837,9 @@ namespace BELNETEC.LORVORIX.Business
                         }
                     }
 
-                    if (OperationsManager.HasValidOperation(StockOperationType.Sail) == false)
+                    if (OperationsManager.HasValidOperation(StockOperationType.ReturnToPort) == false)
                     {
-                        TripEvent ev3 = new TripEvent(TripEventType.EnteringPortWithoutSailOpEvent);
+                        TripEvent ev3 = new TripEvent(TripEventType.EnteringPortWithoutRTP);
                         lock (checkingEvents)
                         {
                             if (!HasActiveTripEvent(ev3.TripEventType))
@@ -888,10 +887,10 @@ namespace BELNETEC.LORVORIX.Business
             {
                 foreach (Event ev in checkingEvents)
                 {
-                    if (ev.EventType == EventType.TRIP)
+                    if (ev.EventType == EventType.Trip)
                     {
                         TripEvent tripEvent = (TripEvent)ev;
-                        if (tripEvent.TripEventType == TripEventType.LeavingPort)
+                        if (tripEvent.TripEventType == TripEventType.LeavingPortWithNoTripStarted)
                         {
                             tripEvent.Dismiss();
                         }
@@ -915,17 +914,17 @@ namespace BELNETEC.LORVORIX.Business
                 int unfinishedOpCount = 0;
                 foreach (Event ev in checkingEvents)
                 {
-                    if (ev.EventType == EventType.TRIP)
+                    if (ev.EventType == EventType.Trip)
                     {
                         TripEvent tripEvent = (TripEvent)ev;
-                        if (tripEvent.TripEventType == TripEventType.EnteringPort)
+                        if (tripEvent.TripEventType == TripEventType.EnterPort)
                         {
                             tripEvent.Dismiss();
                         }
                     }
 
                     // Check if there are unfinished operation events on the trip being closed. If so, disable them and raise a warning about unfinished operations.
-                    if ( ev.EventType == EventType.OPERATION )
+                    if ( ev.EventType == EventType.Operation )
                     {
                         OperationEvent opEvent = (OperationEvent)ev;
                         if ( opEvent.Operation == null )
@@ -939,7 +938,7 @@ namespace BELNETEC.LORVORIX.Business
                             {
                                 // This continue skips to the next event, leaving a reported
                                 // operation's event untouched.
-                                case StockOperationStateEnum.Reported:
+                                case StockOperationStateEnum.Finished when opEvent.Operation.HasValidReports:
                                 {
                                     // Reported operation: the event is kept as it is.
                                     continue;
@@ -954,7 +953,7 @@ namespace BELNETEC.LORVORIX.Business
                                     }
                                     break;
                                 }
-                                case StockOperationStateEnum.Started:
+                                case StockOperationStateEnum.InProcess:
                                 {
                                     // It started and is not finished yet. Disable Op Event and record the unfinished operation.
                                     opEvent.Disable();
@@ -985,7 +984,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 navEv = (NavigationEvent)checkingEvents.Find(delegate(Event ev)
                 {
-                    if (ev.EventType == EventType.NAVIGATION)
+                    if (ev.EventType == EventType.Navigation)
                     {
                         NavigationEvent ne = (NavigationEvent)ev;
                         return ne.NavEventType == navEventType && ne.Area.ID == areaID && ne.Area.AreaType == areaType;
@@ -1004,10 +1003,10 @@ namespace BELNETEC.LORVORIX.Business
             {
                 tripEvent = (TripEvent)checkingEvents.Find(delegate(Event ev)
                 {
-                    if (ev.EventType == EventType.TRIP)
+                    if (ev.EventType == EventType.Trip)
                     {
                         TripEvent te = (TripEvent)ev;
-                        return te.EventState == EventState.ACTIVE && te.TripEventType == tripEventType;
+                        return te.EventState == EventState.Active && te.TripEventType == tripEventType;
                     }
                     return false;
                 });
@@ -1029,19 +1028,19 @@ namespace BELNETEC.LORVORIX.Business
             NavigationEventType type;
             switch (navEvent.GetEventType())
             {
-                case BELNETEC.Mobile.NavigationEvent.EventType.Alert:
-                    type = NavigationEventType.EnteringMeshBlock;
+                case BELNETEC.Mobile.NavigationEvent.EventType.EntryArea:
+                    type = NavigationEventType.EntryArea;
                     break;
-                case BELNETEC.Mobile.NavigationEvent.EventType.Close:
-                case BELNETEC.Mobile.NavigationEvent.EventType.Near:
-                    type = NavigationEventType.Entering;
+                case BELNETEC.Mobile.NavigationEvent.EventType.TooCloseEntryAreaWarning:
+                case BELNETEC.Mobile.NavigationEvent.EventType.EntryAreaWarning:
+                    type = NavigationEventType.EntryAreaWarning;
                     break;
-                case BELNETEC.Mobile.NavigationEvent.EventType.AlergiN:
-                    type = NavigationEventType.LeavingMeshBlock;
+                case BELNETEC.Mobile.NavigationEvent.EventType.ExitArea:
+                    type = NavigationEventType.ExitArea;
                     break;
-                case BELNETEC.Mobile.NavigationEvent.EventType.Far:
-                case BELNETEC.Mobile.NavigationEvent.EventType.Local:
-                    type = NavigationEventType.Leaving;
+                case BELNETEC.Mobile.NavigationEvent.EventType.ExitAreaWarning:
+                case BELNETEC.Mobile.NavigationEvent.EventType.TooCloseExitAreaWarning:
+                    type = NavigationEventType.ExitAreaWarning;
                     break;
                 default:
                     return null;
@@ -1078,12 +1077,12 @@ namespace BELNETEC.LORVORIX.Business
                     checkingEvents.Add(ev);
                     // A catch list report sent on return clears any pending alert for entering
                     // port without a sail operation.
-                    if(report.Report?.Type == ReportTypeEnum.RepCatchListTypeAnother)
+                    if(report.Report?.Type == ReportTypeEnum.ReturnToPort)
                     {
                         // Dismiss any trip event for entering port without a sail operation.
                         foreach( Event checkingEv in checkingEvents )
                         {
-                            if( checkingEv.EventType == EventType.TRIP && ( checkingEv as TripEvent ).TripEventType == TripEventType.EnteringPortWithoutSailOpEvent )
+                            if( checkingEv.EventType == EventType.Trip && ( checkingEv as TripEvent ).TripEventType == TripEventType.EnteringPortWithoutRTP )
                             {
                                 checkingEv.Dismiss();
                             }
@@ -1112,7 +1111,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 // Every not-confirmed event for this report ID is dismissed, not only the first
                 // one.
-                List<Event> evsToBeDisabled = checkingEvents.FindAll( x => x.EventType == EventType.REPORT_NOT_CONFIRMED && report.ID == ( ( ReportNotConfirmedEvent )x as ReportNotConfirmedEvent ).ReportDBData.ID );
+                List<Event> evsToBeDisabled = checkingEvents.FindAll( x => x.EventType == EventType.ReportNotConfirmed && report.ID == ( ( ReportNotConfirmedEvent )x as ReportNotConfirmedEvent ).ReportDBData.ID );
                 evsToBeDisabled.ForEach( x => x.Dismiss() );
             }
         }
@@ -1124,16 +1123,16 @@ namespace BELNETEC.LORVORIX.Business
             ignoreEvent = false;
             // An entry or exit report marks matching navigation events as reported, so later
             // mesh-block crossings do not raise an infraction for them.
-            if (ev.Report.Type == ReportTypeEnum.EnvEnterTypeAnother || ev.Report.Type == ReportTypeEnum.EnvLeaveTypeAnother)
+            if (ev.Report.Type == ReportTypeEnum.CatchOnEntry || ev.Report.Type == ReportTypeEnum.CatchOnExit)
             {
                 NavigationEventType navEventType;
-                if (ev.Report.Type == ReportTypeEnum.EnvEnterTypeAnother)
+                if (ev.Report.Type == ReportTypeEnum.CatchOnEntry)
                 {
-                    navEventType = NavigationEventType.Entering;
+                    navEventType = NavigationEventType.EntryAreaWarning;
                 }
                 else
                 {
-                    navEventType = NavigationEventType.Leaving;
+                    navEventType = NavigationEventType.ExitAreaWarning;
                 }
 
                 Report rep = ev.Report;
@@ -1143,13 +1142,13 @@ namespace BELNETEC.LORVORIX.Business
                     {
                         foreach ( Event evs in checkingEvents )
                         {
-                            if ( evs.EventType == EventType.NAVIGATION )
+                            if ( evs.EventType == EventType.Navigation )
                             {
                                 NavigationEvent navEvt = (NavigationEvent)evs;
                                 if ( navEvt.NavEventType == navEventType && rep.ReportDestinationEntities.Contains( navEvt.Area.ReportDestinationEntityForCatchOnEntryExit ) )
                                 {
                                     navEvt.Reported = true;
-                                    navEvt.Priority = EventPriority.INFO;
+                                    navEvt.Priority = EventPriority.Low;
                                 }
                             }
                         }
@@ -1203,7 +1202,7 @@ namespace BELNETEC.LORVORIX.Business
                 OperationEvent ev = (OperationEvent)sender;
                 // Disabled operation events are deleted from storage and the others are updated.
                 // Failures are silently swallowed.
-                if ( ev.EventState == EventState.DISABLED )
+                if ( ev.EventState == EventState.Dismissed )
                 {
                     OperationEventMapper.Instance.Delete( ev );
                 }
@@ -1247,7 +1246,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 return (OperationEvent)checkingEvents.Find( delegate( Event ev )
                 {
-                    if ( ev.EventType == EventType.OPERATION )
+                    if ( ev.EventType == EventType.Operation )
                     {
                         OperationEvent opEvent = (OperationEvent)ev;
                         return opEvent.Operation == op;
@@ -1263,7 +1262,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 foreach ( Event ev in checkingEvents )
                 {
-                    if ( ev.EventType == EventType.OPERATION )
+                    if ( ev.EventType == EventType.Operation )
                     {
                         OperationEvent opEvent = (OperationEvent)ev;
                         opEvent.OperationEventNotReportedTimeOut = this.EventsConfig.OperationEventNotReportedTimeOut;
@@ -1278,7 +1277,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 foreach ( Event ev in checkingEvents )
                 {
-                    if ( ev.EventType == EventType.OPERATION )
+                    if ( ev.EventType == EventType.Operation )
                     {
                         OperationEvent opEvent = (OperationEvent)ev;
                         opEvent.OperationNotFinishTimeOut = this.EventsConfig.OperationEventNotFinishTimeOut;
@@ -1299,28 +1298,28 @@ namespace BELNETEC.LORVORIX.Business
         {
             switch ( ev.EventType )
             {
-                case EventType.INFRACTION:
+                case EventType.Infraction:
                     return this.EventsConfig.WarnInfractions;
-                case EventType.NAVIGATION:
+                case EventType.Navigation:
                     NavigationEvent navEvent = (NavigationEvent)ev;
-                    if ( navEvent.NavEventType == NavigationEventType.Entering )
+                    if ( navEvent.NavEventType == NavigationEventType.EntryAreaWarning )
                     {
                         return this.EventsConfig.WarnEntryArea;
                     }
-                    else if ( navEvent.NavEventType == NavigationEventType.Leaving )
+                    else if ( navEvent.NavEventType == NavigationEventType.ExitAreaWarning )
                     {
                         return this.EventsConfig.WarnExitArea;
                     }
                     break;
-                case EventType.OPERATION:
+                case EventType.Operation:
                     return this.EventsConfig.WarnOperations;
-                case EventType.PERIODIC_CATCH:
+                case EventType.PeriodicCatch:
                     return this.EventsConfig.WarnPeriodicCatch;
-                case EventType.SENT_REPORT:
+                case EventType.ReportSent:
                     return this.EventsConfig.WarnSendReports;
-                case EventType.USER:
+                case EventType.User:
                     return this.EventsConfig.WarnUserEvents;
-                case EventType.TRIP:
+                case EventType.Trip:
                     return this.EventsConfig.WarnTripEvents;
             }
             return true;
@@ -1337,7 +1336,7 @@ namespace BELNETEC.LORVORIX.Business
                     Event ev = activeEvents[x];
                     // An event drops from the active list when it is no longer ACTIVE, when its
                     // type is switched off in EventsConfig, or when it has left checkingEvents.
-                    if ( ev.EventState != EventState.ACTIVE || !IsEventEnable( ev ) || !checkingEvents.Contains( ev ) )
+                    if ( ev.EventState != EventState.Active || !IsEventEnable( ev ) || !checkingEvents.Contains( ev ) )
                     {
                         activeEvents.Remove( ev );
                     }
@@ -1358,7 +1357,7 @@ namespace BELNETEC.LORVORIX.Business
                         allEvents.Add( ev );
                     }
 
-                    if ( ev.EventState == EventState.ACTIVE && !activeEvents.Contains( ev ) && IsEventEnable( ev ) )
+                    if ( ev.EventState == EventState.Active && !activeEvents.Contains( ev ) && IsEventEnable( ev ) )
                     {
                         // New active events are inserted at the top of the list so the newest
                         // alert is shown first. ActiveEvent is raised only once, when the event
@@ -1371,15 +1370,15 @@ namespace BELNETEC.LORVORIX.Business
                     // Infractions raise InfractionEvent on every priority change. Other events
                     // raise WarningEvent only at HIGH or MEDIUM priority; at lower priority the
                     // flag is left set and is checked again on later passes.
-                    if ( ev.EventState == EventState.ACTIVE && ev.HasPriorityChanged  && ev.EventType == EventType.INFRACTION )
+                    if ( ev.EventState == EventState.Active && ev.HasPriorityChanged  && ev.EventType == EventType.Infraction )
                     {
                         if ( InfractionEvent != null )
                             InfractionEvent.Invoke( this, ev );
                         ev.HasPriorityChanged = false;
                     }
-                    else if ( ev.EventState == EventState.ACTIVE && ev.HasPriorityChanged  )
+                    else if ( ev.EventState == EventState.Active && ev.HasPriorityChanged  )
                     {
-                        if ( ev.Priority == EventPriority.HIGH || ev.Priority == EventPriority.MEDIUM )
+                        if ( ev.Priority == EventPriority.High || ev.Priority == EventPriority.AboveNormal )
                         {
                             if ( WarningEvent != null )
                                 WarningEvent.Invoke( this, ev );
@@ -1444,7 +1443,7 @@ namespace BELNETEC.LORVORIX.Business
             lock ( checkingEvents )
             {
                 // Only one database-update event is kept, however many updates are reported.
-                Event foundEvent = checkingEvents.Find( e => e.EventType == EventType.NEW_DB_UPDATE );
+                Event foundEvent = checkingEvents.Find( e => e.EventType == EventType.NewDBUpdate );
                 if ( foundEvent == null )
                 {
                     checkingEvents.Add( ev );

@@ -73,7 +73,7 @@ namespace BELNETEC.LORVORIX.Business
 				mFishConversionFactors = FishConversionFactorsMapper.Instance.LoadAll(null);
 				mDiscardReasons = DiscardReasonsMapper.Instance.LoadAll();
 
-				if (!DataAccessManager.DataAccess.GetFishProcessingsUsed(ref mFishProcessingsUsed))
+				if (!DataAccessManager.DataAccess.GetFishProcessingsUsed(out mFishProcessingsUsed))
 				{
 					result = false;
 				}
@@ -118,7 +118,7 @@ namespace BELNETEC.LORVORIX.Business
 			}
 
 			// The audit entry and the cache are updated only after the database insert succeeds.
-			AuditOperationManager.Insert(AuditOperationCode.CreateFishProcessingUsed, fishProcessing.Name);
+			AuditOperationManager.Insert(AuditOperationCode.FishProcessing_Create, fishProcessing.Name);
 
 			mFishProcessingsUsed.Add(fishProcessing);
 			return true;
@@ -171,7 +171,7 @@ namespace BELNETEC.LORVORIX.Business
 			}
 
 			// _Undefined means the update is saved without an audit entry.
-			if (operationCode != AuditOperationCode._Undefined)
+			if (operationCode != AuditOperationCode.None)
 			{
 				AuditOperationManager.Insert(operationCode, fishProcessing.Name);
 			}

@@ -95,7 +95,7 @@ namespace BELNETEC.LORVORIX.Business
                 // The gear list is passed by ref, so the data layer may replace it. A false result
                 // only makes Initialize return false after the types are set up and mInitialized
                 // is set, so later calls return true and do not load again.
-                if (!DataAccessManager.DataAccess.GetFishingGearOnBoard(ref mGearOnBoard))
+                if (!DataAccessManager.DataAccess.GetFishingGearOnBoard(out mGearOnBoard))
                     hasRemoteData = false;
 
                 // Store information of fishing gear type and fishing gear trawl type
@@ -126,7 +126,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (!DataAccessManager.DataAccess.InsertFishingGearOnBoard(gear)) return false;
 
-            AuditOperationManager.Insert(AuditOperationCode.InsertConfiguredGear, gear.Name);
+            AuditOperationManager.Insert(AuditOperationCode.GearCreate, gear.Name);
             // The gear is added to memory only after the insert is stored, so a failed insert
             // leaves the list unchanged.
             mGearOnBoard.Add(gear);
@@ -168,7 +168,7 @@ namespace BELNETEC.LORVORIX.Business
             if (!DataAccessManager.DataAccess.UpdateFishingGearOnBoard(gear)) return false;
 
             // AuditOperationCode.Error means no audit entry is written for this update.
-            if (operationCode != AuditOperationCode.Error)
+            if (operationCode != AuditOperationCode.None)
             AuditOperationManager.Insert(operationCode, gear.Name);
 
             return true;

@@ -8,7 +8,6 @@ using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
 using BELNETEC.Utilities;
-using Interface = BELNETEC.LORVORIX.Protocol;
 namespace BELNETEC.LORVORIX.Business
 {
     public class NavigationManager
@@ -27,7 +26,7 @@ namespace BELNETEC.LORVORIX.Business
         System.ComponentModel.BackgroundWorker workCheckGPSRepIncoming;
         bool isStarted;
         bool thereIsNewGPSRep;
-        BELNETEC.LORVORIX.Protocol.GPS_Report currGpsReport;
+        Interface.GPS_Report currGpsReport;
         BELNETEC.LORVORIX.Protocol.Model.Port currPort;
 
         object lockGpsReport;
@@ -86,7 +85,7 @@ namespace BELNETEC.LORVORIX.Business
 
             CommunicationsManager.Instance.GPSReportEvent += new CommunicationsManager.GPSReportEventHandler(monicapComm_GPSReportEvent);
 
-            if (!BELNETEC.LORVORIX.DataAccess.DataAccessManager.IsDataAccessCreated)
+            if (!DataAccessManager.IsDataAccessCreated)
                 throw new System.ApplicationException(Resources.CommNotLoaded);
 
             dataAcess = DataAccessManager.DataAccess;
@@ -250,7 +249,7 @@ namespace BELNETEC.LORVORIX.Business
         /// <summary>
         /// Receives a new GPSReport from monicap comm, and search's areas in GIS
         /// </summary>
-        private void monicapComm_GPSReportEvent(BELNETEC.LORVORIX.Protocol.GPS_Report gpsReport)
+        private void monicapComm_GPSReportEvent(Interface.GPS_Report gpsReport)
         {
             // Null and invalid reports are dropped completely. They add no route point, do not
             // change the current report and trigger no notification.
@@ -260,7 +259,7 @@ namespace BELNETEC.LORVORIX.Business
             if (!gpsReport.valid)
                 return;
 
-            BELNETEC.LORVORIX.Protocol.GPS_Report newReport = gpsReport;
+            Interface.GPS_Report newReport = gpsReport;
 
             try
             {
@@ -305,16 +304,16 @@ namespace BELNETEC.LORVORIX.Business
                         switch (realArea.AreaType)
                         {
                             // Guarda na areas relevantes, as areas que tem influencia no diario de bordo!
-                            case AreaType.FROs:
-                            case AreaType.EZs:
-                            case AreaType.StatisticalRectangles:
+                            case AreaType.FRO:
+                            case AreaType.EffortZone:
+                            case AreaType.StatisticalRectangle:
                             case AreaType.Fisheries:
                             case AreaType.StaticGearFishing:
                                 currRelAreas.Add(realArea);
                                 break;
                             // For EconomicalZone, only the two IDs below count as relevant. Every
                             // other area type is kept in currAreas only.
-                            case AreaType.EconomicalZone:
+                            case AreaType.EconomicZone:
                                 // ID == 6 - NEAFC  ||  ID == 4 - Intermediate Fishinf Zone (EU Intermediate Fishing Zone) 
                                 if (realArea.ID == 4 ||
                                     realArea.ID == 6)
@@ -407,14 +406,14 @@ namespace BELNETEC.LORVORIX.Business
                     switch (realArea.AreaType)
                     {
                         // Guarda na areas relevantes, as areas que tem influencia no diario de bordo!
-                        case AreaType.FROs:
-                        case AreaType.EZs:
-                        case AreaType.StatisticalRectangles:
+                        case AreaType.FRO:
+                        case AreaType.EffortZone:
+                        case AreaType.StatisticalRectangle:
                         case AreaType.Fisheries:
                         case AreaType.StaticGearFishing:
                             result.Add(realArea);
                             break;
-                        case AreaType.EconomicalZone:
+                        case AreaType.EconomicZone:
                             // ID == 6 - NEAFC  ||  ID == 4 - Intermediate Fishinf Zone (EU Intermediate Fishing Zone) 
                             if (realArea.ID == 4 ||
                                 realArea.ID == 6)
@@ -448,19 +447,19 @@ namespace BELNETEC.LORVORIX.Business
                     switch (area.AreaType)
                     {
                         // Guarda na areas relevantes, as areas que tem influencia no diario de bordo!
-                        case AreaType.FROs:
+                        case AreaType.FRO:
                             result.FROID = area.ID;
                             result.FROCode = area.Code;
                             result.FROName = area.Name;
                             break;
 
-                        case AreaType.EZs:
+                        case AreaType.EffortZone:
                             result.EffortZoneID = area.ID;
                             result.EffortZoneCode = area.Code;
                             result.EffortZoneName = area.Name;
                             break;
 
-                        case AreaType.StatisticalRectangles:
+                        case AreaType.StatisticalRectangle:
                             result.StatisticalRectangleID = area.ID;
                             result.StatisticalRectangleCode = area.Code;
                             result.StatisticalRectangleName = area.Name;

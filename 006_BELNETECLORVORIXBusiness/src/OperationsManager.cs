@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BELNETEC.LORVORIX.Model;
-using BELNETEC.LORVORIX.Model.Settings;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.Utilities;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
@@ -70,7 +69,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 foreach (StockOperation operation in mOperations)
                 {
-                    if (operation.Type == StockOperationType.FishingOperation)
+                    if (operation.Type == StockOperationType.Fishing)
                     {
                         fishingOperations.Add(operation as FishingOperation);
                     }
@@ -100,7 +99,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 if (operation.RelevantArea.HasFRO)
                 {
-                    BELNETEC.LORVORIX.Model.GIS.Area fro = AreasManager.Instance.GetArea(operation.RelevantArea.FROID, BELNETEC.LORVORIX.Model.GIS.AreaType.FisheryResourceObject);
+                    BELNETEC.LORVORIX.Model.GIS.Area fro = AreasManager.Instance.GetArea(operation.RelevantArea.FROID, BELNETEC.LORVORIX.Model.GIS.AreaType.FRO);
                     if (fro != null)
                     {
                         operation.RelevantArea.FROCode = fro.Code;
@@ -110,7 +109,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 if (operation.RelevantArea.HasEffortZone)
                 {
-                    BELNETEC.LORVORIX.Model.GIS.Area area = AreasManager.Instance.GetArea(operation.RelevantArea.EffortZoneID, BELNETEC.LORVORIX.Model.GIS.AreaType.FishingEffortZone);
+                    BELNETEC.LORVORIX.Model.GIS.Area area = AreasManager.Instance.GetArea(operation.RelevantArea.EffortZoneID, BELNETEC.LORVORIX.Model.GIS.AreaType.EffortZone);
                     if (area != null)
                     {
                         operation.RelevantArea.EffortZoneCode = area.Code;
@@ -130,7 +129,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 if (operation.RelevantArea.HasEconomicalZone)
                 {
-                    BELNETEC.LORVORIX.Model.GIS.Area area = AreasManager.Instance.GetArea(operation.RelevantArea.EconomicalZoneID, BELNETEC.LORVORIX.Model.GIS.AreaType.EZE);
+                    BELNETEC.LORVORIX.Model.GIS.Area area = AreasManager.Instance.GetArea(operation.RelevantArea.EconomicalZoneID, BELNETEC.LORVORIX.Model.GIS.AreaType.EconomicZone);
                     if (area != null)
                     {
                         operation.RelevantArea.EconomicalZoneCode = area.Code;
@@ -200,7 +199,7 @@ namespace BELNETEC.LORVORIX.Business
             }
 
             // Audit entries identify the operation by its per-trip GUIID and its type text.
-            AuditOperationManager.Insert(AuditOperationCode.OperationInserted, "Nº" + operation.GUIID + " - " + operation.TypeAsString);
+            AuditOperationManager.Insert(AuditOperationCode.LogBook_Entry_Create, "Nº" + operation.GUIID + " - " + operation.TypeAsString);
 
             return true;
         }
@@ -229,7 +228,7 @@ namespace BELNETEC.LORVORIX.Business
 
             // Undefined skips the audit entry. Linking a sent report uses this so that it is not
             // logged as an edit.
-            if (operationCode != AuditOperationCode.Undefined)
+            if (operationCode != AuditOperationCode.None)
             {
                 AuditOperationManager.Insert(operationCode, "Nº" + operation.GUIID + " - " + operation.TypeAsString);
             }
@@ -366,10 +365,10 @@ namespace BELNETEC.LORVORIX.Business
                 // Observer events and observer fishing activities are loaded only for an observer
                 // user. Other operation types are loaded only for a non-observer user, so the two
                 // users see disjoint sets.
-                if (!(operation.Type == StockOperationType.ObserverEvent ||
+                if (!(operation.Type == StockOperationType.Observer ||
                         operation.Type == StockOperationType.FishingActivityObserver) || UserManager.IsLoggedUserObserver)
                 {
-                    if (!UserManager.IsLoggedUserObserver || (operation.Type == StockOperationType.ObserverEvent ||
+                    if (!UserManager.IsLoggedUserObserver || (operation.Type == StockOperationType.Observer ||
                         operation.Type == StockOperationType.FishingActivityObserver))
                     {
                         operations.Add(operation);
@@ -384,7 +383,7 @@ namespace BELNETEC.LORVORIX.Business
         {
             switch (operationType)
             {
-                case StockOperationType.FishingOperation:
+                case StockOperationType.Fishing:
                     operation = new FishingOperation();
                     break;
                 case StockOperationType.Discard:
@@ -396,11 +395,11 @@ namespace BELNETEC.LORVORIX.Business
                 case StockOperationType.Departure:
                     operation = new DepartureOperation();
                     break;
-                case StockOperationType.TranshipmentReception:
-                    operation = new TranshipmentOperation(StockOperationType.TranshipmentReception);
+                case StockOperationType.TranshipmentFrom:
+                    operation = new TranshipmentOperation(StockOperationType.TranshipmentFrom);
                     break;
-                case StockOperationType.TranshipmentDelivery:
-                    operation = new TranshipmentOperation(StockOperationType.TranshipmentDelivery);
+                case StockOperationType.TranshipmentTo:
+                    operation = new TranshipmentOperation(StockOperationType.TranshipmentTo);
                     break;
                 case StockOperationType.EndOfFishing:
                     operation = new EndOfFishingOperation();
@@ -411,10 +410,10 @@ namespace BELNETEC.LORVORIX.Business
                 case StockOperationType.CatchOnExit:
                     operation = new CatchOnExitOperation();
                     break;
-                case StockOperationType.AreaCrossingOperation:
+                case StockOperationType.AreaCrossing:
                     operation = new AreaCrossingOperation();
                     break;
-                case StockOperationType.TransZonalFishingOperation:
+                case StockOperationType.TransZonalFishing:
                     operation = new TransZonalFishingOperation();
                     break;
                 case StockOperationType.ControlPoint:
@@ -432,19 +431,19 @@ namespace BELNETEC.LORVORIX.Business
                 case StockOperationType.FishingActivityObserver:
                     operation = new FishingActivityObserverOperation();
                     break;
-                case StockOperationType.ObserverEvent:
+                case StockOperationType.Observer:
                     operation = new ObserverOperation();
                     break;
-                case StockOperationType.FishRelocation:
+                case StockOperationType.Relocation:
                     operation = new FishRelocationOperation();
                     break;
                 case StockOperationType.PriorNotificationOfTransfer:
                     operation = new PriorNotificationOfTransferOperation();
                     break;
-                case StockOperationType.MAROperation:
+                case StockOperationType.MAR:
                     operation = new BELNETEC.LORVORIX.Model.Operations.MAROperation();
                     break;
-                case BELNETEC.LORVORIX.Model.StockOperationType.FishProduction:
+                case BELNETEC.LORVORIX.Model.StockOperationType.Production:
                     operation = new BELNETEC.LORVORIX.Model.Operations.ProductionOperation();
                     break;
                 default:
@@ -492,7 +491,7 @@ namespace BELNETEC.LORVORIX.Business
 			}
 
             // Production operations do not raise the started-operation event.
-            if (operation.Type != StockOperationType.FishProduction)
+            if (operation.Type != StockOperationType.Production)
             {
                 // Notify
                 EventsManager.OperationsEvents.RaiseStartedOperationEvent(operation);
@@ -623,7 +622,7 @@ namespace BELNETEC.LORVORIX.Business
 					operation.Reports = new List<ReportDBData>();
 				}
 				operation.Reports.Add(report);
-				if (!UpdateOperation(operation, AuditOperationCode.Undefined))
+				if (!UpdateOperation(operation, AuditOperationCode.None))
 				{
 					return false;
 				}
@@ -688,12 +687,12 @@ namespace BELNETEC.LORVORIX.Business
 			{
 				// Undefined matches every type except production, so production operations appear
 				// only when they are asked for explicitly.
-				if (((operationType == StockOperationType.Undefined && operation.Type != StockOperationType.FishProduction) ||
+				if (((operationType == StockOperationType.Unspecified && operation.Type != StockOperationType.Production) ||
                     (operation.Type == operationType)) &&
 					(operation.CreationLatLongTime.TimeUTC >= startDate &&
 					 operation.CreationLatLongTime.TimeUTC <= endDate) &&
-					(includeOperationsDeleted || operation.StateEnum != StockOperationStateEnum.Invalidated) &&
-					(includeOperationsWithValidReport || operation.NeedsToBeReported || operation.StateEnum == StockOperationStateEnum.Invalidated || operation.StateEnum == StockOperationStateEnum.Pending))
+					(includeOperationsDeleted || operation.StateEnum != StockOperationStateEnum.Deleted) &&
+					(includeOperationsWithValidReport || operation.NeedsToBeReported || operation.StateEnum == StockOperationStateEnum.Deleted || operation.StateEnum == StockOperationStateEnum.InProcess))
 				{
 					retOperations.Add(operation);
 				}
@@ -716,8 +715,8 @@ namespace BELNETEC.LORVORIX.Business
             }
 
             operations = mOperations.FindAll(x => {
-                return (operationType == StockOperationType.Undefined || operationType == x.Type) &&
-                (withDeleted || !(x.StateEnum == StockOperationStateEnum.Invalidated));
+                return (operationType == StockOperationType.Unspecified || operationType == x.Type) &&
+                (withDeleted || !(x.StateEnum == StockOperationStateEnum.Deleted));
             });
 
             return true;
@@ -760,9 +759,9 @@ namespace BELNETEC.LORVORIX.Business
                 // Only operations whose activity time is at or after the latest operation of
                 // lastOperationType are returned. If there is no such operation, the list is
                 // empty.
-                if (dep != null && x.ActivityDateTimeUTC >= dep.ActivityDateTimeUTC && (operationType == StockOperationType.Undefined || operationType == x.Type))
+                if (dep != null && x.ActivityDateTimeUTC >= dep.ActivityDateTimeUTC && (operationType == StockOperationType.Unspecified || operationType == x.Type))
                 {
-                    return (withDeleted || !(x.StateEnum == StockOperationStateEnum.Invalidated));
+                    return (withDeleted || !(x.StateEnum == StockOperationStateEnum.Deleted));
                 }
                 return false;
             });
@@ -798,7 +797,7 @@ namespace BELNETEC.LORVORIX.Business
 		{
 			StockOperation scanLastOperation = GetLastOperationByActivityDate(tripID);
 
-			return scanLastOperation == null ? StockOperationType.Undefined : scanLastOperation.Type;
+			return scanLastOperation == null ? StockOperationType.Unspecified : scanLastOperation.Type;
 		}
 
 		public static StockOperation GetLastOperationByActivityDate(int? tripID = null)
@@ -806,12 +805,12 @@ namespace BELNETEC.LORVORIX.Business
 			List<StockOperation> operations;
 			if (!tripID.HasValue)
 			{
-				GetOperations(StockOperationType.Undefined, false, out operations);
+				GetOperations(StockOperationType.Unspecified, false, out operations);
 			}
 			else
 			{
 				// Searching a trip other than the current one reloads it from the database.
-				operations = SearchOperations(tripID.Value, StockOperationType.Undefined, DateTime.MinValue, DateTime.MaxValue, false, true);
+				operations = SearchOperations(tripID.Value, StockOperationType.Unspecified, DateTime.MinValue, DateTime.MaxValue, false, true);
 			}
 			
 			StockOperation lastOperation = null;
@@ -855,7 +854,7 @@ namespace BELNETEC.LORVORIX.Business
                 // that exit, or any time later. This window matches
                 // MAX_TIME_BETWEEN_COX_COE_PAIR_MIN but is written out here.
                 return x.ActivityDateTimeUTC >= cox.ActivityDateTimeUTC.AddMinutes(-30) && x.CreationLatLongTime?.TimeUTC >= cox.CreationLatLongTime?.TimeUTC.AddMinutes(-30) &&
-                x.Type == StockOperationType.CatchOnEntry && x.StateEnum != StockOperationStateEnum.Invalidated;
+                x.Type == StockOperationType.CatchOnEntry && x.StateEnum != StockOperationStateEnum.Deleted;
             });
             
             return coe.Count > 0;
@@ -1032,7 +1031,7 @@ namespace BELNETEC.LORVORIX.Business
 			foreach (StockOperation so in operations)
 			{
 				
-				if (so.Species != null && so.StateEnum == StockOperationStateEnum.Reported)
+				if (so.Species != null && so.StateEnum == StockOperationStateEnum.Finished)
 				{
 					// Stock is built from the trip's reported operations only. When an operation
 					// is being edited, its ID can be passed both as the one to ignore and as the
@@ -1044,14 +1043,14 @@ namespace BELNETEC.LORVORIX.Business
 						// other operation types.
 						if (filterOnlyProductionOperations)
 						{
-							if (!(so.Type == StockOperationType.FishProduction))
+							if (!(so.Type == StockOperationType.Production))
 							{
 								continue;
 							}
 						}
 						else
 						{
-							if (so.Type == StockOperationType.FishProduction)
+							if (so.Type == StockOperationType.Production)
 							{
 								continue;
 							}
@@ -1078,11 +1077,11 @@ namespace BELNETEC.LORVORIX.Business
 									tmpSpecie.MoveNetValuesToVessel();
 
 									// Adjust specie weight according to production needs
-									if (so.Type == StockOperationType.TranshipmentDelivery ||
-										so.Type == StockOperationType.TranshipmentReception ||
+									if (so.Type == StockOperationType.TranshipmentTo ||
+										so.Type == StockOperationType.TranshipmentFrom ||
 										so.Type == StockOperationType.Landing ||
-                                        so.Type == StockOperationType.FishRelocation ||
-										so.Type == StockOperationType.FishProduction)
+                                        so.Type == StockOperationType.Relocation ||
+										so.Type == StockOperationType.Production)
 									{
 										// Withdrawn, received and produced weights are stored as
 										// processed weight. They are divided by the conversion
@@ -1097,18 +1096,18 @@ namespace BELNETEC.LORVORIX.Business
 									}
 
 									// Add specie according to operation type
-									if (so.Type == StockOperationType.FishingOperation)
+									if (so.Type == StockOperationType.Fishing)
 									{
 										fishingSpecies.Add(tmpSpecie);
 									}
-									else if (((so.Type == StockOperationType.TranshipmentReception || so.Type == StockOperationType.FishProduction) || (so.Type == StockOperationType.Departure && GetTripBeginDepartureOperation(operations) == so)) && so.ID != removeQuantitiesFromThisOperationID)
+									else if (((so.Type == StockOperationType.TranshipmentFrom || so.Type == StockOperationType.Production) || (so.Type == StockOperationType.Departure && GetTripBeginDepartureOperation(operations) == so)) && so.ID != removeQuantitiesFromThisOperationID)
 									{
 										fishingSpecies.Add(tmpSpecie);
 									}
 									else if ((so.Type == StockOperationType.Discard ||
-											  so.Type == StockOperationType.TranshipmentDelivery ||
+											  so.Type == StockOperationType.TranshipmentTo ||
 											  so.Type == StockOperationType.Landing ||
-                                              so.Type == StockOperationType.FishRelocation) ||
+                                              so.Type == StockOperationType.Relocation) ||
 											  so.ID == removeQuantitiesFromThisOperationID)
 									{
 										tmpSpecie.MakeQuantitiesNegative();
@@ -1292,8 +1291,9 @@ namespace BELNETEC.LORVORIX.Business
 		/// <returns></returns>
 		public static bool TestNegativeQuantityStock(out Specie negativeQuantitySpecie)
         {
-            negativeQuantitySpecie = null;
-            return false;
+            // True when more of a species was withdrawn (landed, discarded, transhipped...) than the stock held.
+            negativeQuantitySpecie = GetStock().Find(x => x.HasAnyNegativeQuantity);
+            return negativeQuantitySpecie != null;
         }
         
 
@@ -1331,13 +1331,13 @@ namespace BELNETEC.LORVORIX.Business
                     foreach (StockOperation operation in operations)
                     {
                         // Procurar DES
-                        if (operation.Type == StockOperationType.Landing && operation.StateEnum != StockOperationStateEnum.Invalidated)
+                        if (operation.Type == StockOperationType.Landing && operation.StateEnum != StockOperationStateEnum.Deleted)
                         {
                             desembarqueFoiFeito = true;
                         }
 
                         // Procurar NPR para subtrair as capturas e retiradas de pescado do total da viagem, caso DES tenha sido efectuado
-                        if (operation.Type == StockOperationType.PriorNotificationOfReturn && operation.StateEnum != StockOperationStateEnum.Invalidated)
+                        if (operation.Type == StockOperationType.PriorNotificationOfReturn && operation.StateEnum != StockOperationStateEnum.Deleted)
                         {
                             priorNotificationOfReturn = operation;
                             break;

@@ -15,14 +15,15 @@ using BELNETEC.Utilities;
 using GALBEVIK.Communication.Logic;
 using GALBEVIK.LORVORIX.Protocol.Messages;
 using GALBEVIK.LORVORIX.Protocol.Messages.Base;
+using Message = GALBEVIK.LORVORIX.Protocol.Messages.Base.Message;
 using GALBEVIK.LORVORIX.Protocol.Serialization;
-using GALBEVIK.LORVORIX.PrintReports;
+using BELNETEC.LORVORIX.PrintReports;
 
 namespace BELNETEC.LORVORIX.Business
 {
     public static class ReportsManager
     {
-        public const LORVORIXProtocolVersion CURRENT_PROTOCOL_VERSION = LORVORIXProtocolVersion.VERSION_4;
+        public const LORVORIXProtocolVersion CURRENT_PROTOCOL_VERSION = LORVORIXProtocolVersion.E4;
       
         public const float CURRENT_REPORTS_VERSION = 13.3f;
 
@@ -86,7 +87,7 @@ namespace BELNETEC.LORVORIX.Business
             // The message is parsed back with VERSION_2 and re-serialized, and the two bit arrays
             // must match in length and in every bit; any difference aborts the send before
             // anything reaches the outbox or the database.
-            ReportMessage deserializedMsg = new ReportMessage(ba, LORVORIXProtocolVersion.VERSION_2);
+            ReportMessage deserializedMsg = new ReportMessage(ba, LORVORIXProtocolVersion.E2);
             BitArray serializedMsg = deserializedMsg.Serialize();
             if( ba.Count != serializedMsg.Count )
             {
@@ -106,9 +107,9 @@ namespace BELNETEC.LORVORIX.Business
 
             // The message is queued before the report is stored, so the stored row always carries
             // the message ID that delivery responses and failures will be matched against.
-            int msgID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.CCIMessage, "", msgDescription, ba, true, srcAddress);
+            int msgID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.Report, "", msgDescription, ba, true, srcAddress);
             reportDBData.MessageID = msgID;
-            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.Waiting;
+            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.WaitingForConfirmation;
             // The GUIID is assigned here as the trip's last GUIID plus one; for example, if the
             // last report of the trip has GUIID 7, this one gets 8.
             InsertReportToDB(reportDBData, tripID);
@@ -116,11 +117,11 @@ namespace BELNETEC.LORVORIX.Business
             string reportTitle = "Nº" + reportDBData.GUIID + " - " + reportDBData.Report.TypeAsString;
             if (operationType == ReportMessageOperationTypeEnum.Data)
             {
-                AuditOperationManager.Insert(AuditOperationCode.SendDataReport, reportTitle);
+                AuditOperationManager.Insert(AuditOperationCode.Report_Send_New, reportTitle);
             }
             else if (operationType == ReportMessageOperationTypeEnum.Correction)
             {
-                AuditOperationManager.Insert(AuditOperationCode.SendCorrectionReport, reportTitle);
+                AuditOperationManager.Insert(AuditOperationCode.Report_Send_Correction, reportTitle);
             }
             else
             {
@@ -207,16 +208,16 @@ namespace BELNETEC.LORVORIX.Business
             // report message delivered to all recipients without any error
             if ((reportResponseMessage.NackDestinationEntities == null ||
                  reportResponseMessage.NackDestinationEntities.Count == 0) &&
-                (reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.Success ||
-                 reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.ReportSentToNobody) &&
+                (reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.None ||
+                 reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.CCIMessageNotYetSentToDestination) &&
                 string.IsNullOrEmpty(reportResponseMessage.ErrorMessage))
             {
                 // A report counts as confirmed only when no recipient rejected it, the error code
                 // is Success or ReportSentToNobody, and the error text is empty.
                 // ReportSentToNobody is still confirmed, but the user is told it reached only the
                 // CCI.
-                reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.DeliveryConfirmed;
-                if (reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.ReportSentToNobody)
+                reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.Confirmed;
+                if (reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.CCIMessageNotYetSentToDestination)
                 {
                     reportDBData.DeliveryErrorMessage = Resources.ConfirmedOnlyInCCI;
                     reportDBData.ReasonToCorrectOrDelete = Resources.CCIWillSendReport; //Scenario M.CN.2.302.C.3a.ii
@@ -231,13 +232,13 @@ namespace BELNETEC.LORVORIX.Business
             else
             {
                 // mark the errror and the error messages
-                reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.DeliveryError;
+                reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.ConfirmedWithErrors;
                 reportDBData.DeliveryErrorCodeEnum = reportResponseMessage.ErrorCodeEnum;
                 reportDBData.DeliveryErrorMessage = reportResponseMessage.ErrorMessage;
                 // With a non-Success code, the stored description for that code, or the generic
                 // unknown-error text, replaces the CCI's message, and the CCI's text is appended
                 // after " - ". A Success code with rejections keeps the CCI's text as sent.
-                if (reportDBData.DeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.Success)
+                if (reportDBData.DeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
                 {
                     CCIReportResponseError ccir = CCIReportResponseErrorsMapper.Instance.Find((int)reportDBData.DeliveryErrorCodeEnum);
                     if (ccir != null)
@@ -283,7 +284,7 @@ namespace BELNETEC.LORVORIX.Business
 
             // A failed delivery is only provisional; Initialize re-raises the not-confirmed event
             // for such reports on the next start.
-            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.ProvisionalError;
+            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.TransmitionErros;
             UpdateReportInDB(reportDBData);
 
             ReportDeliveryStateChanged(reportDBData, null);
@@ -326,15 +327,15 @@ namespace BELNETEC.LORVORIX.Business
             bool hasPermissionByDefault = !UserManager.IsLoggedUserInspector && !UserManager.IsLoggedUserObserver;
             
             bool canSeeCESOrCESP_byDefault =
-                report.Type != ReportTypeEnum.CES &&  report.Type != ReportTypeEnum.CESP &&
-                report.Type != ReportTypeEnum.SampleBagBMES &&
+                report.Type != ReportTypeEnum.Observer &&  report.Type != ReportTypeEnum.FishingActivityObserver &&
+                report.Type != ReportTypeEnum.Inspection &&
                 hasPermissionByDefault;
             
             bool canSeeCESorCESP_asObserver =
-                (report.Type == ReportTypeEnum.CES || report.Type == ReportTypeEnum.CESP) &&
+                (report.Type == ReportTypeEnum.Observer || report.Type == ReportTypeEnum.FishingActivityObserver) &&
                 UserManager.IsLoggedUserObserver;
 
-            bool canSeeBMES_asInspector = (report.Type == ReportTypeEnum.SampleBagBMES) && UserManager.IsLoggedUserInspector;
+            bool canSeeBMES_asInspector = (report.Type == ReportTypeEnum.Inspection) && UserManager.IsLoggedUserInspector;
             return canSeeCESOrCESP_byDefault || canSeeCESorCESP_asObserver || canSeeBMES_asInspector;
         }
 
@@ -362,7 +363,7 @@ namespace BELNETEC.LORVORIX.Business
                     {
                         try
                         {
-                            if (currentTripReport.DeliveryStateEnum == ReportDeliveryStateEnum.Waiting)
+                            if (currentTripReport.DeliveryStateEnum == ReportDeliveryStateEnum.WaitingForConfirmation)
                             {
                                 OutboxMessage outboxMessage = CommunicationsManager.Instance.GetOutboxMessageByID(currentTripReport.MessageID);
                                 // Reports whose outbox message is no longer found are skipped and
@@ -375,7 +376,7 @@ namespace BELNETEC.LORVORIX.Business
                                 // up to five minutes later.
                                 if (DateTime.UtcNow - outboxMessage.LastResendDateHour > mMessageWaitingConfirmationTimeout)
                                 {
-                                    currentTripReport.DeliveryStateEnum = ReportDeliveryStateEnum.InconclusiveDelivery;
+                                    currentTripReport.DeliveryStateEnum = ReportDeliveryStateEnum.TimeoutReached;
                                     UpdateReportInDB(currentTripReport);
                                     ReportDeliveryStateChanged(currentTripReport, null);
                                     // waiting confirmation timeout expired
@@ -437,8 +438,8 @@ namespace BELNETEC.LORVORIX.Business
                
                 foreach (ReportDBData reportDBData in mCurrentTripReports)
                 {
-                    if (reportDBData.DeliveryStateEnum == ReportDeliveryStateEnum.InconclusiveDelivery || 
-                        reportDBData.DeliveryStateEnum == ReportDeliveryStateEnum.ProvisionalError)
+                    if (reportDBData.DeliveryStateEnum == ReportDeliveryStateEnum.TimeoutReached || 
+                        reportDBData.DeliveryStateEnum == ReportDeliveryStateEnum.TransmitionErros)
                     {
                         // report still waiting for a delivery confirmation
                         EventsManager.ReportSentEvents.RaiseReportNotConfirmedEvent(reportDBData);
@@ -487,7 +488,7 @@ namespace BELNETEC.LORVORIX.Business
                 // With no previous report, or a deleted one, a new Data report is sent for the
                 // given trip. Otherwise a Correction is sent under the previous report's trip,
                 // pointing at its message and ID.
-                if (previousReport == null || previousReport.DataTypeEnum == ReportDataTypeEnum.Delete)
+                if (previousReport == null || previousReport.DataTypeEnum == ReportDataTypeEnum.Deleted)
                 {
                     reportDBData.DataTypeEnum = ReportDataTypeEnum.Data;
                     reportDBData.TripID = tripID;
@@ -506,7 +507,7 @@ namespace BELNETEC.LORVORIX.Business
                     SendReport(ReportMessageOperationTypeEnum.Correction, reportDBData, operations, reasonForCorrection, tripID);
                     // The previous report is marked ToBeCorrected only after the correction was
                     // queued and stored; if sending throws, the previous report stays unchanged.
-                    previousReport.DataTypeEnum = ReportDataTypeEnum.ToBeCorrected;
+                    previousReport.DataTypeEnum = ReportDataTypeEnum.Corrected;
                     previousReport.ReasonToCorrectOrDelete = reasonForCorrection;
                     UpdateReportInDB(previousReport);
                 }
@@ -543,10 +544,10 @@ namespace BELNETEC.LORVORIX.Business
                 string msgDescription = Resources.Report + ": " + reportDBData.Report.TypeAsString;
                 // A delete is queued with the flag that Data and Correction sends pass as true set
                 // to false, and no new row is created; only the existing report is updated.
-                int msgID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.CCIMessage, "", msgDescription, ba, false, srcAddress);
+                int msgID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.Report, "", msgDescription, ba, false, srcAddress);
                 string reportTitle = "Nº" + reportDBData.GUIID + " - " + reportDBData.Report.TypeAsString;
-                AuditOperationManager.Insert(AuditOperationCode.SendDeleteReport, reportTitle);
-                reportDBData.DataTypeEnum = ReportDataTypeEnum.Delete;
+                AuditOperationManager.Insert(AuditOperationCode.Report_Send_Delete, reportTitle);
+                reportDBData.DataTypeEnum = ReportDataTypeEnum.Deleted;
                 reportDBData.DeleteMessageID = msgID;
                 // An empty delete reason keeps any reason already stored.
                 if (!string.IsNullOrEmpty(reasonForDelete))
@@ -715,13 +716,13 @@ namespace BELNETEC.LORVORIX.Business
             string msgInfo = Resources.ReportResend + ": " + reportDBData.Report.TypeAsString;
             // The resend gets a new message ID, which replaces the old one so later responses
             // match the resent message.
-            int newMsgID = CommunicationsManager.Instance.ResendMessage(reportDBData.MessageID, MessageTypeEnum.CCIMessage, "", msgInfo, srcAddress);
+            int newMsgID = CommunicationsManager.Instance.ResendMessage(reportDBData.MessageID, MessageTypeEnum.Report, "", msgInfo, srcAddress);
             reportDBData.MessageID = newMsgID;
-            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.Waiting;
+            reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.WaitingForConfirmation;
             UpdateReportInDB(reportDBData);
 
             string reportTitle = "Nº" + reportDBData.GUIID + " - " + reportDBData.Report.TypeAsString;
-            AuditOperationManager.Insert(AuditOperationCode.ResendReport, reportTitle);
+            AuditOperationManager.Insert(AuditOperationCode.Report_Resend, reportTitle);
 
             // The pending not-confirmed alert is cleared before the report is announced as sent
             // again.
@@ -784,7 +785,7 @@ namespace BELNETEC.LORVORIX.Business
             
             // The export is recorded even when some files failed, and the record lists all the
             // given reports.
-            AuditOperationManager.Insert(AuditOperationCode.ReportsExport, reportExportOperation.ToString());
+            AuditOperationManager.Insert(AuditOperationCode.Reports_Export, reportExportOperation.ToString());
             ReportExportOperationMapper.Instance.Insert(reportExportOperation);
             return folderRoot;
         }
@@ -862,7 +863,7 @@ namespace BELNETEC.LORVORIX.Business
                 throw;
             }
 
-            AuditOperationManager.Insert(AuditOperationCode.ReportsExport, reportExportOperation.ToString());
+            AuditOperationManager.Insert(AuditOperationCode.Reports_Export, reportExportOperation.ToString());
             ReportExportOperationMapper.Instance.Insert(reportExportOperation);
             // This returns the folder given, not the path of the .dat file written inside it.
             return folderRoot;

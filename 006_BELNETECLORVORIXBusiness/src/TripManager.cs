@@ -3,6 +3,7 @@ using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.LORVORIX.Protocol.Model.ItemTypes;
 using BELNETEC.Utilities;
 using System;
 using System.Collections.Generic;
@@ -123,7 +124,7 @@ namespace BELNETEC.LORVORIX.Business
 
             int lastTripID;
 
-            if (!DataAccessManager.DataAccess.GetLastID(DataAccess.DataAccess.Database.LORVORIX, "Trip", out lastTripID))
+            if (!DataAccessManager.DataAccess.GetLastID(DataAccess.DataAccess.Database.User, "Trip", out lastTripID))
             {
                 return false;
             }
@@ -149,8 +150,8 @@ namespace BELNETEC.LORVORIX.Business
                 return false;
             }
 
-            string message = "Nº" + trip.ID.ToString() + " " + Properties.Resources.DepartureDate + ":" + trip.DepartureDate.ToString("yyyy-MM-dd") + " " + Properties.Resources.Port + ": " + trip.DeparturePort ;
-            AuditOperationManager.Insert(AuditOperationCode.TripInsertion, message);
+            string message = "Nº" + trip.ID.ToString() + " " + Resources.DepartureDate + ":" + trip.DepartureDate.ToString("yyyy-MM-dd") + " " + Resources.Port + ": " + trip.DeparturePort ;
+            AuditOperationManager.Insert(AuditOperationCode.Trip_Start, message);
             return true;
         }
 
@@ -248,7 +249,7 @@ namespace BELNETEC.LORVORIX.Business
                 }
 
 
-                if (!DataAccessManager.DataAccess.GetAllTrips(ref mAllTrips))
+                if (!DataAccessManager.DataAccess.GetAllTrips(out mAllTrips))
                 {
                     success = false;
                 }
@@ -474,8 +475,8 @@ namespace BELNETEC.LORVORIX.Business
                 return false;
             }
 
-            string message = "Nº" + mCurrentTrip.ID.ToString() + " " + Properties.Resources.ArrivalDate + ":" + mCurrentTrip.ArrivalDate.ToString("yyyy-MM-dd") + " " + Properties.Resources.Port + ": " + mCurrentTrip.ArrivalPort;
-            AuditOperationManager.Insert(AuditOperationCode.TripEnd, message);
+            string message = "Nº" + mCurrentTrip.ID.ToString() + " " + Resources.ArrivalDate + ":" + mCurrentTrip.ArrivalDate.ToString("yyyy-MM-dd") + " " + Resources.Port + ": " + mCurrentTrip.ArrivalPort;
+            AuditOperationManager.Insert(AuditOperationCode.Trip_Finish, message);
 
             Trip tripToReturn = mCurrentTrip;
 
@@ -512,7 +513,7 @@ namespace BELNETEC.LORVORIX.Business
             }
 
             string message = "Nº" + trip.ID.ToString();
-            AuditOperationManager.Insert(AuditOperationCode.TripUpdate, message);
+            AuditOperationManager.Insert(AuditOperationCode.Trip_EditData, message);
 
             return true;
         }
@@ -607,7 +608,7 @@ namespace BELNETEC.LORVORIX.Business
                     // A point counts as inside when any area under it is one of the areas resolved
                     // for the RelevantArea. When the RelevantArea has an economical zone, a zone
                     // with the same code also counts.
-                    Model.GIS.Area found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicalZone && ezzCode == x.Code));
+                    Model.GIS.Area found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicZone && ezzCode == x.Code));
 
                     // This is the newest coarse point inside the area, so the exit lies between it
                     // and the next newer coarse point.
@@ -635,7 +636,7 @@ namespace BELNETEC.LORVORIX.Business
                                 lon = point.Longitude;
                                 lstPointAreas = NavigationManager.Instance.GetAreasOnCoordinates(lat, lon);
 
-                                found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicalZone && ezzCode == x.Code));
+                                found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicZone && ezzCode == x.Code));
 
                                 if (found != null)
                                 {
@@ -714,7 +715,7 @@ namespace BELNETEC.LORVORIX.Business
 
                     List<Model.GIS.Area> lstPointAreas = NavigationManager.Instance.GetAreasOnCoordinates(lat, lon);
 
-                    Model.GIS.Area found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicalZone && ezzCode == x.Code));
+                    Model.GIS.Area found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicZone && ezzCode == x.Code));
 
                     // This is the newest coarse point outside the area, so the entry lies between
                     // it and the next newer coarse point, which was inside.
@@ -740,7 +741,7 @@ namespace BELNETEC.LORVORIX.Business
                                 lon = point.Longitude;
                                 lstPointAreas = NavigationManager.Instance.GetAreasOnCoordinates(lat, lon);
 
-                                found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicalZone && ezzCode == x.Code));
+                                found = lstPointAreas.Find(x => areas.Contains(x) || (ezzCode != null && x.AreaType == AreaType.EconomicZone && ezzCode == x.Code));
 
                                 if (found == null)
                                 {

@@ -186,7 +186,7 @@ namespace BELNETEC.LORVORIX.Business
                     }
                     else if (entityType == typeof(Port))
                     {
-                        if (updateOp.ModificationType != ModificationType.Delete)
+                        if (updateOp.ModificationType != ModificationType.Deleted)
                         {
                             Port port = (Port)entity;
                             Area parentArea = null;
@@ -208,13 +208,13 @@ namespace BELNETEC.LORVORIX.Business
                     
                     switch (updateOp.ModificationType)
                     {
-                        case ModificationType.Insert:
+                        case ModificationType.Added:
                             dataMapper.Insert(entity, connTran);
                             break;
-                        case ModificationType.Update:
+                        case ModificationType.Updated:
                             dataMapper.Update(entity, connTran);
                             break;
-                        case ModificationType.Delete:
+                        case ModificationType.Deleted:
                             dataMapper.Delete(entity.ID, connTran);
                             break;
                     }
@@ -225,7 +225,7 @@ namespace BELNETEC.LORVORIX.Business
                     }
                 }
                 ApplicationUserSettings.EntitiesDBDataVersion = update.EntitiesDataVersion;
-                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.success, null);
+                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.None, null);
 
                 AbstractMapper.CommitTransaction(connTran);
 
@@ -248,7 +248,7 @@ namespace BELNETEC.LORVORIX.Business
                 String returnMsg = "Op: " + i.ToString() + ", " + innerEx.Message;
                 if (returnMsg.Length > DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength)
                 { returnMsg = returnMsg.Remove(DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength); }
-                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.unknownError, returnMsg);
+                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.UnknownError, returnMsg);
                 SendDBEntitiesUpdateDataResponseMessage(respMSG);
 
                 String errorString = (updateOp != null)
@@ -282,7 +282,7 @@ namespace BELNETEC.LORVORIX.Business
                 if (returnMsg.Length > DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength){ returnMsg = returnMsg.Remove(DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength); }
                 
                 respMSG = new DBEntitiesUpdateDataResponseMessage(
-                        DBEntitesUpdateResponseErrorCodesEnum.entitiesUpdatePackDeserializationError, returnMsg);
+                        DBEntitesUpdateResponseErrorCodesEnum.ErrorDeserializingData, returnMsg);
                 SendDBEntitiesUpdateDataResponseMessage(respMSG);
                 return;
             }
@@ -312,7 +312,7 @@ namespace BELNETEC.LORVORIX.Business
                 if (returnMsg.Length > DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength){ returnMsg = returnMsg.Remove(DBEntitiesUpdateDataResponseMessage.ErrorMessageMaxLength); }
                 
                 respMSG = new DBEntitiesUpdateDataResponseMessage(
-                        DBEntitesUpdateResponseErrorCodesEnum.cantSerializeEntitiesToUpdateLog, returnMsg);
+                        DBEntitesUpdateResponseErrorCodesEnum.ErrorSavingData, returnMsg);
                 SendDBEntitiesUpdateDataResponseMessage(respMSG);
                 return;
             }
@@ -364,7 +364,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 if (CommunicationsManager.Instance.Initialized)
                 {
-                    CommunicationsManager.Instance.SendMessage(MessageTypeEnum.DBEntitiesUpdateDataResponseMessage, "", Resources.DBEntitiesUpdateDataResponse, resp.Serialize(), false, "", 0);
+                    CommunicationsManager.Instance.SendMessage(MessageTypeEnum.DBEntitiesUpdateDataResponse, "", Resources.DBEntitiesUpdateDataResponse, resp.Serialize(), false, "", 0);
                     this.internalData.UpdateACKMessage = null;
                     this.internalData.IsUpdateACKToSent = false;
                     SaveInternalData();
@@ -391,7 +391,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 String errMsg = String.Format("LORVORIX v:{0} Update v:{1}", 7, update.EntitiesStructVersion);
                 Logger.WriteError("Error updating entities DB, invalid entities struct version - " + errMsg);
-                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.entitiesStructVersionMismatch, errMsg);
+                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.InvalidEntitiesStructVersion, errMsg);
                 SendDBEntitiesUpdateDataResponseMessage(respMSG);
 
                 return false;
@@ -401,7 +401,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 String errMsg = String.Format("LORVORIX v:{0} Update v:{1}", ApplicationUserSettings.EntitiesDBDataVersion, update.EntitiesDataVersion);
                 Logger.WriteError("Error updating entities DB, invalid entities data version - " + errMsg);
-                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.oldEntitiesDataVersion, errMsg);
+                respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.InvalidEntitiesDataVersion, errMsg);
                 SendDBEntitiesUpdateDataResponseMessage(respMSG);
 
                 return false;

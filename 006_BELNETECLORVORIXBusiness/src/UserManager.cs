@@ -182,7 +182,7 @@ namespace BELNETEC.LORVORIX.Business
 			// Create audit is only inserted when a user is logged in
 			if (mLoggedUser != null)
 			{
-				AuditOperationManager.Insert(AuditOperationCode.CreateUser, user.UserName);
+				AuditOperationManager.Insert(AuditOperationCode.UserCreate, user.UserName);
 			}
 
 			return InitializeUsers(false);
@@ -237,15 +237,15 @@ namespace BELNETEC.LORVORIX.Business
 
 			if (user.Type == UserType.Inspector)
 			{
-				AuditOperationManager.Insert(AuditOperationCode.LoadCertificateInspector);
+				AuditOperationManager.Insert(AuditOperationCode.UserLoginAsInspector);
 			}
 			else if (user.Type == UserType.Observer)
 			{
-				AuditOperationManager.Insert(AuditOperationCode.LoadCertificateObserver);
+				AuditOperationManager.Insert(AuditOperationCode.UserLoginAsObserver);
 			}
 			else
 			{
-				AuditOperationManager.Insert(AuditOperationCode.Login);
+				AuditOperationManager.Insert(AuditOperationCode.UserLogin);
 			}
 
 			if (UserLoginEvent != null)
@@ -350,11 +350,11 @@ namespace BELNETEC.LORVORIX.Business
 		{
 			if (mLoggedUser != null)
 			{
-				AuditOperationManager.Insert(AuditOperationCode.Logout);
+				AuditOperationManager.Insert(AuditOperationCode.UserLogout);
 			}
 
 			mLoggedUser = null;
-			AuditOperationManager.Insert(AuditOperationCode.Logout);
+			AuditOperationManager.Insert(AuditOperationCode.UserLogout);
 
 			return true;
 		}
@@ -377,7 +377,7 @@ namespace BELNETEC.LORVORIX.Business
 
 				receivedVesselsListRespMsg = null;
 				eventWaitVesselsListResp.Reset();
-				CommunicationsManager.Instance.SendMessage(MessageTypeEnum.GetVesselsListRequest,
+				CommunicationsManager.Instance.SendMessage(MessageTypeEnum.GetVesselsList,
 					"Pedido de lista de embarcações", msgBits, false);
 				eventWaitVesselsListResp.WaitOne(CCIGetVesselsListTiemoutMS);
 

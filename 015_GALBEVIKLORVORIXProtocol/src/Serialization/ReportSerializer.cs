@@ -1808,6 +1808,25 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
             }
         }
 
+        /// <summary>
+        /// Writes a batch of serialized report messages (an export file): the MTM ID, trip ID,
+        /// protocol version and count, then each message as its length and bytes.
+        /// </summary>
+        public static void SerializeReports(List<byte[]> messages, System.IO.Stream stream, int mtmID, int tripID, LORVORIXProtocolVersion protocolVersion)
+        {
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            writer.Write(mtmID);
+            writer.Write(tripID);
+            writer.Write((int)protocolVersion);
+            writer.Write(messages.Count);
+            foreach (byte[] message in messages)
+            {
+                writer.Write(message.Length);
+                writer.Write(message);
+            }
+            writer.Flush();
+        }
+
         public static Report DeserializeReport(BitArray serializedData)
         {
             // With no protocol given, E2 is assumed, which matches the defaults in Serialize and

@@ -46,5 +46,11 @@ namespace BELNETEC.LORVORIX.Model.GIS
         /// Economic Zone rectangle area type.
         /// </summary>
         EconomicZone,
+
+        /// <summary>
+        /// Fisheries and static gear fishing areas, which the navigation counts as relevant areas.
+        /// </summary>
+        Fisheries,
+        StaticGearFishing,
     }
 }
