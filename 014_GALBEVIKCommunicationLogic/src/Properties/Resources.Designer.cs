@@ -1,139 +1,8 @@
 namespace GALBEVIK.Communication.Logic.Properties {
     /// <summary>
-    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    ///   The strings that 014 uses beyond those of 004's Properties/Resources.Designer.cs, which is built into 014 as the other half of this class.
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
-        
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
-        
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALBEVIK.Communication.Logic.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Analysing the state of {0} sent messages...
-        /// </summary>
-        internal static string BBAnalyseNMessages {
-            get {
-                return ResourceManager.GetString("BBAnalyseNMessages", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Cancelling expired message {0}...
-        /// </summary>
-        internal static string BBCancelingExpiredMsg {
-            get {
-                return ResourceManager.GetString("BBCancelingExpiredMsg", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Canceling expired message: OK.
-        /// </summary>
-        internal static string BBCancelingExpiredMsgDone {
-            get {
-                return ResourceManager.GetString("BBCancelingExpiredMsgDone", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Canceling expired message: error.
-        /// </summary>
-        internal static string BBCancelingExpiredMsgError {
-            get {
-                return ResourceManager.GetString("BBCancelingExpiredMsgError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Cancelling message {0}...
-        /// </summary>
-        internal static string BBCancelingMessage {
-            get {
-                return ResourceManager.GetString("BBCancelingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Checking new messages...
-        /// </summary>
-        internal static string BBCheckingNewMessages {
-            get {
-                return ResourceManager.GetString("BBCheckingNewMessages", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Checking new messages: OK.
-        /// </summary>
-        internal static string BBCheckingNewMessagesDone {
-            get {
-                return ResourceManager.GetString("BBCheckingNewMessagesDone", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to The connection to {0} was dropped.
-        /// </summary>
-        internal static string BBConnDropped {
-            get {
-                return ResourceManager.GetString("BBConnDropped", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deleting message {0}...
-        /// </summary>
-        internal static string BBDeletingMessage {
-            get {
-                return ResourceManager.GetString("BBDeletingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deleting message: OK.
-        /// </summary>
-        internal static string BBDeletingMessageDone {
-            get {
-                return ResourceManager.GetString("BBDeletingMessageDone", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deserialize GPS message: error.
-        /// </summary>
-        internal static string BBDeserializeGPSMsgError {
-            get {
-                return ResourceManager.GetString("BBDeserializeGPSMsgError", resourceCulture);
-            }
-        }
+    internal partial class Resources {
         
         /// <summary>
         ///   Looks up a localized string similar to Deserialize global software version message: error.
@@ -141,78 +10,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBDeserializeGlobalSoftwareVersionMsgError {
             get {
                 return ResourceManager.GetString("BBDeserializeGlobalSoftwareVersionMsgError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deserialize message: error.
-        /// </summary>
-        internal static string BBDeserializeMsgError {
-            get {
-                return ResourceManager.GetString("BBDeserializeMsgError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deserialize message resp: error.
-        /// </summary>
-        internal static string BBDeserializeMsgRespError {
-            get {
-                return ResourceManager.GetString("BBDeserializeMsgRespError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Ending communications with {0}...
-        /// </summary>
-        internal static string BBEndComm {
-            get {
-                return ResourceManager.GetString("BBEndComm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error ending communications with {0}.
-        /// </summary>
-        internal static string BBEndCommError {
-            get {
-                return ResourceManager.GetString("BBEndCommError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Communications with {0} ended.
-        /// </summary>
-        internal static string BBEndCommOk {
-            get {
-                return ResourceManager.GetString("BBEndCommOk", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error starting communications with {0}.
-        /// </summary>
-        internal static string BBErroInitCommLogic {
-            get {
-                return ResourceManager.GetString("BBErroInitCommLogic", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error testing PPP connection.
-        /// </summary>
-        internal static string BBErrorTestingPPPConnection {
-            get {
-                return ResourceManager.GetString("BBErrorTestingPPPConnection", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Get message delivery status: OK.
-        /// </summary>
-        internal static string BBGetMsgDeliveryStatusOk {
-            get {
-                return ResourceManager.GetString("BBGetMsgDeliveryStatusOk", resourceCulture);
             }
         }
         
@@ -235,24 +32,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Getting GPS data...
-        /// </summary>
-        internal static string BBGettingGPSData {
-            get {
-                return ResourceManager.GetString("BBGettingGPSData", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting GPS data: OK.
-        /// </summary>
-        internal static string BBGettingGPSDataOk {
-            get {
-                return ResourceManager.GetString("BBGettingGPSDataOk", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Getting global software version...
         /// </summary>
         internal static string BBGettingGlobalSoftwareVersion {
@@ -267,24 +46,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBGettingGlobalSoftwareVersionOk {
             get {
                 return ResourceManager.GetString("BBGettingGlobalSoftwareVersionOk", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting the terminal ID from {0}...
-        /// </summary>
-        internal static string BBGettingMTMID {
-            get {
-                return ResourceManager.GetString("BBGettingMTMID", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Terminal ID {0} read from {1}.
-        /// </summary>
-        internal static string BBGettingMTMIDDone {
-            get {
-                return ResourceManager.GetString("BBGettingMTMIDDone", resourceCulture);
             }
         }
         
@@ -325,33 +86,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Getting message...
-        /// </summary>
-        internal static string BBGettingMessage {
-            get {
-                return ResourceManager.GetString("BBGettingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting message: OK.
-        /// </summary>
-        internal static string BBGettingMessageDone {
-            get {
-                return ResourceManager.GetString("BBGettingMessageDone", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting message: error.
-        /// </summary>
-        internal static string BBGettingMessageError {
-            get {
-                return ResourceManager.GetString("BBGettingMessageError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Getting MiniC status...
         /// </summary>
         internal static string BBGettingMiniCStatus {
@@ -366,33 +100,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBGettingMiniCStatusOK {
             get {
                 return ResourceManager.GetString("BBGettingMiniCStatusOK", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting message delivery status...
-        /// </summary>
-        internal static string BBGettingMsgDeliveryStatus {
-            get {
-                return ResourceManager.GetString("BBGettingMsgDeliveryStatus", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting messages delivery status...
-        /// </summary>
-        internal static string BBGettingMsgsDeliveryStatus {
-            get {
-                return ResourceManager.GetString("BBGettingMsgsDeliveryStatus", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting messages delivery status: OK.
-        /// </summary>
-        internal static string BBGettingMsgsDeliveryStatusDone {
-            get {
-                return ResourceManager.GetString("BBGettingMsgsDeliveryStatusDone", resourceCulture);
             }
         }
         
@@ -415,51 +122,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Starting communications with {0}...
-        /// </summary>
-        internal static string BBInitComm {
-            get {
-                return ResourceManager.GetString("BBInitComm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Communications with {0} started.
-        /// </summary>
-        internal static string BBInitCommOk {
-            get {
-                return ResourceManager.GetString("BBInitCommOk", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Message canceled.
-        /// </summary>
-        internal static string BBMessageCanceled {
-            get {
-                return ResourceManager.GetString("BBMessageCanceled", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Message sent.
-        /// </summary>
-        internal static string BBMsgSended {
-            get {
-                return ResourceManager.GetString("BBMsgSended", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Bluebox.
-        /// </summary>
-        internal static string BBName {
-            get {
-                return ResourceManager.GetString("BBName", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Parsing battery status message: error.
         /// </summary>
         internal static string BBParsingBatteryStatusMsgError {
@@ -474,15 +136,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBParsingMtmStatusMsgError {
             get {
                 return ResourceManager.GetString("BBParsingMtmStatusMsgError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to The Bluebox answered with an error.
-        /// </summary>
-        internal static string BBResponseError {
-            get {
-                return ResourceManager.GetString("BBResponseError", resourceCulture);
             }
         }
         
@@ -510,15 +163,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBSendingMiniCResetOK {
             get {
                 return ResourceManager.GetString("BBSendingMiniCResetOK", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Sending message...
-        /// </summary>
-        internal static string BBSendingMsg {
-            get {
-                return ResourceManager.GetString("BBSendingMsg", resourceCulture);
             }
         }
         
@@ -555,15 +199,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBSendingWarehouseModeOK {
             get {
                 return ResourceManager.GetString("BBSendingWarehouseModeOK", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Serialize message: error.
-        /// </summary>
-        internal static string BBSerializeMsgError {
-            get {
-                return ResourceManager.GetString("BBSerializeMsgError", resourceCulture);
             }
         }
         
@@ -640,42 +275,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Telnet auth: OK.
-        /// </summary>
-        internal static string BBTelnetAuthDone {
-            get {
-                return ResourceManager.GetString("BBTelnetAuthDone", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Telnet auth: error.
-        /// </summary>
-        internal static string BBTelnetAuthError {
-            get {
-                return ResourceManager.GetString("BBTelnetAuthError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Telnet starting auth.
-        /// </summary>
-        internal static string BBTelnetStartingAuth {
-            get {
-                return ResourceManager.GetString("BBTelnetStartingAuth", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Reconnection failed.
-        /// </summary>
-        internal static string BBTryToReconnectFail {
-            get {
-                return ResourceManager.GetString("BBTryToReconnectFail", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Waiting battery status...
         /// </summary>
         internal static string BBWaitingBatteryStatus {
@@ -699,15 +298,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBWaitingForDatabaseCleanReply {
             get {
                 return ResourceManager.GetString("BBWaitingForDatabaseCleanReply", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Waiting GPS data...
-        /// </summary>
-        internal static string BBWaitingGPSData {
-            get {
-                return ResourceManager.GetString("BBWaitingGPSData", resourceCulture);
             }
         }
         
@@ -757,15 +347,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Waiting message response...
-        /// </summary>
-        internal static string BBWaitingMessageResponse {
-            get {
-                return ResourceManager.GetString("BBWaitingMessageResponse", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Waiting MiniC reset reply...
         /// </summary>
         internal static string BBWaitingMiniCResetReply {
@@ -780,15 +361,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBWaitingMiniCStatus {
             get {
                 return ResourceManager.GetString("BBWaitingMiniCStatus", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Waiting message delivery status...
-        /// </summary>
-        internal static string BBWaitingMsgDeliveryStatus {
-            get {
-                return ResourceManager.GetString("BBWaitingMsgDeliveryStatus", resourceCulture);
             }
         }
         
@@ -838,83 +410,11 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CCI.
-        /// </summary>
-        internal static string CCIName {
-            get {
-                return ResourceManager.GetString("CCIName", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to No communication media available.
         /// </summary>
         internal static string NoCommunicationMedia {
             get {
                 return ResourceManager.GetString("NoCommunicationMedia", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Checking new messages...
-        /// </summary>
-        internal static string StateCheckingNewMessages {
-            get {
-                return ResourceManager.GetString("StateCheckingNewMessages", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Connected.
-        /// </summary>
-        internal static string StateConnected {
-            get {
-                return ResourceManager.GetString("StateConnected", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Connecting...
-        /// </summary>
-        internal static string StateConnecting {
-            get {
-                return ResourceManager.GetString("StateConnecting", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Deleting message...
-        /// </summary>
-        internal static string StateDeletingMessage {
-            get {
-                return ResourceManager.GetString("StateDeletingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Disconnected.
-        /// </summary>
-        internal static string StateDisconnected {
-            get {
-                return ResourceManager.GetString("StateDisconnected", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Disconnecting...
-        /// </summary>
-        internal static string StateDisconnecting {
-            get {
-                return ResourceManager.GetString("StateDisconnecting", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting GPS data...
-        /// </summary>
-        internal static string StateGettingGPSData {
-            get {
-                return ResourceManager.GetString("StateGettingGPSData", resourceCulture);
             }
         }
         
@@ -928,47 +428,11 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Getting terminal ID...
-        /// </summary>
-        internal static string StateGettingMTMID {
-            get {
-                return ResourceManager.GetString("StateGettingMTMID", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Getting manual position message...
         /// </summary>
         internal static string StateGettingManualPositionMessage {
             get {
                 return ResourceManager.GetString("StateGettingManualPositionMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting message delivery status...
-        /// </summary>
-        internal static string StateGettingMessageDeliveryStatus {
-            get {
-                return ResourceManager.GetString("StateGettingMessageDeliveryStatus", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting messages delivery status...
-        /// </summary>
-        internal static string StateGettingMessagesDeliveryStatus {
-            get {
-                return ResourceManager.GetString("StateGettingMessagesDeliveryStatus", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting new message...
-        /// </summary>
-        internal static string StateGettingNewMessage {
-            get {
-                return ResourceManager.GetString("StateGettingNewMessage", resourceCulture);
             }
         }
         
@@ -1054,15 +518,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Sending message...
-        /// </summary>
-        internal static string StateSendingMessage {
-            get {
-                return ResourceManager.GetString("StateSendingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Sending MiniC reset...
         /// </summary>
         internal static string StateSendingMiniCReset {
@@ -1108,42 +563,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Checking new messages: error.
-        /// </summary>
-        internal static string BBCheckingNewMessagesError {
-            get {
-                return ResourceManager.GetString("BBCheckingNewMessagesError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Not connected to {0}: the operation is not possible.
-        /// </summary>
-        internal static string BBDisconnectedInvalidOperation {
-            get {
-                return ResourceManager.GetString("BBDisconnectedInvalidOperation", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error cancelling the message.
-        /// </summary>
-        internal static string BBErrorCancelingMessage {
-            get {
-                return ResourceManager.GetString("BBErrorCancelingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error deleting the message.
-        /// </summary>
-        internal static string BBErrorDeletingMessage {
-            get {
-                return ResourceManager.GetString("BBErrorDeletingMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Getting battery status: error.
         /// </summary>
         internal static string BBGetBatteryStatusError {
@@ -1158,15 +577,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBGetMiniCStatusError {
             get {
                 return ResourceManager.GetString("BBGetMiniCStatusError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting message delivery status: error.
-        /// </summary>
-        internal static string BBGetMsgDeliveryStatusError {
-            get {
-                return ResourceManager.GetString("BBGetMsgDeliveryStatusError", resourceCulture);
             }
         }
         
@@ -1189,29 +599,11 @@ namespace GALBEVIK.Communication.Logic.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error getting the terminal ID from {0}.
-        /// </summary>
-        internal static string BBGettingMTMIDError {
-            get {
-                return ResourceManager.GetString("BBGettingMTMIDError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Getting MTM status: error.
         /// </summary>
         internal static string BBGettingMTMStatusError {
             get {
                 return ResourceManager.GetString("BBGettingMTMStatusError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Getting messages delivery status: error.
-        /// </summary>
-        internal static string BBGettingMsgsDeliveryStatusError {
-            get {
-                return ResourceManager.GetString("BBGettingMsgsDeliveryStatusError", resourceCulture);
             }
         }
         
@@ -1257,15 +649,6 @@ namespace GALBEVIK.Communication.Logic.Properties {
         internal static string BBSendingMiniResetError {
             get {
                 return ResourceManager.GetString("BBSendingMiniResetError", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Sending message: error.
-        /// </summary>
-        internal static string BBSendingMsgError {
-            get {
-                return ResourceManager.GetString("BBSendingMsgError", resourceCulture);
             }
         }
         
