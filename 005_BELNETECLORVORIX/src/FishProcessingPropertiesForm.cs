@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using GALBEVIK.LORVORIX.Protocol.Serialization;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Protocol.Model;
-using Utils = BELNETEC.LORVORIX.Business.Utils;
 
 namespace BELNETEC.LORVORIX
 {

@@ -145,7 +145,7 @@ namespace BELNETEC.LORVORIX
 				return;
 				}
 			// The properties form's Gear is saved, with EditGearOnBoard as the audit code.
-			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(frmGearProps.Gear, Model.AuditOperationCode.EditGearOnBoard))
+			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(frmGearProps.Gear, Model.AuditOperationCode.GearEdit))
 			{
 				MessageBox.Show(Properties.Resources.ErrorSavingFishingGear,
 					this.Text,
@@ -191,7 +191,7 @@ namespace BELNETEC.LORVORIX
 			// DeleteGearOnBoard.
 			selectedGear.Deleted = true;
 			
-			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(selectedGear, Model.AuditOperationCode.DeleteGearOnBoard))
+			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(selectedGear, Model.AuditOperationCode.GearDelete))
 			{
 				MessageBox.Show(Properties.Resources.ErrorSavingFishingGear,
 					this.Text,

@@ -1,5 +1,6 @@
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Model;
+using BELNETEC.LORVORIX.Properties;
 using BELNETEC.LORVORIX.Protocol.Model;
 using System;
 using System.Collections.Generic;
@@ -279,7 +280,7 @@ namespace BELNETEC.LORVORIX
             if (fm.ShowDialog() != DialogResult.OK)
                 return;
 
-            if (!UserManager.UpdateUser(fm.User, AuditOperationCode.BreakingPassword))
+            if (!UserManager.UpdateUser(fm.User, AuditOperationCode.UserClearPassword))
             {
                 MessageBox.Show(
                     "Ocorreu um erro ao guardar os dados do utilizador na base de dados.",

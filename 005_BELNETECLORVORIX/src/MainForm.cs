@@ -18,7 +18,6 @@ using BELNETEC.LORVORIX.Model;
 using BELNETEC.Utilities;
 using Interface;
 using GALBEVIK.LORVORIX.Protocol;
-using GALBEVIK.LORVORIX.Protocol.Model;
 using GALBEVIK.LORVORIX.Protocol.Utilities;
 using System.Threading;
 using BELNETEC.LORVORIX.Model.Reports;
@@ -30,8 +29,6 @@ using BELNETEC.LORVORIX.Operations;
 using BELNETEC.LORVORIX.Reports;
 using System.Reflection;
 using BELNETEC.LORVORIX.Model.Messages;
-using BELNETEC.LORVORIX.Protocol.Messages;
-using BELNETEC.LORVORIX.Model.Monicap;
 using MessageBox = System.Windows.Forms.MessageBox;
 using GALBEVIK.Communication.Logic;
 using BELNETEC.LORVORIX.Communications;
@@ -39,6 +36,7 @@ using GALBEVIK.LORVORIX.Protocol.Messages.Base;
 using GALBEVIK.LORVORIX.Protocol.Messages;
 using BELNETEC.LORVORIX.Events;
 using System.Diagnostics;
+using BELNETEC.LORVORIX.Properties;
 
 namespace BELNETEC.LORVORIX
 {
@@ -409,6 +407,7 @@ namespace BELNETEC.LORVORIX
             // timerDEBUG1
             // 
             this.timerDEBUG1.Interval = 500;
+            this.timerDEBUG1.Tick += new System.EventHandler(this.timerDEBUG1_Tick);
             // 
             // imageList
             // 
@@ -1110,6 +1109,7 @@ namespace BELNETEC.LORVORIX
             resources.ApplyResources(this.btTestCommunication, "btTestCommunication");
             this.btTestCommunication.Name = "btTestCommunication";
             this.btTestCommunication.UseVisualStyleBackColor = true;
+            this.btTestCommunication.Click += new System.EventHandler(this.CommunicationTestToolStripMenuItem_Click);
             // 
             // lblCom
             // 
@@ -1802,11 +1802,10 @@ namespace BELNETEC.LORVORIX
                 splash.SetStatusText(Properties.Resources.SplashScreenDrawingAreas);
 
                 List<LORVORIX.Model.GIS.Area> lstAreas = new List<LORVORIX.Model.GIS.Area>();
-                // Areas are added in this order: protected areas, nurseries, then fishing areas.
+                // Areas are added in this order: regulated (other) areas, then fishing areas.
                 // ConstructFishingAreasLayers receives them in that order.
-                lstAreas.AddRange(AreasManager.Instance.GetTopAreasList(AreaType.ProtectedArea));
-                lstAreas.AddRange(AreasManager.Instance.GetTopAreasList(AreaType.Nursery));
-                lstAreas.AddRange(AreasManager.Instance.GetTopAreasList(AreaType.FishingArea));
+                lstAreas.AddRange(AreasManager.Instance.GetTopAreasList(AreaType.Other));
+                lstAreas.AddRange(AreasManager.Instance.FishingZones);
                 interfaceGIS1.ConstructFishingAreasLayers((IList<LORVORIX.Model.GIS.Area>)lstAreas);
 
                 splash.SetStatusText(Properties.Resources.SplashScreenDrawingPorts);
@@ -1987,7 +1986,7 @@ namespace BELNETEC.LORVORIX
                 {
                     // The dialog edits the same User object that is then saved. Cancel leaves it
                     // unsaved but still flagged as notified.
-                    if (!UserManager.UpdateUser(user, AuditOperationCode.UpdateUserData))
+                    if (!UserManager.UpdateUser(user, AuditOperationCode.UserEdit))
                     {
                         MessageBox.Show(Properties.Resources.ErrorSavingUserData,
                                         Properties.Resources.Users,
@@ -2007,15 +2006,20 @@ namespace BELNETEC.LORVORIX
                 return;
             }
 
-            // Non-modal window showing the connection progress of the communication logic.
-            // Messages are loaded after it is shown.
-            var cf = new ConnectingForm(this, CommunicationsManager.Instance.CommunicationLogic);
-            cf.Show();
+            // Communications stay off when LoadCommunicationsManager failed (no valid certificate):
+            // there is then nothing to connect nor messages to load.
+            if (CommunicationsManager.Instance.Initialized)
+            {
+                // Non-modal window showing the connection progress of the communication logic.
+                // Messages are loaded after it is shown.
+                var cf = new ConnectingForm(this, CommunicationsManager.Instance.CommunicationLogic);
+                cf.Show();
 
-            CommunicationsManager.Instance.LoadMessages();
-            // Subscribed after LoadMessages, so responses to messages already loaded are not
-            // handled by this form until new ones arrive.
-            CommunicationsManager.Instance.OnCCIResponseMessageReceived += Instance_OnCCIResponseMessageReceived;
+                CommunicationsManager.Instance.LoadMessages();
+                // Subscribed after LoadMessages, so responses to messages already loaded are not
+                // handled by this form until new ones arrive.
+                CommunicationsManager.Instance.OnCCIResponseMessageReceived += Instance_OnCCIResponseMessageReceived;
+            }
 
             //Center map on boat
             interfaceGIS1.CenterMapOnMyBoat();
@@ -2057,11 +2061,11 @@ namespace BELNETEC.LORVORIX
                 type = CommunicationsManager.Instance.Config.BlueboxConnectionType;
                 // Loops until a connection type is chosen. Each cancel asks whether to keep
                 // configuring, and No exits the app.
-                while (CommunicationsManager.Instance.Config.BlueboxConnectionType == CommunicationsManagerConfig.ConnectionType.Undefined)
+                while (CommunicationsManager.Instance.Config.BlueboxConnectionType == CommunicationsManagerConfig.ConnectionType.None)
                 {
                     bool needsAppRestart;
                     LoadSelectBBConnectionConfigForm(out needsAppRestart);
-                    if (CommunicationsManager.Instance.Config.BlueboxConnectionType != CommunicationsManagerConfig.ConnectionType.Undefined)
+                    if (CommunicationsManager.Instance.Config.BlueboxConnectionType != CommunicationsManagerConfig.ConnectionType.None)
                     {
                         break;
                     }
@@ -2154,6 +2158,7 @@ namespace BELNETEC.LORVORIX
                 // The read/write indicators are hidden. Nothing in this path updates them.
                 toolStripStatusLabelRead.Visible = false;
                 toolStripStatusLabelWrite.Visible = false; 
+                timerDEBUG1.Enabled = true;
             }
 
             catch (Exception exc)
@@ -2189,7 +2194,7 @@ namespace BELNETEC.LORVORIX
                                         CommunicationsManager.Instance.Config.BlueboxTypeAsInt,
                                         CommunicationsManager.Instance.Config.BlueboxConnectionTypeAsInt,
                                         System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
-            ProcessStartInfo startInfo = new ProcessStartInfo(devicesConfigAppFilePath, args);
+            ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(Utilities.AssemblyUtils.GetEntryAssemblyDirPath(), devicesConfigAppFilePath), args);
             // "runas" asks for elevation. If the user declines UAC, Process.Start throws and the
             // caller's handler gets the exception.
             startInfo.Verb = "runas";
@@ -2418,14 +2423,14 @@ namespace BELNETEC.LORVORIX
 
             if (obj == null) return;
 
-            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.AREA)
+            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.Area)
             {
                 int areaID = obj.GetObjectID();
 
                 panelExSelectedArea.Visible = true;
             }
 
-            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.PORT)
+            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.Port)
             {
                 BELNETEC.LORVORIX.Protocol.Model.Port port =
                     AreasManager.Instance.GetPort(obj.GetObjectID());
@@ -2436,7 +2441,7 @@ namespace BELNETEC.LORVORIX
                 textBoxPortName.Text = port.Name;
             }
 
-            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.MY_ROUTE_POINT)
+            if (obj.GetObjectType() == GISSelectedObject.selectedObjectType.Point)
             {
                 LORVORIX.Model.GIS.Point point =
                     MyRoutePointsMapper.Instance.Find(obj.GetObjectID());
@@ -2767,12 +2772,12 @@ namespace BELNETEC.LORVORIX
         /// </summary>
         private void ReportDeliveryStateChanged(ReportDBData report, CCIReportResponseMessage message)
         {
-            if (report.DeliveryStateEnum == ReportDeliveryStateEnum.NotDelivered)
+            if (report.DeliveryStateEnum == ReportDeliveryStateEnum.ConfirmedWithErrors)
             {
                 List<int> operationIDs = OperationsManager.GetReportOperationsGUIIDs(report.ID);
                 String msgBoxMessage = string.Format(Properties.Resources.ErrorReportNotSent, report.GUIID.ToString());
 
-                if (report.DeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.NoError)
+                if (report.DeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
                 {
                     msgBoxMessage = msgBoxMessage + Properties.Resources.ErrorCode + ((int)report.DeliveryErrorCodeEnum).ToString();
                     CCIReportResponseError err = LORVORIX.DataAccess.DataMappers.CCIReportResponseErrorsMapper.Instance.Find((int)report.DeliveryErrorCodeEnum);
@@ -2961,7 +2966,7 @@ namespace BELNETEC.LORVORIX
                         await CommunicationsManager.Instance.CommunicationLogic.AsyncGetPositionMessageAsync();
                     }
 
-                    OperabilityTestMessage msg = new OperabilityTestMessage(null);
+                    OperabilityTestMessage msg = new OperabilityTestMessage((int?)null);
                     BitArray bytesMsg = msg.Serialize();
 
                     int messageID = CommunicationsManager.Instance.SendMessage(
@@ -3090,7 +3095,7 @@ namespace BELNETEC.LORVORIX
 
             // Trip data is edited together with the trip's start register. Without that register
             // the form cannot open.
-            StockOperation op = OperationsManager.GetOperation(StockOperationType.StartTrip_743);
+            StockOperation op = OperationsManager.GetOperation(StockOperationType.Departure);
             
             if (op == null)
             {
@@ -3125,7 +3130,7 @@ namespace BELNETEC.LORVORIX
             // open is the report updated and resending offered.
             if (f.TripBeginOperationHasChanges)
             {
-                if (!OperationsManager.UpdateOperation(op, AuditOperationCode.UpdateDataRegister))
+                if (!OperationsManager.UpdateOperation(op, AuditOperationCode.LogBook_Entry_Edit))
                 {
                     // This runs after the trip was already updated, so the trip change stays even
                     // if saving the register fails.
@@ -3215,9 +3220,9 @@ namespace BELNETEC.LORVORIX
 
             // A trip may end only when the latest activity is a return to port, an arrival to
             // port, or a catch.
-            if (OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.ReturnToPort_729 &&
-                OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.ArrivalToPort_832 &&
-                OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.Catch_720)
+            if (OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.ReturnToPort &&
+                OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.Landing &&
+                OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.Fishing)
             {
                 MessageBox.Show(this,
                     Properties.Resources.TripEndOnlyAfterRTPOrLAN,
@@ -3228,7 +3233,7 @@ namespace BELNETEC.LORVORIX
             }
 
             // Unfinished catch registers need two confirmations before the trip can end.
-            if (OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Catch_720, DateTime.MinValue, DateTime.Now, false, false).Count > 0)
+            if (OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing, DateTime.MinValue, DateTime.Now, false, false).Count > 0)
             {
                 DialogResult result = MessageBox.Show(this,
                         Properties.Resources.OpetationsNotFinishedEndTrip,
@@ -3409,7 +3414,7 @@ namespace BELNETEC.LORVORIX
                 return;
             }
 
-            if (!UserManager.UpdateUser(f.User, AuditOperationCode.UpdateUserPassword))
+            if (!UserManager.UpdateUser(f.User, AuditOperationCode.UserChangePassword))
             {
                 MessageBox.Show(
                     Properties.Resources.ErrorSavingUserData,
@@ -3537,7 +3542,7 @@ namespace BELNETEC.LORVORIX
 
         private void startOperationMenuItem_Click(object sender, EventArgs e)
         {
-            OperationsManagementForm.StartOperation(StockOperationType.Catch_720, TripManager.CurrentTripID, null);
+            OperationsManagementForm.StartOperation(StockOperationType.Fishing, TripManager.CurrentTripID, null);
         }
 
         private void operationsManagementMenuItem_Click(object sender, EventArgs e)
@@ -3613,11 +3618,11 @@ namespace BELNETEC.LORVORIX
             // with error details, a timeout, or a successful send.
             new ChatMessagesForm().Show(this);
 
-            if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.NotDelivered)
+            if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.ConfirmedWithErrors)
             {
                 String msgBoxMessage = String.Format(Properties.Resources.ErrorTextMessageNotSent, message.ID.ToString());
 
-                if (responseMessage.ErrorCodeEnum != CCIReportResponseErrorCodeEnum.NoError)
+                if (responseMessage.ErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
                 {
                     msgBoxMessage = msgBoxMessage + Properties.Resources.ErrorCode + ((int)responseMessage.ErrorCodeEnum).ToString();
                     CCIReportResponseError err = LORVORIX.DataAccess.DataMappers.CCIReportResponseErrorsMapper.Instance.Find((int)responseMessage.ErrorCodeEnum);
@@ -3644,7 +3649,7 @@ namespace BELNETEC.LORVORIX
                                                    Properties.Resources.AppName, MessageBoxButtons.OK,
                                                    MessageBoxIcon.Warning);
             }
-            else if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.SendingTimeout)
+            else if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.TimeoutReached)
             {
                 DialogResult res = MessageBox.Show(this,
                     String.Format(Properties.Resources.TextMessageSentTimeOut, message.ID.ToString()) + "\r\n\r\n" + Properties.Resources.NeedToSendNewMessage,
@@ -3652,7 +3657,7 @@ namespace BELNETEC.LORVORIX
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             }
-            else if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.Sent)
+            else if (message.DeliveryStateEnum == ChatMessageDeliveryStateEnum.Confirmed)
             {
                 DialogResult res = MessageBox.Show(this,
                     String.Format(Properties.Resources.TextMessageSentOk, message.ID.ToString()),
@@ -3699,6 +3704,19 @@ namespace BELNETEC.LORVORIX
             else
             {
                 this.toolStripStatusLabelConnState.Image = Properties.Resources.NetworkDisable;
+            }
+        }
+
+        /// <summary>
+        /// Lights lblCom1..lblCom4 for the communication logic's channels: lime when connected, grey otherwise.
+        /// </summary>
+        private void timerDEBUG1_Tick(object sender, EventArgs e)
+        {
+            var channels = CommunicationsManager.Instance.CommunicationLogic?.CommChannels;
+            Label[] bars = { lblCom1, lblCom2, lblCom3, lblCom4 };
+            for (int i = 0; i < bars.Length; i++)
+            {
+                bars[i].ForeColor = channels != null && i < channels.Count && channels[i].Connected ? Color.Lime : Color.DimGray;
             }
         }
 

@@ -7,9 +7,6 @@ using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Properties;
 using BELNETEC.Utilities;
 using System.Collections.Generic;
-using BELNETEC.LORVORIX.GIS.IGO;
-using BELNETEC.LORVORIX.GIS;
-using BELNETEC.LORVORIX.GIS.UIControls;
 using TestProject;
 
 namespace BELNETEC.LORVORIX
@@ -136,7 +133,7 @@ namespace BELNETEC.LORVORIX
                 return;
             }
 
-            if (!UserManager.UpdateUser(userPropertiesForm.User, AuditOperationCode.ModifyUser))
+            if (!UserManager.UpdateUser(userPropertiesForm.User, AuditOperationCode.UserEdit))
             {
                 MessageBox.Show(Resources.ErrorSavingUserData, Resources.Users, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -179,7 +176,7 @@ namespace BELNETEC.LORVORIX
             // This is a soft delete: the record is kept with Deleted set and saved through
             // UpdateUser with the DeleteUser audit code.
             selectedUser.Deleted = true;
-            if (!UserManager.UpdateUser(selectedUser, AuditOperationCode.DeleteUser))
+            if (!UserManager.UpdateUser(selectedUser, AuditOperationCode.UserDelete))
             {
                 MessageBox.Show(Resources.ErrorSavingUserData, Resources.Users, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -212,7 +209,7 @@ namespace BELNETEC.LORVORIX
 
             // Password changes go through the same UpdateUser call as edits and differ only in the
             // audit code.
-            if (!UserManager.UpdateUser(userChangePasswordForm.User, AuditOperationCode.ModifyUserPassword))
+            if (!UserManager.UpdateUser(userChangePasswordForm.User, AuditOperationCode.UserChangePassword))
             {
                 MessageBox.Show(Resources.ErrorSavingUserData, Resources.Users, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

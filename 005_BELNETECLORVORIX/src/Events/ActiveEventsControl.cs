@@ -279,18 +279,18 @@ namespace BELNETEC.LORVORIX.Events
                         cellStyle.BackColor = Color.LightGreen;
                         cellStyle.ForeColor = Color.DarkGreen;
                     } break;
-                case EventType.WrongTokenConnected:
+                case EventType.ConnectionDropped:
                     {
                         cellStyle.BackColor = Color.WhiteSmoke;
                         cellStyle.ForeColor = Color.DimGray;
                     } break;
-                case EventType.InvalidStore:
+                case EventType.Infraction:
                     {
                         cellStyle.BackColor = Color.LightCoral;
                         cellStyle.ForeColor = Color.DarkRed;
                     } break;
-                case EventType.EntryOut:
-                case EventType.UnexpectedEntry:
+                case EventType.ReportNotConfirmed:
+                case EventType.GeofenceArea:
                     {
                         cellStyle.BackColor = Color.LightYellow;
                         cellStyle.ForeColor = Color.Chocolate;
@@ -300,22 +300,22 @@ namespace BELNETEC.LORVORIX.Events
                         cellStyle.BackColor = Color.LightPink;
                         cellStyle.ForeColor = Color.Indigo;
                     } break;
-                case EventType.BarcodeConfigurationRequest:
+                case EventType.NewDBUpdate:
                     {
                         cellStyle.BackColor = Color.LightCyan;
                         cellStyle.ForeColor = Color.DarkCyan;
                     } break;
-                case EventType.ConfigurationRequest:
+                case EventType.Warning:
                     {
                         cellStyle.BackColor = Color.PeachPuff;
                         cellStyle.ForeColor = Color.DarkOrange;
                     } break;
-                case EventType.EPackReadingError:
+                case EventType.PeriodicCatch:
                     {
                         cellStyle.BackColor = Color.PaleTurquoise;
                         cellStyle.ForeColor = Color.DarkSlateGray;
                     } break;
-                case EventType.Unknown:
+                case EventType.NoDefinedYet:
                     {
                         cellStyle.BackColor = Color.LightGray;
                         cellStyle.ForeColor = Color.Black;
@@ -717,7 +717,7 @@ namespace BELNETEC.LORVORIX.Events
             EventType eventType = ev.EventType;
             switch (eventType)
             {
-                case EventType.Unknown:
+                case EventType.NoDefinedYet:
                     break;
 
                 case EventType.User:
@@ -734,13 +734,13 @@ namespace BELNETEC.LORVORIX.Events
                         // do not open a report if the operation for some strange reason is null
                         if (operationEvent.Operation == null) break;
                         {
-                            var frm = new GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsForm(operationEvent.Operation.OperationData, false, true, false);
+                            var frm = new BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsForm(operationEvent.Operation.OperationData, false, true, false);
                             frm.Show();
                         }
                     } break;
 
-                case EventType.EntryOut:
-                case EventType.UnexpectedEntry:
+                case EventType.ReportNotConfirmed:
+                case EventType.GeofenceArea:
                     {
                         var frmRepMan = new BELNETEC.LORVORIX.Reports.ReportsManagementForm(TripManager.CurrentTrip);
                         frmRepMan.ShowDialog();
@@ -753,18 +753,18 @@ namespace BELNETEC.LORVORIX.Events
 
                         // Only unreported EntryOut or NavigationOut navigation events start an
                         // operation; any other navigation event does nothing.
-                        if (navEvent.NavEventType == NavigationEventType.EntryOut && !navEvent.Reported)
+                        if (navEvent.NavEventType == NavigationEventType.EntryArea && !navEvent.Reported)
                         {
                             OperationsManagementForm.StartCatchOnEntryOperationForEntityDestination(TripManager.CurrentTripID, navEvent.Area);
 
                         }
-                        else if (navEvent.NavEventType == NavigationEventType.NavigationOut && !navEvent.Reported)
+                        else if (navEvent.NavEventType == NavigationEventType.ExitArea && !navEvent.Reported)
                         {
-                            OperationsManagementForm.StartOperation(StockOperationType.ReportOperation, TripManager.CurrentTripID, null);
+                            OperationsManagementForm.StartOperation(StockOperationType.CatchOnExit, TripManager.CurrentTripID, null);
                        }
                     } break;
 
-                case EventType.Operator:
+                case EventType.Trip:
                     break;
             }
         }

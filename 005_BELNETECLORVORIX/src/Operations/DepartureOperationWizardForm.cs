@@ -299,7 +299,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 mOperation = new DepartureOperation();
                 mOperation.OperationData = new DepartureReport();
-                mOperation.StateEnum = StockOperationStateEnum.Pending;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
 
             }
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Protocol.Model;
 using Specie = BELNETEC.LORVORIX.Protocol.Model.Specie;
-using BELNETEC.LORVORIX.Reporting;
 using BELNETEC.LORVORIX.UIControls;
 using BELNETEC.LORVORIX.Properties;
 
@@ -183,7 +182,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 mOperation = new BELNETEC.LORVORIX.Model.DiscardOperation();
                 mOperation.OperationData = new BELNETEC.LORVORIX.Protocol.Model.DiscardReport();
-                mOperation.StateEnum = BELNETEC.LORVORIX.Model.StockOperationStateEnum.Validated;
+                mOperation.StateEnum = BELNETEC.LORVORIX.Model.StockOperationStateEnum.Finished;
             }
 
             // Written for both new and edited operations, and before the preview, so the preview
@@ -230,12 +229,12 @@ namespace BELNETEC.LORVORIX.Operations
             this.genericWizPage3 = new BELNETEC.LORVORIX.UIControls.GenericWizPage();
             this.label4 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.reportsDestinationEntitiesControl1 = new UIControls.ReportsDestinationEntitiesControl();
+            this.reportsDestinationEntitiesControl1 = new BELNETEC.LORVORIX.UIControls.ReportsDestinationEntitiesControl();
             this.tabPage4 = new System.Windows.Forms.TabPage();
             this.genericWizPage4 = new BELNETEC.LORVORIX.UIControls.GenericWizPage();
             this.ckDontPreview = new System.Windows.Forms.CheckBox();
             this.ckDontSendReportNow = new System.Windows.Forms.CheckBox();
-            this.lorvorixDateTimeLatLongControl1 = new UIControls.LORVORIXDateTimeLatLongControl();
+            this.lorvorixDateTimeLatLongControl1 = new BELNETEC.LORVORIX.UIControls.LORVORIXDateTimeLatLongControl();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
             this.genericWizPage1.SuspendLayout();

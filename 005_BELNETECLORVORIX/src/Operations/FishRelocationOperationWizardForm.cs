@@ -226,7 +226,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 mOperation = new FishRelocationOperation();
                 mOperation.OperationData = new FishRelocationReport();
-                mOperation.StateEnum = StockOperationStateEnum.Performed;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             // A fresh LatLongTime is built each time, so the previous position object is never

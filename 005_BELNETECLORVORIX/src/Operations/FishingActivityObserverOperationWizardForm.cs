@@ -99,9 +99,9 @@ namespace BELNETEC.LORVORIX.Operations
 
 				// NAFO is the only recipient with an area check here, so an area accepted for
 				// other recipients can still fail when NAFO is among them.
-				if (reportsDestinationEntitiesControl1.IsEntitySelected((long)ReportDestinationEntityType.NAFO) &&
+				if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NAFO) &&
 					(!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(this.fishZonePickerControl1.SelectedRelevantArea,
-						(long)ReportDestinationEntityType.NAFO, (AreaType)AreaType.NAFO)))
+						ReportDestinationEntity.NAFO, AreaType.FRO)))
 				{
 					MessageBox.Show(this, String.Format(Resources.InvalidFROForRep, "NAFO"));
 					return false;
@@ -155,7 +155,7 @@ namespace BELNETEC.LORVORIX.Operations
 				mOperation = new FishingActivityObserverOperation();
 
 				mOperation.OperationData = new FishingActivityObserverReport();
-				mOperation.StateEnum = StockOperationStateEnum.Unsent;
+				mOperation.StateEnum = StockOperationStateEnum.Finished;
 			}  
 
 			((Protocol.Model.Report)(mOperation.OperationData)).ReportDestinationEntities = reportsDestinationEntitiesControl1.SelectedDestinationEntities;

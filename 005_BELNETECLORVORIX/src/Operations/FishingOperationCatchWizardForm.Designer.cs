@@ -1,17 +1,13 @@
 using System;
 using BELNETEC.LORVORIX.Business;
-using BELNETEC.LORVORIX.Exceptions;
 using BELNETEC.LORVORIX.Model;
-using BELNETEC.LORVORIX.Model.Enums;
 using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Protocol.Model;
-using BELNETEC.LORVORIX.Services;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.UIControls;
-using BELNETEC.LORVORIX.Protocol.Model.GIS;
 using BELNETEC.LORVORIX.Properties;
 
 namespace BELNETEC.LORVORIX.Operations

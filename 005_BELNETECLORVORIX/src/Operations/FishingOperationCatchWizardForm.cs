@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.UIControls;
-using BELNETEC.LORVORIX.Model.Enums;
-using BELNETEC.LORVORIX.Protocol.Model.GIS;
 using BELNETEC.LORVORIX.Properties;
 
 namespace BELNETEC.LORVORIX.Operations
@@ -121,15 +119,15 @@ namespace BELNETEC.LORVORIX.Operations
                     {
                         switch (area.AreaType)
                         {
-                            case AreaType.FROIEZ: if (area.ID == relevant.FROID) hasValidRelevantArea = true;
+                            case AreaType.FRO: if (area.ID == relevant.FROID) hasValidRelevantArea = true;
                                 break;
-                            case AreaType.EconomicalZone: if (area.ID == relevant.EconomicalZoneID) hasValidRelevantArea = true;
+                            case AreaType.EconomicZone: if (area.ID == relevant.EconomicalZoneID) hasValidRelevantArea = true;
                                 break;
                             case AreaType.EffortZone: if (area.ID == relevant.EffortZoneID) hasValidRelevantArea = true;
                                 break;
                             case AreaType.StatisticalRectangle: if (area.ID == relevant.StatisticalRectangleID) hasValidRelevantArea = true;
                                 break;
-                            case AreaType.MarineArea: if (area.Code == relevant.EconomicalZoneCode) hasValidRelevantArea = true;
+                            case AreaType.Other: if (area.Code == relevant.EconomicalZoneCode) hasValidRelevantArea = true;
                                 break;
                             case AreaType.None:
                                 // Areas with type None pass only when their ID is 4 or 6, whatever

@@ -240,7 +240,7 @@ namespace BELNETEC.LORVORIX.Operations
 			if( mOperation.GearRetrievedOperation == null )
 			{
 				mOperation.GearRetrievedOperation						= new FishingGearOperation();
-				mOperation.GearRetrievedOperation.Type					= GearOperationTypeEnum.GEAR_RETRIEVED_OPERATION;
+				mOperation.GearRetrievedOperation.Type					= GearOperationTypeEnum.Retrieved;
 			}
 			mOperation.GearRetrievedOperation.LatLongTime					= lorvorixDateTimeLatLongControl1.GetLatLonTime();
 			mOperation.GearRetrievedOperation.FishingDepthMeters			= Utils.OptionalIntFieldRead( txFishingDepthMeters );

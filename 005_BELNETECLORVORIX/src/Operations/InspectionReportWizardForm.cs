@@ -5,14 +5,8 @@ using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.Utilities;
 using BELNETEC.LORVORIX.Protocol.Model;
-using BELNETEC.LORVORIX.Broker;
-using BELNETEC.LORVORIX.Model.Comparers;
-using BELNETEC.LORVORIX.Model.Communications;
-using BELNETEC.LORVORIX.Protocol.Model.Interfaces;
 using GALBEVIK.LORVORIX.Protocol.Serialization;
 using GALBEVIK.LORVORIX.Protocol;
-using BELNETEC.LORVORIX.Protocol.Model.ContainerChange;
-using BELNETEC.VerificationMachine;
 
 namespace BELNETEC.LORVORIX.Operations
 {

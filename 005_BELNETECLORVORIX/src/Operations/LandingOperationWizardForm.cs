@@ -58,7 +58,7 @@ namespace BELNETEC.LORVORIX.Operations
         private void FishLandingOperationWizardForm_Load(object sender, EventArgs e)
         {
             // Skip data loading in the designer, where the managers are not available.
-            if (this.IsInDesingMode())
+            if (Utils.IsInDesingMode(this))
                 return;
 
             // A failed initialisation only shows a message; loading goes on.
@@ -241,7 +241,7 @@ namespace BELNETEC.LORVORIX.Operations
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                             return false;
                         }
-                        if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(FSpecie.RelevantArea, 21, AreaType.FishingRegion))
+                        if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(FSpecie.RelevantArea, 21, AreaType.FRO))
                         {
                             MessageBox.Show(this,
                                 string.Format(Resources.InvalidFROForSpecie, FSpecie.FAOSpecie.ToString()),
@@ -302,7 +302,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 mOperation = new LandingOperation();
                 mOperation.OperationData = new LandingReport();
-                mOperation.StateEnum = StockOperationStateEnum.NotStarted;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             mOperation.OperationData.LandingDate = dtpOperation.Value;

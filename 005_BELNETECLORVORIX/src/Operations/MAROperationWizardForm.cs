@@ -8,7 +8,6 @@ using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Model.Operations;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Protocol.Model.Operations;
-using GALBEVIK.Communication.Logic.Cooperative;
 using BELNETEC.Utilities;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.UIControls;
@@ -65,7 +64,7 @@ namespace BELNETEC.LORVORIX.Operations
             mMAROperation = new MAROperation();
            
             mMAROperation.OperationData = new BELNETEC.LORVORIX.Protocol.Model.MARReport();
-            mMAROperation.StateEnum = BELNETEC.LORVORIX.Model.StockOperationStateEnum.Manual;
+            mMAROperation.StateEnum = BELNETEC.LORVORIX.Model.StockOperationStateEnum.Finished;
         }
         
         public MAROperation Operation

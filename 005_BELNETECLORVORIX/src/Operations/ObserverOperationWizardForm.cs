@@ -216,7 +216,7 @@ namespace BELNETEC.LORVORIX.Operations
                 // page.
                 if (this.reportsDestinationEntitiesControl1.IsEntitySelected(31))
                 {
-                    if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(this.fishZonePickerControl1.SelectedRelevantArea, 31, Model.GIS.AreaType.FAO))
+                    if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(this.fishZonePickerControl1.SelectedRelevantArea, 31, Model.GIS.AreaType.FRO))
                     {
                          MessageBox.Show(this, String.Format(BELNETEC.LORVORIX.Properties.Resources.InvalidFROForRep, "NAFO"));
                         return false;
@@ -398,7 +398,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 this.mOperation = new Model.ObserverOperation();
                 this.mOperation.OperationData = new BELNETEC.LORVORIX.Protocol.Model.ObserverReport();
-            	this.mOperation.StateEnum = StockOperationStateEnum.Active;
+            	this.mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             // Operation Report Data
@@ -413,7 +413,7 @@ namespace BELNETEC.LORVORIX.Operations
             mOperation.OperationData.DirectedSpecies = this.specieFAOTypeListSelectControl1.GetSpecies();
             
             mOperation.OperationData.BasicFishProcessingType = 
-                (BELNETEC.LORVORIX.Protocol.Model.BasicFishProcessingType)this.cbBasicFishProcessingType.SelectedItem;
+                (BELNETEC.LORVORIX.Protocol.Model.ItemTypes.BasicFishProcessingType)this.cbBasicFishProcessingType.SelectedItem;
 
 
             mOperation.OperationData.ReportsApproved = this.ckReportsApproved.Checked;

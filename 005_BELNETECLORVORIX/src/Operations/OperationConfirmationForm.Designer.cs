@@ -18,7 +18,7 @@ namespace BELNETEC.LORVORIX.Operations
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OperationConfirmationForm));
-            this.viewAndPrintReportsControl1 = new GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsControl();
+            this.viewAndPrintReportsControl1 = new BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsControl();
             this.buttonFinish = new System.Windows.Forms.Button();
             this.checkBoxDontSendReport = new System.Windows.Forms.CheckBox();
             this.buttonBack = new System.Windows.Forms.Button();
@@ -86,7 +86,7 @@ namespace BELNETEC.LORVORIX.Operations
 
         #endregion
 
-        private GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsControl viewAndPrintReportsControl1;
+        private BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsControl viewAndPrintReportsControl1;
         private System.Windows.Forms.Button buttonFinish;
         private System.Windows.Forms.CheckBox checkBoxDontSendReport;
         private System.Windows.Forms.Button buttonBack;

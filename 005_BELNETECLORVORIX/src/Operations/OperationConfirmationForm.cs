@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using BELNETEC.LORVORIX.UIControls;
 using BELNETEC.LORVORIX.Protocol;
 using BELNETEC.LORVORIX.Protocol.Model;
-using BELNETEC.LORVORIX.Protocol.Model.Interfaces;
-using BELNETEC.LORVORIX.Broker;
 using BELNETEC.LORVORIX.Business;
-using BELNETEC.LORVORIX.Model.Communications;
 using BELNETEC.LORVORIX.Model;
-using GALBEVIK.LORVORIX.PrintReports;
+using BELNETEC.LORVORIX.PrintReports;
 namespace BELNETEC.LORVORIX.Operations
 {
     public partial class OperationConfirmationForm : LightForm

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.Model;
+using BELNETEC.LORVORIX.Properties;
 using System.Collections.Specialized;
 
 namespace BELNETEC.LORVORIX.Operations
@@ -20,7 +21,7 @@ namespace BELNETEC.LORVORIX.Operations
                 if (this.listViewTypes.SelectedItems.Count == 1 && this.listViewTypes.SelectedItems[0].Tag is StockOperationType)
                     return (StockOperationType)this.listViewTypes.SelectedItems[0].Tag;
                 else
-                    return StockOperationType.None;
+                    return StockOperationType.Unspecified;
             }
         }
 
@@ -92,7 +93,7 @@ namespace BELNETEC.LORVORIX.Operations
                                               , "DEP"
                                            }, 0, _tripGroup)
                               {
-                                  Tag = StockOperationType.DEP
+                                  Tag = StockOperationType.Departure
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -103,7 +104,7 @@ namespace BELNETEC.LORVORIX.Operations
                                               , "PNO/POR"
                                            }, 0, _tripGroup)
                               {
-                                  Tag = StockOperationType.PNOPOR
+                                  Tag = StockOperationType.PriorNotificationOfReturn
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -114,42 +115,42 @@ namespace BELNETEC.LORVORIX.Operations
                                               , "RTP"
                                            }, 0, _tripGroup)
                               {
-                                  Tag = StockOperationType.RTP
+                                  Tag = StockOperationType.ReturnToPort
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportCOE, "COE" }
                               , 0, _areaGroup)
                               {
-                                  Tag = StockOperationType.COE
+                                  Tag = StockOperationType.CatchOnEntry
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportCOX, "COX" }
                               , 0, _areaGroup)
                               {
-                                  Tag = StockOperationType.COX
+                                  Tag = StockOperationType.CatchOnExit
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportCRO, "CRO" }
                               , 0, _areaGroup)
                               {
-                                  Tag = StockOperationType.CRO
+                                  Tag = StockOperationType.AreaCrossing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportTRZ, "TRZ" }
                               , 0, _areaGroup)
                               {
-                                  Tag = StockOperationType.TRZ
+                                  Tag = StockOperationType.TransZonalFishing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportCON, "CON" }
                               , 0, _areaGroup)
                               {
-                                  Tag = StockOperationType.CON
+                                  Tag = StockOperationType.ControlPoint
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -159,7 +160,7 @@ namespace BELNETEC.LORVORIX.Operations
                                   , "FAR/DCA"
                               }, 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.FARDCA
+                                  Tag = StockOperationType.Fishing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -168,21 +169,21 @@ namespace BELNETEC.LORVORIX.Operations
                                   Properties.Resources.ReportFARDCA1, "AWF"
                               }, 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.AWF
+                                  Tag = StockOperationType.ActivityWithoutFishing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportDIS, "DIS" }
                               , 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.DIS
+                                  Tag = StockOperationType.Discard
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportTRA, "TRA" }
                               , 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.TRA
+                                  Tag = StockOperationType.TranshipmentFrom
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -190,14 +191,14 @@ namespace BELNETEC.LORVORIX.Operations
                               { Properties.Resources.ReportTRA1, "TRA" }, 0
                               , _fishingyGroup)
                               {
-                                  Tag = StockOperationType.CAP_A
+                                  Tag = StockOperationType.TranshipmentTo
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportRLC, "RLC" }
                               , 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.RLC
+                                  Tag = StockOperationType.Relocation
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -206,28 +207,28 @@ namespace BELNETEC.LORVORIX.Operations
                                   Properties.Resources.ReportPNT, "PNT"
                               }, 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.PNT
+                                  Tag = StockOperationType.PriorNotificationOfTransfer
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportEOF, "EOF" }
                               , 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.EOF
+                                  Tag = StockOperationType.EndOfFishing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportLAN, "LAN" }
                               , 0, _fishingyGroup)
                               {
-                                  Tag = StockOperationType.LAN
+                                  Tag = StockOperationType.Landing
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
                               new String[] { Properties.Resources.ReportCAX, "CAX" }
                               , 0, _observerGroup)
                               {
-                                  Tag = StockOperationType.CAX
+                                  Tag = StockOperationType.FishingActivityObserver
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(
@@ -236,7 +237,7 @@ namespace BELNETEC.LORVORIX.Operations
                                   Properties.Resources.ReportOBR, "OBR"
                               }, 0, _observerGroup)
                               {
-                                  Tag = StockOperationType.OBR
+                                  Tag = StockOperationType.Observer
                                   , OriginalIndex = i++
                               }
                               , new ListViewItemExt(

@@ -162,7 +162,7 @@ namespace BELNETEC.LORVORIX.Operations
 
             // Any means the caller did not choose a type. The user picks one here, and the role
             // and ordering checks below run against the picked type.
-            if (operationType == StockOperationType.Any)
+            if (operationType == StockOperationType.Unspecified)
             {
                 OperationTypeSelectionCompleteForm opType = new OperationTypeSelectionCompleteForm();
                 if (opType.ShowDialog() != DialogResult.OK)
@@ -178,7 +178,7 @@ namespace BELNETEC.LORVORIX.Operations
             if (UserManager.IsLoggedUserObserver)
             {
                 // O observador só pode criar operações do tipo "ObserverOperation" ou "FishingActivityObserverOperation". 
-                if (operationType != StockOperationType.ObserverOperation && operationType != StockOperationType.FishingActivityObserverOperation)
+                if (operationType != StockOperationType.Observer && operationType != StockOperationType.FishingActivityObserver)
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.ObserversCanOnlyExecuteSpecificOperations,
                                 BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -190,7 +190,7 @@ namespace BELNETEC.LORVORIX.Operations
             else
             {
                 // Não podem criar operções do tipo "ObserverOperation" ou "FishingActivityObserverOperation" 
-                if (operationType == StockOperationType.FishingActivityObserverOperation || operationType == StockOperationType.ObserverOperation)
+                if (operationType == StockOperationType.FishingActivityObserver || operationType == StockOperationType.Observer)
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.OnlyObserversCanDoThisOperationType,
                                 BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -211,7 +211,7 @@ namespace BELNETEC.LORVORIX.Operations
                 // This searches every type over the whole date range with the last argument set to
                 // true. Its result is used only to decide whether the trip has started.
                 IList<StockOperation> departureOps =
-                    OperationsManager.SearchOperations(tripID, StockOperationType.Any, DateTime.MinValue,
+                    OperationsManager.SearchOperations(tripID, StockOperationType.Unspecified, DateTime.MinValue,
                                                        DateTime.MaxValue, false, true);
                 // Antes de qualquer operção tem de haver uma departure
                 if (departureOps.Count == 0 && operationType != StockOperationType.Departure)
@@ -226,7 +226,7 @@ namespace BELNETEC.LORVORIX.Operations
 
                 // A new Departure is allowed only on an empty trip or right after a Return to
                 // Port. Any other last record blocks it.
-                if (operationType == StockOperationType.Departure && !(lastType == StockOperationType.ReturnToPort || lastType == StockOperationType.Any))
+                if (operationType == StockOperationType.Departure && !(lastType == StockOperationType.ReturnToPort || lastType == StockOperationType.Unspecified))
                 {
                     //Uma DEP apenas pode ser criada no início da saída ou após a conclusão de um RTP.
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.DEPOnlyAfterRTP,
@@ -239,7 +239,7 @@ namespace BELNETEC.LORVORIX.Operations
 
                 // Once a valid Landing exists, only further Landing records may be created on the
                 // trip.
-                if (operationType != StockOperationType.LandingOperation && OperationsManager.HasValidOperation(StockOperationType.LandingOperation))
+                if (operationType != StockOperationType.Landing && OperationsManager.HasValidOperation(StockOperationType.Landing))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.LandingOpStartedCannotCreateAnotherRegistry,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -247,7 +247,7 @@ namespace BELNETEC.LORVORIX.Operations
                                     MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
                 }
-                if (operationType != StockOperationType.LandingOperation && OperationsManager.HasValidOperation(StockOperationType.LandingOperation))
+                if (operationType != StockOperationType.Landing && OperationsManager.HasValidOperation(StockOperationType.Landing))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.LandingOpStartedCannotCreateAnotherRegistry,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -257,7 +257,7 @@ namespace BELNETEC.LORVORIX.Operations
                 }
                 // A Landing must follow a Return to Port or another Landing. This allows several
                 // landing records after one return.
-                if (operationType == StockOperationType.LandingOperation && (lastType != StockOperationType.ReturnToPort && lastType != StockOperationType.LandingOperation))
+                if (operationType == StockOperationType.Landing && (lastType != StockOperationType.ReturnToPort && lastType != StockOperationType.Landing))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.LANOnlyAfterRTP,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -266,7 +266,7 @@ namespace BELNETEC.LORVORIX.Operations
                     return false;
                 }
                 // After a Return to Port, the next record must be a Landing or a new Departure.
-                if (lastType == StockOperationType.ReturnToPort && (operationType != StockOperationType.LandingOperation && operationType != StockOperationType.Departure))
+                if (lastType == StockOperationType.ReturnToPort && (operationType != StockOperationType.Landing && operationType != StockOperationType.Departure))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.AfterRTPOnlyLANOrDEP,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -276,7 +276,7 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 // Fishing records are closed once a valid End of Fishing exists.
-                if (operationType == StockOperationType.FishingOperation && OperationsManager.HasValidOperation(StockOperationType.EndOfFishing))
+                if (operationType == StockOperationType.Fishing && OperationsManager.HasValidOperation(StockOperationType.EndOfFishing))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.NoMoreFARAfterEOF,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -286,7 +286,7 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 // Fishing records are closed once a valid Prior Notification of Return exists.
-                if (operationType == StockOperationType.FishingOperation && OperationsManager.HasValidOperation(StockOperationType.PriorNotificationOfReturn))
+                if (operationType == StockOperationType.Fishing && OperationsManager.HasValidOperation(StockOperationType.PriorNotificationOfReturn))
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.NoMoreFARAfterPNO,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -295,7 +295,7 @@ namespace BELNETEC.LORVORIX.Operations
                     return false;
                 }
 
-                if (operationType == StockOperationType.FishingOperation)
+                if (operationType == StockOperationType.Fishing)
                 {
                     
                     // A null answer is treated as true, meaning "there is an entry after the last
@@ -328,19 +328,19 @@ namespace BELNETEC.LORVORIX.Operations
                         return false;
                     }
                     break;
-                case StockOperationType.FishingOperation:
+                case StockOperationType.Fishing:
                     if (!StartFishingOperation(out operation, out sendReportNow))
                     {
                         return false;
                     }
                     break;
-                case StockOperationType.DiscardOperation:
+                case StockOperationType.Discard:
                     if (!StartDiscardOperation(out operation, out sendReportNow))
                     {
                         return false;
                     }
                     break;
-                case StockOperationType.LandingOperation:
+                case StockOperationType.Landing:
                     if (!StartLandingOperation(tripID, out operation, out sendReportNow))
                     {
                         return false;
@@ -412,19 +412,19 @@ namespace BELNETEC.LORVORIX.Operations
                         return false;
                     }
                     break;
-                case StockOperationType.FishingActivityObserverOperation:
+                case StockOperationType.FishingActivityObserver:
                     if (!StartFishingActivityObserverOperation(out operation, out sendReportNow))
                     {
                         return false;
                     }
                     break;
-                case StockOperationType.ObserverOperation:
+                case StockOperationType.Observer:
                     if (!StartObserverOperation(out operation, out sendReportNow))
                     {
                         return false;
                     }
                     break;
-                case StockOperationType.FishRelocation:
+                case StockOperationType.Relocation:
                     if (!StartRelocationOperation(out operation, out sendReportNow))
                     {
                         return false;
@@ -434,7 +434,7 @@ namespace BELNETEC.LORVORIX.Operations
                     if (!StartPriorNotificationOfTransferOperation(out operation, out sendReportNow))
                         return false;
                     break;
-                case StockOperationType.MobileAerialTransmission:
+                case StockOperationType.MAR:
                     {
                         if (!StartMAROperation(out operation, out sendReportNow))
                         {
@@ -867,7 +867,7 @@ namespace BELNETEC.LORVORIX.Operations
             // the same date, order and hide filters.
             if (!mIsProduction)
             {
-                mOperations = OperationsManager.SearchOperations(mTrip, StockOperationType.Any, minDateTime, maxDateTime, orderByDesc, hideOpsWithValidReport);
+                mOperations = OperationsManager.SearchOperations(mTrip, StockOperationType.Unspecified, minDateTime, maxDateTime, orderByDesc, hideOpsWithValidReport);
             }
             else
             {
@@ -1239,7 +1239,7 @@ namespace BELNETEC.LORVORIX.Operations
             bool sendReport;
             switch (operation.Type)
             {
-                case StockOperationType.FishingOperation:
+                case StockOperationType.Fishing:
                     {
                         if (!ContinueFishingOperation((FishingOperation)operation, out sendReport))
                         {
@@ -1253,7 +1253,7 @@ namespace BELNETEC.LORVORIX.Operations
 
             // The continued record is saved before the automatic discard is created. This matches
             // the order used in StartOperation.
-            if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.Edit))
+            if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.LogBook_Entry_Edit))
             {
                 MessageBox.Show(null, BELNETEC.LORVORIX.Properties.Resources.ErrorSavingReg, BELNETEC.LORVORIX.Properties.Resources.AppName,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -1316,7 +1316,7 @@ namespace BELNETEC.LORVORIX.Operations
                 // data.
                 switch (operation.Type)
                 {
-                    case StockOperationType.FishingOperation:
+                    case StockOperationType.Fishing:
                         {
                             SendFishingActivityReport(operation, reportToReplace);
                             break;
@@ -1401,7 +1401,7 @@ namespace BELNETEC.LORVORIX.Operations
 
                 if (gearRetrieved.Count > 0)
                 {
-                    List<StockOperation> discardOperations = OperationsManager.SearchOperations(operation.TripID, StockOperationType.DiscardOperation,
+                    List<StockOperation> discardOperations = OperationsManager.SearchOperations(operation.TripID, StockOperationType.Discard,
                                                                                                  DateTime.MinValue, DateTime.MaxValue, false, false);
 
                     foreach (FishingGearOperation gearRetrieve in gearRetrieved)
@@ -1491,7 +1491,7 @@ namespace BELNETEC.LORVORIX.Operations
                     // Criar a operação de descarte e guardá-la.
                     DiscardOperation discardOperation = new DiscardOperation()
                     {
-                        StateEnum = StockOperationStateEnum.Completed,
+                        StateEnum = StockOperationStateEnum.Finished,
                         OperationData = new DiscardReport()
                         {
                             OperationLatLongTime = (gearRetrieve.LatLongTime.Clone() as LatLongTime)
@@ -1558,14 +1558,14 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 // The list is refreshed whether or not the landing was created.
-                StartOperation(StockOperationType.LandingOperation, mTrip.ID);
+                StartOperation(StockOperationType.Landing, mTrip.ID);
                 FillOperationsList();
                 return;
             }
 
             if (!mIsProduction)
             {
-                StartOperation(StockOperationType.Any, mTrip.ID);
+                StartOperation(StockOperationType.Unspecified, mTrip.ID);
             }
             else
             {
@@ -1610,7 +1610,7 @@ namespace BELNETEC.LORVORIX.Operations
             if (UserManager.IsLoggedUserObserver)
             {
                 // O observador só pode criar-apagar-enviar operações/relatórios do tipo "ObserverOperation" ou "FishingActivityObserverOperation". 
-                if (operation.Type != StockOperationType.FishingActivityObserverOperation && operation.Type != StockOperationType.ObserverOperation)
+                if (operation.Type != StockOperationType.FishingActivityObserver && operation.Type != StockOperationType.Observer)
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.ObserversCanOnlyUpdateSpecificOperations,
                                 BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -1622,7 +1622,7 @@ namespace BELNETEC.LORVORIX.Operations
             else
             {
                 // Não podem criar-apagar-enviar operções/relatórios do tipo "ObserverOperation" ou "FishingActivityObserverOperation" 
-                if (operation.Type == StockOperationType.FishingActivityObserverOperation || operation.Type == StockOperationType.ObserverOperation)
+                if (operation.Type == StockOperationType.FishingActivityObserver || operation.Type == StockOperationType.Observer)
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.OnlyObserversCanUpdateThisOperationType,
                                 BELNETEC.LORVORIX.Properties.Resources.AppName,
@@ -1643,7 +1643,7 @@ namespace BELNETEC.LORVORIX.Operations
             // confirmation.
             if (mTrip.ID != TripManager.CurrentTripID)
             {
-                if (operation.Type != StockOperationType.LandingOperation)
+                if (operation.Type != StockOperationType.Landing)
                 {
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.EndedTripCanOnlyModifyLandingRegistries, BELNETEC.LORVORIX.Properties.Resources.AppName,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1671,11 +1671,11 @@ namespace BELNETEC.LORVORIX.Operations
 
             // After a landing has started, other records may still be corrected, but only when
             // they need reporting and their last report was received and accepted.
-            if (operation.Type != StockOperationType.LandingOperation && OperationsManager.HasValidOperation(StockOperationType.LandingOperation))
+            if (operation.Type != StockOperationType.Landing && OperationsManager.HasValidOperation(StockOperationType.Landing))
             {
                 if (!operation.NeedsToBeReported ||
                     operation.LastDataOrCorrectionReport == null ||
-                    operation.LastDataOrCorrectionReport.DeliveryStateEnum != ReportDeliveryStateEnum.ReceivedAndAccepted)
+                    operation.LastDataOrCorrectionReport.DeliveryStateEnum != ReportDeliveryStateEnum.Confirmed)
                 {
 
                     MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.LandingOpStartedCannotModifyAnotherRegistry,
@@ -1755,17 +1755,17 @@ namespace BELNETEC.LORVORIX.Operations
                             operationChanged = EditDepartureOperation(operation, out sendReportNow);
                         }
                         break;
-                    case StockOperationType.FishingOperation:
+                    case StockOperationType.Fishing:
                         {
                             operationChanged = EditFishingOperation((FishingOperation)operation, out sendReportNow);
                             break;
                         }
-                    case StockOperationType.DiscardOperation:
+                    case StockOperationType.Discard:
                         {
                             operationChanged = EditDiscardOperation(operation, out sendReportNow);
                             break;
                         }
-                    case StockOperationType.LandingOperation:
+                    case StockOperationType.Landing:
                         {
                             operationChanged = EditLandingOperation(operation, out sendReportNow);
                             break;
@@ -1825,17 +1825,17 @@ namespace BELNETEC.LORVORIX.Operations
                             operationChanged = EditActivityWithoutFishingOperation(operation, out sendReportNow);
                             break;
                         }
-                    case StockOperationType.FishingActivityObserverOperation:
+                    case StockOperationType.FishingActivityObserver:
                         {
                             operationChanged = EditFishingActivityObserverOperation(operation, out sendReportNow);
                             break;
                         }
-                    case StockOperationType.ObserverOperation:
+                    case StockOperationType.Observer:
                         {
                             operationChanged = EditObserverOperation(operation, out sendReportNow);
                             break;
                         }
-                    case StockOperationType.FishRelocation:
+                    case StockOperationType.Relocation:
                         {
                             operationChanged = EditRelocationOperation(operation, out sendReportNow);
                             break;
@@ -1845,7 +1845,7 @@ namespace BELNETEC.LORVORIX.Operations
                             operationChanged = EditPriorNotificationOfTransferOperation(operation, out sendReportNow);
                         }
                         break;
-                    case StockOperationType.MobileAerialTransmission:
+                    case StockOperationType.MAR:
                         {
                             operationChanged = EditMAROperation(operation, out sendReportNow);
                         }
@@ -1873,7 +1873,7 @@ namespace BELNETEC.LORVORIX.Operations
                     return;
                 }
 
-                if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.Edit))
+                if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.LogBook_Entry_Edit))
                 {
                     throw new ApplicationException(BELNETEC.LORVORIX.Properties.Resources.ErrorSavingReg);
                 }
@@ -1925,7 +1925,7 @@ namespace BELNETEC.LORVORIX.Operations
 
             // Continuing anything other than a Started record goes through editStripButton_Click,
             // so all the edit checks apply and it refreshes the list itself.
-            if (StockOperationStateEnum.Started != operation.StateEnum)
+            if (StockOperationStateEnum.InProcess != operation.StateEnum)
             {
                 if (MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.RegEndedWantToModifyReg,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName, MessageBoxButtons.YesNo,
@@ -1984,7 +1984,7 @@ namespace BELNETEC.LORVORIX.Operations
                 return;
             }
 
-            if (StockOperationStateEnum.Completed != operation.StateEnum)
+            if (StockOperationStateEnum.Finished != operation.StateEnum)
             {
                 if (MessageBox.Show(BELNETEC.LORVORIX.Properties.Resources.RegistryNotFinishedReallyReport,
                                     BELNETEC.LORVORIX.Properties.Resources.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) != DialogResult.Yes)
@@ -2150,7 +2150,7 @@ namespace BELNETEC.LORVORIX.Operations
             }
 
             operation.StateEnum = StockOperationStateEnum.Deleted;
-            if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.Delete))
+            if (!OperationsManager.UpdateOperation(operation, AuditOperationCode.LogBook_Entry_Delete))
             {
                 MessageBox.Show(null, BELNETEC.LORVORIX.Properties.Resources.ErrorDeletingRegistry,
                                 BELNETEC.LORVORIX.Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -2192,7 +2192,7 @@ namespace BELNETEC.LORVORIX.Operations
 
             try
             {
-                GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsForm viewAndPrintDialog = new GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsForm(operation.OperationData,
+                BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsForm viewAndPrintDialog = new BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsForm(operation.OperationData,
                     true, true, false);
                 viewAndPrintDialog.Show();
             }
@@ -2216,7 +2216,7 @@ namespace BELNETEC.LORVORIX.Operations
             {
 
 
-                GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsForm viewAndPrintDialog = new GALBEVIK.LORVORIX.PrintReports.ViewAndPrintReportsForm(operation.OperationData,
+                BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsForm viewAndPrintDialog = new BELNETEC.LORVORIX.PrintReports.ViewAndPrintReportsForm(operation.OperationData,
                     true, true, true);
                 viewAndPrintDialog.Show();
             }

@@ -206,7 +206,7 @@ namespace BELNETEC.LORVORIX.Operations
                 mOperation.OperationData = new PriorNotificationOfTransferReport();
                 // Only a newly created operation is given the OpenSent state. An operation passed
                 // in keeps its existing state and has only its data overwritten.
-                mOperation.StateEnum = StockOperationStateEnum.OpenSent;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             // Copy obtained data

@@ -7,7 +7,6 @@ using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Model;
 using System.Collections.Generic;
-using BELNETEC.LORVORIX.Utilities.Logging;
 using BELNETEC.LORVORIX.Properties;
 using Specie = BELNETEC.LORVORIX.Protocol.Model.Specie;
 

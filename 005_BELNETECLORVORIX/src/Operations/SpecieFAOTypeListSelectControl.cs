@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Protocol.Model;
 using GALBEVIK.LORVORIX.Protocol.Serialization;
-using BELNETEC.LORVORIX.BIZ;
 using GALBEVIK.LORVORIX.Protocol.Utilities;
 
 namespace BELNETEC.LORVORIX.Operations

@@ -159,10 +159,10 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 // A new record is always marked as received catch and starts waiting for
                 // confirmation.
-                mOperation = new TranshipmentOperation(StockOperationType.Tranishipment);
+                mOperation = new TranshipmentOperation(StockOperationType.TranshipmentFrom);
                 mOperation.OperationData = new TranshipmentReport();
                 mOperation.OperationData.IsTranshipmentFrom = true;
-                mOperation.StateEnum = StockOperationStateEnum.WaitingConfirmation;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             mOperation.Species = specieLandingControl1.GetSpecies();

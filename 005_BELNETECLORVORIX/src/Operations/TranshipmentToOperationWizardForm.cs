@@ -12,7 +12,7 @@ namespace BELNETEC.LORVORIX.Operations
     /// <summary>
     /// Wizard de Transbordo para Operação
     /// </summary>
-    public class TranshipmentToOperationWizardForm : UIControls.GenericWizardForm
+    public class TranshipmentToOperationWizardForm : BELNETEC.LORVORIX.UIControls.GenericWizardForm
     {
         /// <summary>
         /// Operação
@@ -225,10 +225,10 @@ namespace BELNETEC.LORVORIX.Operations
             // nothing behind; it starts as an outgoing transhipment in the ToSend state.
             if (this.mOperation == null)
             {
-                this.mOperation = new TranshipmentOperation(StockOperationType.EndPoint);
+                this.mOperation = new TranshipmentOperation(StockOperationType.TranshipmentTo);
                 this.mOperation.OperationData = new TranshipmentReport();
                 this.mOperation.OperationData.IsTranshipmentTo = true;
-                this.mOperation.StateEnum = StockOperationStateEnum.ToSend;
+                this.mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
             // Every field is copied from the controls on each Finish, so an edited operation takes
             // the values now on screen; SpeciesOnBoard is a fresh stock snapshot taken at this

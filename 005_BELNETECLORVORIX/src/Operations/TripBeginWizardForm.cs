@@ -293,7 +293,7 @@ namespace BELNETEC.LORVORIX.Operations
 
 						mOperation = new DepartureOperation();
 						mOperation.OperationData = new DepartureReport();
-						mOperation.StateEnum = StockOperationStateEnum.ForSending;
+						mOperation.StateEnum = StockOperationStateEnum.Finished;
 						mOperation.OperationData.DepartureDateTime = dtpOperation.Value;
 						mOperation.OperationData.InitialSpecies = specieCatchControl1.GetSpecies();
 						mOperation.OperationData.DeparturePort = mTrip.DeparturePort;

@@ -147,7 +147,7 @@ namespace BELNETEC.LORVORIX.Reports
 				}
 			
 				// Check if we have to validate the relevant area
-				if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntityEnum.Norway))
+				if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY))
 				{
 					// Check that the area has an economic zone
 					if (fishZonePickerControl1.SelectedRelevantArea == null || !fishZonePickerControl1.SelectedRelevantArea.HasEconomicalZone)
@@ -157,7 +157,7 @@ namespace BELNETEC.LORVORIX.Reports
 					}
 
 					// Check if the relevant area is valid
-					if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(fishZonePickerControl1.SelectedRelevantArea, ReportDestinationEntityEnum.Norway, BELNETEC.LORVORIX.Model.GIS.AreaType.Fishing))
+					if (!AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(fishZonePickerControl1.SelectedRelevantArea, ReportDestinationEntity.NORWAY, BELNETEC.LORVORIX.Model.GIS.AreaType.EconomicZone))
 					{
 						MessageBox.Show(this, Properties.Resources.InvalidEconomicZoneForNorway, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 						return false;
@@ -207,7 +207,7 @@ namespace BELNETEC.LORVORIX.Reports
 			{
 				mOperation = new ActivityWithoutFishingOperation();
 				mOperation.OperationData = new ActivityWithoutFishingReport();
-				mOperation.StateEnum = StockOperationStateEnum.AddedNotSentToMGR;
+				mOperation.StateEnum = StockOperationStateEnum.Finished;
 			}
 
 			mOperation.OperationData.DateTime = dtpEntryDate.Value;

@@ -6,7 +6,6 @@ using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Operations;
-using BELNETEC.LORVORIX.Common;
 using BELNETEC.LORVORIX.Properties;
 
 namespace BELNETEC.LORVORIX.Reports
@@ -130,7 +129,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 listViewCOE.Items.Add(new ListViewItem(new string[] { op.GUIID.ToString(),
                     op.OperationData.RelevantArea.ToString(),  
-                    op.OperationData.EntryLatLongTime.TimeUTC.ToString(Constant.GenericDateTimeFormat) }));
+                    op.OperationData.EntryLatLongTime.TimeUTC.ToString("yyyy-MM-dd HH:mm") }));
             }
 
         }
@@ -144,7 +143,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 listViewCOX.Items.Add(new ListViewItem(new string[] { op.GUIID.ToString(),
                     op.OperationData.RelevantArea.ToString(), 
-                    op.OperationData.ExitLatLongTime.TimeUTC.ToString(Constant.GenericDateTimeFormat) }));
+                    op.OperationData.ExitLatLongTime.TimeUTC.ToString("yyyy-MM-dd HH:mm") }));
             }
         }
 
@@ -197,7 +196,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 mOperation = new AreaCrossingOperation();
                 mOperation.OperationData = new AreaCrossingReport();
-                mOperation.StateEnum = StockOperationStateEnum.Valid;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             // GetSelectedCOE and GetSelectedCOX are called again here without null checks; this

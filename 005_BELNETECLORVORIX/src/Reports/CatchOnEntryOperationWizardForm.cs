@@ -251,7 +251,7 @@ namespace BELNETEC.LORVORIX.Reports
 					mOperation.OperationData = new CatchOnEntryReport();
 					// Only newly created operations are marked EditingComplete. An edited
 					// operation keeps its existing state.
-					mOperation.StateEnum = StockOperationStateEnum.EditingComplete;
+					mOperation.StateEnum = StockOperationStateEnum.Finished;
 				}
 				mOperation.OperationData.TargetSpecieType = (TargetSpecieType)cbSpecieType.SelectedItem;
 				// ObserverOnBoard is written only when entity 31 is selected. Otherwise the value
@@ -276,7 +276,7 @@ namespace BELNETEC.LORVORIX.Reports
 				mOperation.OperationData.ReportDestinationEntities = reportsDestinationEntitiesControl1.SelectedDestinationEntities;
 				if (!ckDontPreview.Checked)
 				{
-					OperationConfirmationForm operationConfirmationForm = new OperationConfirmationForm(newFormat: true, mOperation.OperationData, showPositionMessags: true, ckDontSendReportNow.Checked);
+					OperationConfirmationForm operationConfirmationForm = new OperationConfirmationForm(isOperation: true, mOperation.OperationData, showDontSendReportCB: true, ckDontSendReportNow.Checked);
 					if (operationConfirmationForm.ShowDialog() != DialogResult.OK)
 					{
 						// Cancelling the preview leaves the wizard open. mOperation may already

@@ -53,7 +53,7 @@ namespace BELNETEC.LORVORIX.Reports
 
             // For a new report, every catch operation up to now starts selected, so the daily
             // catches begin as the sum of all of them.
-            var ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Catch, 
+            var ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing, 
                 DateTime.MinValue, DateTime.UtcNow, false, false);
             mAllOperations = ops.ConvertAll(x => (FishingOperation)x);
             mOperationsSelected = new List<FishingOperation>(mAllOperations);
@@ -76,7 +76,7 @@ namespace BELNETEC.LORVORIX.Reports
 
                 specieSelectControl1.SetSpecies(OperationsManager.GetStock(0, mOperation.ID), mOperation.Species, false, false);
 
-                ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Catch,
+                ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing,
                     DateTime.MinValue, DateTime.UtcNow, false, true);
                 mAllOperations = ops.ConvertAll(x => (FishingOperation)x);
                 mOperationsSelected = new List<FishingOperation>();
@@ -266,7 +266,7 @@ namespace BELNETEC.LORVORIX.Reports
             // Pressing Next on the first page always disables the tab at index 4 in the base
             // wizard's EnabledTabs, before validation runs.
             if (mTabControl.SelectedTab == tabPage1)
-                mTabControl.EnabledTabs[4] = false;
+                SetTabPageVisibility(tabPage6, false);
 
             if (Validate())
                 base.Next();
@@ -282,7 +282,7 @@ namespace BELNETEC.LORVORIX.Reports
             if (mOperation == null)
             {
                 mOperation = new CatchOnExitOperation();
-                mOperation.StateEnum = StockOperationStateEnum.NoEffect;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
                 mOperation.OperationData = new CatchOnExitReport();
             }
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Model;
-using BELNETEC.LORVORIX.Model.Base;
 using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
@@ -96,7 +95,7 @@ namespace BELNETEC.LORVORIX.Reports
 
 			// The last GPS fix only prefills a new entry; an edited operation's stored position
 			// overrides it below.
-			GPSReport lastReport = NavigationManager.Instance.CurrentGPSReport;
+			Interface.GPS_Report lastReport = NavigationManager.Instance.CurrentGPSReport;
 			if (lastReport != null)
 			{
 				latitudeLongitudeControl1.Latitude = lastReport.latitude;
@@ -200,10 +199,10 @@ namespace BELNETEC.LORVORIX.Reports
 			{
 				mOperation = new ControlPointOperation();
 				mOperation.OperationData = new ControlPointReport();
-				mOperation.StateEnum = StockOperationStateEnum.AddedNotSentToMGR;
+				mOperation.StateEnum = StockOperationStateEnum.Finished;
 			}
 
-			mOperation.OperationData.ControlPoint = (ControlPoint)cbControlPoint.SelectedItem; 
+			mOperation.OperationData.ControlPoint = (BELNETEC.LORVORIX.Protocol.Model.ItemTypes.ControlPoint)cbControlPoint.SelectedItem; 
 			mOperation.OperationData.PredictedLatLongTime.TimeUTC = dtpEntryDate.Value;
 			mOperation.OperationData.PredictedLatLongTime.LatitudeDegrees = latitudeLongitudeControl1.Latitude;
 			mOperation.OperationData.PredictedLatLongTime.LongitudeDegrees = latitudeLongitudeControl1.Longitude;

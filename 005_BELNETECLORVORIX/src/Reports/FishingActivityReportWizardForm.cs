@@ -179,7 +179,7 @@ namespace BELNETEC.LORVORIX.Reports
 			if (mTabControl.SelectedTab==this.tabPage2)
 			{
 				//check if we should allow entering norwegian fish stock types
-				this.fishingActivityGenericDataControl1.AllowEnterNorwegianStockType = reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NOR);
+				this.fishingActivityGenericDataControl1.AllowEnterNorwegianStockType = reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY);
 
 				if (mOperationsSelected.Count==0)
 				{
@@ -241,11 +241,11 @@ namespace BELNETEC.LORVORIX.Reports
 					}
 
 					//if we are reporting to norway, check if the EEZ is valid
-					if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NOR))
+					if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY))
 					{
 						// A missing area, an area without an economic zone, or a zone not accepted
 						// for NOR all lead to the same prompt.
-						if (fo.RelevantArea==null || !fo.RelevantArea.HasEconomicalZone || !AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(fo.RelevantArea, ReportDestinationEntity.NOR, AreaType.EconomicalZone))
+						if (fo.RelevantArea==null || !fo.RelevantArea.HasEconomicalZone || !AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(fo.RelevantArea, ReportDestinationEntity.NORWAY, AreaType.EconomicZone))
 						{
 							if (MessageBox.Show(this, String.Format(Resources.InvalidEconomicZoneForOpToNorway, fo.GUIID.ToString())+"\r\n"+
 								Resources.MustSelectValidEconomicZone+"\r\n\r\n"+Resources.WantToSelectValidEconomicZone, Properties.Resources.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1)!=DialogResult.Yes)
@@ -273,7 +273,7 @@ namespace BELNETEC.LORVORIX.Reports
 
 			if (mTabControl.SelectedTab==tabPage3)
 			{
-				if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NOR))
+				if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY))
 				{
 					//we need to check if all operations have gear with TrawlType
 					foreach (FishingOperation fo in mOperationsSelected)
@@ -291,7 +291,7 @@ namespace BELNETEC.LORVORIX.Reports
 								FishingGearPropertiesForm gearForm = new FishingGearPropertiesForm(gear);
 								if (gearForm.ShowDialog() == DialogResult.OK)
 								{
-									bool success = FishingGearManager.UpdateGearOnBoard(gearForm.Gear, AuditOperationCode.Edit);
+									bool success = FishingGearManager.UpdateGearOnBoard(gearForm.Gear, AuditOperationCode.LogBook_Entry_Edit);
 									if (!success)
 										MessageBox.Show(Resources.ErrorSavingFishingGear, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 								}
@@ -309,7 +309,7 @@ namespace BELNETEC.LORVORIX.Reports
 
 			if (mTabControl.SelectedTab==tabPage4)
 			{
-				if (!fishingActivityGenericDataControl1.Validate(reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NOR), true))
+				if (!fishingActivityGenericDataControl1.Validate(reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY), true))
 					return false;
 
 			}
@@ -377,7 +377,7 @@ namespace BELNETEC.LORVORIX.Reports
 		{
 			DateTime StartDate; DateTime EndDate; bool UnfinishedOps; bool DeletedOps;
 			operationSearchDataControl1.GetSearchParams(out StartDate, out EndDate, out UnfinishedOps, out DeletedOps);
-			List<StockOperation> deps = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.FishingOperation, StartDate, EndDate, UnfinishedOps, DeletedOps);
+			List<StockOperation> deps = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing, StartDate, EndDate, UnfinishedOps, DeletedOps);
 
 			mAllOperations = new List<FishingOperation>();
 			foreach (StockOperation dop in deps)

@@ -190,7 +190,7 @@ namespace BELNETEC.LORVORIX.Reports
 
 			if (mTabControl.SelectedTab == tabPage3)
 			{
-				if (purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.NOT_DEFINED)
+				if (purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.None)
 				{
 					MessageBox.Show(this, Properties.Resources.MustSelectPurposeOfCall, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 					return false;
@@ -269,7 +269,7 @@ namespace BELNETEC.LORVORIX.Reports
 				}
 
 				// Species start selected on page 5 only when the purpose of call is a landing.
-				specieSelectControl2.SetSpecies(list, purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.PORT_LANDING, useSavedInfo: true, alsoUseSavedInfoDefaults: false);
+				specieSelectControl2.SetSpecies(list, purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.LAN, useSavedInfo: true, alsoUseSavedInfoDefaults: false);
 			}
 
 			if (mTabControl.SelectedTab == tabPage5)
@@ -282,7 +282,7 @@ namespace BELNETEC.LORVORIX.Reports
 				int selectedSpeciesCount2 = specieSelectControl2.GetSelectedSpeciesCount();
 				// For a landing call at least one species must be selected to land. For other
 				// purposes an empty list is accepted.
-				if (purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.PORT_LANDING && selectedSpeciesCount2 == 0)
+				if (purposeOfCallControl1.SelectedPurposeOfCall == PurposeOfCallType.LAN && selectedSpeciesCount2 == 0)
 				{
 					MessageBox.Show(this, Properties.Resources.ForLandingReasonMustSelectSpeciesToLand, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 					return false;
@@ -458,7 +458,7 @@ namespace BELNETEC.LORVORIX.Reports
 			{
 				mOperation = new PriorNotificationOfReturnOperation();
 				mOperation.OperationData = new PriorNotificationOfReturnReport();
-				mOperation.StateEnum = StockOperationStateEnum.Pending;
+				mOperation.StateEnum = StockOperationStateEnum.Finished;
 			}
 
 			mOperation.OperationData.PurposeOfCall = purposeOfCallControl1.SelectedPurposeOfCall;
@@ -499,7 +499,7 @@ namespace BELNETEC.LORVORIX.Reports
 			mOperation.OperationData.ReportDestinationEntities = reportsDestinationEntitiesControl1.SelectedDestinationEntities;
 			if (!ckDontPreview.Checked)
 			{
-				OperationConfirmationForm operationConfirmationForm = new OperationConfirmationForm(allowEdition: true, mOperation.OperationData, showNationalityOfVessel: true, ckDontSendReportNow.Checked);
+				OperationConfirmationForm operationConfirmationForm = new OperationConfirmationForm(isOperation: true, mOperation.OperationData, showDontSendReportCB: true, ckDontSendReportNow.Checked);
 				if (operationConfirmationForm.ShowDialog() != DialogResult.OK)
 				{
 					return;

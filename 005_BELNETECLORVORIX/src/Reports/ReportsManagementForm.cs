@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Protocol.Model;
-using GALBEVIK.LORVORIX.PrintReports;
+using BELNETEC.LORVORIX.PrintReports;
 using BELNETEC.LORVORIX.Operations;
 using BELNETEC.LORVORIX.Properties;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
@@ -122,7 +122,7 @@ namespace BELNETEC.LORVORIX.Reports
 
             try
             {
-                ReportsManager.GetReports(mTrip, ref mReports);
+                ReportsManager.GetReports(mTrip, out mReports);
             }
             catch (Exception exc)
             {
@@ -140,7 +140,7 @@ namespace BELNETEC.LORVORIX.Reports
 
                 // Only DEResubmited, Correction and Corrected get their own text. Any other data
                 // type is shown as deleted.
-                if (reportDBData.DataTypeEnum == ReportDataTypeEnum.DEResubmited)
+                if (reportDBData.DataTypeEnum == ReportDataTypeEnum.Data)
                 {
                     if (reportDBData.DataIsInvalid)
                     {
@@ -302,7 +302,7 @@ namespace BELNETEC.LORVORIX.Reports
 
             // After a PCP operation while in port, deleting needs an explicit Yes. No and Cancel
             // both abort.
-            if (HasValidOperation(StockOperationType.PCP))
+            if (HasValidOperation(StockOperationType.ReturnToPort))
             {
                 if (NavigationManager.Instance.IsOnPort)
                 {
@@ -455,29 +455,29 @@ namespace BELNETEC.LORVORIX.Reports
                 return;
             }
 
-            if (report.DeliveryStateEnum == ReportDeliveryStateEnum.Delivered)
+            if (report.DeliveryStateEnum == ReportDeliveryStateEnum.Confirmed)
             {
                 MessageBox.Show(Resources.RepDeliveryConfirmedCannotResend,
                     Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return;
             }
-            else if (report.DeliveryStateEnum == ReportDeliveryStateEnum.ErrorOnDelivery)
+            else if (report.DeliveryStateEnum == ReportDeliveryStateEnum.ConfirmedWithErrors)
             {
                 MessageBox.Show(Resources.ReportWithErrorsCannotResend,
                     Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return;
             }
-            else if (report.DeliveryStateEnum == ReportDeliveryStateEnum.SendedWaitingDelivery)
+            else if (report.DeliveryStateEnum == ReportDeliveryStateEnum.WaitingForConfirmation)
             {
                 MessageBox.Show(Resources.TimeToWaitForRepConfNotExpiredCannotResend,
                     Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return;
             }
-            else if ((report.DeliveryStateEnum != ReportDeliveryStateEnum.NotSend &&
-                report.DeliveryStateEnum != ReportDeliveryStateEnum.NotSendedWaitingResend))
+            else if ((report.DeliveryStateEnum != ReportDeliveryStateEnum.TransmitionErros &&
+                report.DeliveryStateEnum != ReportDeliveryStateEnum.TimeoutReached))
             {
                 throw new ApplicationException("Unexpected report.DeliveryStateEnum");
             }
@@ -609,8 +609,8 @@ namespace BELNETEC.LORVORIX.Reports
 
             // Unconfirmed means any state except Delivered and ErrorOnDelivery. This includes
             // reports that are still waiting for delivery.
-            List<ReportDBData> reportDBDataList = mReports.FindAll(x => x.DeliveryStateEnum != ReportDeliveryStateEnum.Delivered &&
-                x.DeliveryStateEnum != ReportDeliveryStateEnum.ErrorOnDelivery);
+            List<ReportDBData> reportDBDataList = mReports.FindAll(x => x.DeliveryStateEnum != ReportDeliveryStateEnum.Confirmed &&
+                x.DeliveryStateEnum != ReportDeliveryStateEnum.ConfirmedWithErrors);
 
             // If nothing is left after filtering, the user is told so and no folder is asked for.
             if(reportDBDataList.Count == 0)

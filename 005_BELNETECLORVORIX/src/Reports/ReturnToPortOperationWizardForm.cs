@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Model;
-using BELNETEC.Utilities.Tools.Logger;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Protocol.Model.Base;
-using BELNETEC.LORVORIX.Utilities.WinForms;
 using BELNETEC.LORVORIX.UIControls;
-using QrCodeGenerator;
 using BELNETEC.LORVORIX.Properties;
 using BELNETEC.LORVORIX.Operations;
 
@@ -177,7 +174,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 mOperation = new ReturnToPortOperation();
                 mOperation.OperationData = new BELNETEC.LORVORIX.Protocol.Model.ReturnToPortReport();
-                mOperation.StateEnum = StockOperationStateEnum.Saved;
+                mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             mOperation.OperationData.Port = areaPortPickerControl1.SelectedPort;

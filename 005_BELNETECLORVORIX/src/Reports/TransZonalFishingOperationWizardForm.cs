@@ -204,7 +204,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 this.mOperation = new TransZonalFishingOperation();
                 this.mOperation.OperationData = new TransZonalFishingReport();
-                this.mOperation.StateEnum = StockOperationStateEnum.ReadyForSending;
+                this.mOperation.StateEnum = StockOperationStateEnum.Finished;
             }
 
             // Only the last page is validated here. A non-null selection on pages 2 and 3 depends

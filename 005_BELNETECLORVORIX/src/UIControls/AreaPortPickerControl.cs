@@ -30,7 +30,7 @@ namespace BELNETEC.LORVORIX.UIControls
                 // Assigning null leaves the current selection unchanged rather than clearing it.
                 if (value != null)
                 {
-                    Area area = AreasManager.Instance.GetArea(value.ID, AreaType.StatisticsZone);
+                    Area area = AreasManager.Instance.GetArea(value.ID, AreaType.Port);
 
                     SelectArea(area);
                 }
@@ -41,19 +41,19 @@ namespace BELNETEC.LORVORIX.UIControls
             : base()
         {
             InitializeComponent();
-            FilterAreas.Add(AreaType.StatisticsZone);
+            FilterAreas.Add(AreaType.Port);
 
-            this.AreasData = AreasManager.Instance.GetTopAreasList(AreaType.StatisticsZone);
+            this.AreasData = AreasManager.Instance.GetTopAreasList(AreaType.Port);
 
             // Defaults to this name when the current areas contain no EEZ or economic area. If
             // several are present, the last one wins.
             string province = "Portugal";
             if (NavigationManager.Instance.CurrentAreas != null)
                 foreach (Area area in NavigationManager.Instance.CurrentAreas)
-                    if (area.AreaType == AreaType.EEZ || area.AreaType == AreaType.Economic)
+                    if (area.AreaType == AreaType.EconomicZone)
                         province = area.Name;
 
-            var statZones = AreasManager.Instance.GetTopAreasList(AreaType.StatisticsZone);
+            var statZones = AreasManager.Instance.GetTopAreasList(AreaType.Port);
             // The statistics zone is matched by its exact name. If no name matches, nothing is
             // preselected.
             foreach (Area statZone in statZones)

@@ -32,8 +32,8 @@ namespace BELNETEC.LORVORIX.UIControls
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.areaFishingZonePickerControl1 = new AreaFishingZonePickerControl();
             this.areaEffortZonePickerControl1 = new AreaEffortZonePickerControl();
-            this.areaStatisticalRectanglePickerControl1 = new BELNETEC.LORVORIX.Model.GIS.AreaStatisticalRectanglePickerControl();
-            this.areaEconomicalZonePickerControl1 = new BELNETEC.LORVORIX.Model.GIS.AreaEconomicZonePickerControl();
+            this.areaStatisticalRectanglePickerControl1 = new AreaStatisticalRectanglePickerControl();
+            this.areaEconomicalZonePickerControl1 = new AreaEconomicZonePickerControl();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
@@ -139,8 +139,8 @@ namespace BELNETEC.LORVORIX.UIControls
         private AreaFishingZonePickerControl areaFishingZonePickerControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private AreaEffortZonePickerControl areaEffortZonePickerControl1;
-        private BELNETEC.LORVORIX.Model.GIS.AreaStatisticalRectanglePickerControl areaStatisticalRectanglePickerControl1;
-        private BELNETEC.LORVORIX.Model.GIS.AreaEconomicZonePickerControl areaEconomicalZonePickerControl1;
+        private AreaStatisticalRectanglePickerControl areaStatisticalRectanglePickerControl1;
+        private AreaEconomicZonePickerControl areaEconomicalZonePickerControl1;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.GroupBox groupBox3;

@@ -191,7 +191,7 @@ namespace BELNETEC.LORVORIX.UIControls
             ClearSelection();
 
             foreach (Area area in areas)
-                if (!string.IsNullOrEmpty(area.Code) || area.AreaType == AreaType.Region)
+                if (!string.IsNullOrEmpty(area.Code) || area.AreaType == AreaType.Other)
                     SelectArea(area, false);
         }
 
@@ -210,7 +210,7 @@ namespace BELNETEC.LORVORIX.UIControls
 
             switch(area.AreaType)
             {
-                case AreaType.FishingTripAreas:
+                case AreaType.FRO:
                     // Walks up to the nearest ancestor that has a code. If no area in the chain
                     // has one, the fishing-zone picker is cleared instead.
                     while(area != null && string.IsNullOrEmpty(area.Code))
@@ -223,37 +223,36 @@ namespace BELNETEC.LORVORIX.UIControls
                     
                     break;
 
-                case AreaType.Effort:
+                case AreaType.EffortZone:
 
                     areaEffortZonePickerControl1.SelectArea(area);
                     break;
 
-                case AreaType.Statistic:
+                case AreaType.StatisticalRectangle:
                     areaStatisticalRectanglePickerControl1.SelectArea(area);
                     break;
 
-                case AreaType.Economic:
-                case AreaType.EEZ:
+                case AreaType.EconomicZone:
                     areaEconomicalZonePickerControl1.SelectArea(area);
                     break;
 
                 // A Region selects nothing directly. Only the listed region IDs map to a fixed
                 // economic or EEZ area in the economic-zone picker, and any other region ID
                 // selects nothing.
-                case AreaType.Region:
+                case AreaType.Other:
                     if (area.ID == 4 || area.ID == 6)
                     {
-                        Area economicArea = AreasManager.Instance.GetArea(184, AreaType.Economic);
+                        Area economicArea = AreasManager.Instance.GetArea(184, AreaType.EconomicZone);
                         areaEconomicalZonePickerControl1.SelectArea(economicArea);
                     }
                     else if (area.ID == 2)
                     {
-                        Area eezArea = AreasManager.Instance.GetArea(46, AreaType.EEZ);
+                        Area eezArea = AreasManager.Instance.GetArea(46, AreaType.EconomicZone);
                         areaEconomicalZonePickerControl1.SelectArea(eezArea);
                     }
                     else if (area.ID == 3)
                     {
-                        Area eezArea = AreasManager.Instance.GetArea(47, AreaType.EEZ);
+                        Area eezArea = AreasManager.Instance.GetArea(47, AreaType.EconomicZone);
                         areaEconomicalZonePickerControl1.SelectArea(eezArea);
                     }
                     break;
@@ -272,21 +271,21 @@ namespace BELNETEC.LORVORIX.UIControls
                 return;
             if (relArea.HasFRO)
             {
-                Area area = AreasManager.Instance.GetArea(relArea.FROID, AreaType.FishingTripAreas);
+                Area area = AreasManager.Instance.GetArea(relArea.FROID, AreaType.FRO);
                 SelectArea(area, false);
             }
             else
                 areaFishingZonePickerControl1.ClearSelection();
             if (relArea.HasEffortZone)
             {
-                Area area = AreasManager.Instance.GetArea(relArea.EffortZoneID, AreaType.Effort);
+                Area area = AreasManager.Instance.GetArea(relArea.EffortZoneID, AreaType.EffortZone);
                 SelectArea(area, false);
             }
             else
                 areaEffortZonePickerControl1.ClearSelection();
             if (relArea.HasStatisticalRectangle)
             {
-                Area area = AreasManager.Instance.GetArea(relArea.StatisticalRectangleID, AreaType.Statistic);
+                Area area = AreasManager.Instance.GetArea(relArea.StatisticalRectangleID, AreaType.StatisticalRectangle);
                 SelectArea(area, false);
             }
             else
@@ -296,7 +295,7 @@ namespace BELNETEC.LORVORIX.UIControls
             {
                 // The economic zone is always looked up as the EEZ type, whatever type it was
                 // stored with.
-                Area area = AreasManager.Instance.GetArea(relArea.EconomicalZoneID, AreaType.EEZ);
+                Area area = AreasManager.Instance.GetArea(relArea.EconomicalZoneID, AreaType.EconomicZone);
                 SelectArea(area, false);
             }
 

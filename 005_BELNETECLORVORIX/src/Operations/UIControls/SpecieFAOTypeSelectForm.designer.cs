@@ -29,7 +29,7 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SpecieFAOTypeSelectForm));
-			this.specieFAOTypeSelectControl1 = new BELNETEC.LORVORIX.Operations.UIControls.SpecieFAOTypeSelectControl();
+			this.specieFAOTypeSelectControl1 = new BELNETEC.LORVORIX.Operations.SpecieFAOTypeSelectControl();
 			this.gradientPanel1 = new TestProject.GradientPanel();
 			this.lbText = new System.Windows.Forms.Label();
 			this.btOK = new System.Windows.Forms.Button();
