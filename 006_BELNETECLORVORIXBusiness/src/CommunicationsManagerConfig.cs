@@ -22,7 +22,8 @@ namespace BELNETEC.LORVORIX.Business
 		public enum BlueboxTypeEnum : int
 		{
 			MTX = 0,
-			M4X = 1
+			M4X = 1,
+			IridiumSBD = 2
 		}
 
 		public CommunicationsManagerConfig()
