@@ -105,6 +105,7 @@ namespace BELNETEC.LORVORIX.Communications
         private void buttonRetry_Click(object sender, EventArgs e)
         {
             buttonRetry.Visible = false;
+            buttonCancel.Text = new ComponentResourceManager(typeof(ConnectingForm)).GetString("buttonCancel.Text");
             labelState.Text = "";
             _connecting = true;
             _commLogic.AsyncConnect(_connParams);
