@@ -12,14 +12,16 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void AValueSetInDegreesAndMinutesIsValid()
+        public void DegreesAndMinutesTypedInTheSouthAreParsedToANegativeLatitude()
         {
             using (var control = new LatLonEditBoxControl { IsLatitude = true })
             {
-                control.LatitudeLongitude = 38.5;
+                Type(control, "maskedTextBox1", "38");
+                Type(control, "maskedTextBox2", "30.000");
+                ((RadioButton)control.Controls.Find("radioButton2", true)[0]).Checked = true;
 
                 Assert.True(control.Validate());
-                Assert.Equal(38.5, control.LatitudeLongitude, 3);
+                Assert.Equal(-38.5, control.LatitudeLongitude, 3);
             }
         }
 
