@@ -1,6 +1,7 @@
 // Stand-in for the DotRas dial-up (RAS) library, with only the members that 002's PPPChannel and
-// PPPChannelConfig call. It is a plain device stand-in: this machine has no RAS modem, so
-// GetDevices() finds none, no connection is ever active and Dial() fails.
+// PPPChannelConfig call. It is a plain device stand-in: the serial PPP link to the terminal is this
+// machine's own network, so there is one "modem" whose dial always comes up; PPPChannel then checks
+// the terminal's host with a ping (so the fixed 10.0.0.1 still fails, the Bluebox stand-in on 127.0.0.1 answers).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -31,8 +32,9 @@ namespace DotRas
     {
         public string Name { get; set; }
         public string DeviceType { get; set; }
-        public static ReadOnlyCollection<RasDevice> GetDevices() { return new List<RasDevice>().AsReadOnly(); }
-        public static RasDevice GetDeviceByName(string name, string deviceType, bool exactMatchOnly) { return null; }
+        private static readonly RasDevice Link = new RasDevice { Name = "Serial link stand-in", DeviceType = "modem" };
+        public static ReadOnlyCollection<RasDevice> GetDevices() { return new List<RasDevice> { Link }.AsReadOnly(); }
+        public static RasDevice GetDeviceByName(string name, string deviceType, bool exactMatchOnly) { return name == Link.Name ? Link : null; }
     }
 
     public class RasEntry
@@ -63,6 +65,7 @@ namespace DotRas
     public class RasHandle : SafeHandle
     {
         public RasHandle() : base(IntPtr.Zero, true) { }
+        internal RasHandle(int id) : base(IntPtr.Zero, true) { SetHandle(new IntPtr(id)); }
         public override bool IsInvalid { get { return handle == IntPtr.Zero; } }
         protected override bool ReleaseHandle() { return true; }
     }
@@ -73,10 +76,12 @@ namespace DotRas
     {
         public Guid SessionId { get; set; }
         public string EntryName { get; set; }
-        public static ReadOnlyCollection<RasConnection> GetActiveConnections() { return new List<RasConnection>().AsReadOnly(); }
-        public static RasConnection GetActiveConnectionByHandle(RasHandle handle) { return null; }
-        public RasConnectionStatus GetConnectionStatus() { return new RasConnectionStatus { ConnectionState = RasConnectionState.Disconnected }; }
-        public void HangUp() { }
+        internal static readonly List<RasConnection> Active = new List<RasConnection>();
+        internal RasHandle Handle;
+        public static ReadOnlyCollection<RasConnection> GetActiveConnections() { lock (Active) return new List<RasConnection>(Active).AsReadOnly(); }
+        public static RasConnection GetActiveConnectionByHandle(RasHandle handle) { lock (Active) return Active.Find(c => c.Handle == handle); }
+        public RasConnectionStatus GetConnectionStatus() { return new RasConnectionStatus { ConnectionState = RasConnectionState.Connected }; }
+        public void HangUp() { lock (Active) Active.Remove(this); }
     }
 
     public class RasDialOptions { }
@@ -86,7 +91,13 @@ namespace DotRas
         public RasDialOptions Options { get; set; }
         public string PhoneBookPath { get; set; }
         public string EntryName { get; set; }
-        public RasHandle Dial() { throw new InvalidOperationException("No RAS device on this machine: " + EntryName); }
+        private static int lastId;
+        public RasHandle Dial()
+        {
+            var c = new RasConnection { SessionId = Guid.NewGuid(), EntryName = EntryName, Handle = new RasHandle(System.Threading.Interlocked.Increment(ref lastId)) };
+            lock (RasConnection.Active) RasConnection.Active.Add(c);
+            return c.Handle;
+        }
         public void Dispose() { }
     }
 }

@@ -165,7 +165,7 @@ namespace GALBEVIK.Communication.Channel
                 StateDescription = Properties.Resources.ChannelEndConn;
                 if (this.tcpClient != null)
                 {
-                    if (this.tcpClient.Client != null)
+                    if (this.tcpClient.Client != null && this.tcpClient.Client.Connected)
                     {
 						StateDescription = "[Socket state before Disconnect - " + SocketToString(this.tcpClient.Client) + "]";
 						// Read possible remaining bytes in stream before shuting down

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BELNETEC.LORVORIX.Business;
+using BELNETEC.LORVORIX.Model;
+using BELNETEC.LORVORIX.Model.Events;
+using BELNETEC.LORVORIX.Model.GIS;
+using BELNETEC.LORVORIX.Model.Reports;
+using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.Mobile.GIS;
+using GALBEVIK.Communication.Logic.Configurations;
+using GALBEVIK.LORVORIX.Protocol.Messages;
+using Message = GALBEVIK.LORVORIX.Protocol.Messages.Base.Message;
+using MessageTypeEnum = GALBEVIK.LORVORIX.Protocol.Messages.Base.MessageTypeEnum;
+using Xunit;
+
+namespace Bluebox.Tests
+{
+    /// <summary>
+    /// The program started in MainForm's order (database from the shipped templates, areas, map, admin logged in) with
+    /// its communications begun behind MainForm's certificate check: the fixture points the communications folder at
+    /// the stand-in and calls CommunicationsManager.Initialize itself, with a certificate made for this machine.
+    /// Needs MONO_IOMAP=all and a display.
+    /// </summary>
+    public class StartedProgram : IDisposable, ISynchronizeInvoke
+    {
+        public readonly Certificates Certs = new Certificates();
+        public readonly BlueboxStandIn Box;
+        public readonly Form Window = new Form();
+        public readonly InterfaceGISControl Map = new InterfaceGISControl();
+        /// <summary>The reports whose delivery state ReportsManager has changed (its event comes once the state is recorded).</summary>
+        public readonly List<ReportDBData> Changed = new List<ReportDBData>();
+
+        public StartedProgram()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Certs.Dir, "AppData"));
+            DataAccessManager.CreateDataAccess(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"), Path.Combine(Certs.Dir, "DB"), false, "AB 1", out _, out _);
+            Window.Controls.Add(Map);
+            Window.Show();
+            AreasManager.Instance.Initialize();
+            Map.ConstructFishingAreasLayers(AreasManager.Instance.GetTopAreasList(AreaType.EconomicZone));
+            NavigationManager.Instance.Initialize(Map);
+            Assert.True(UserManager.CreateUser(new User { UserName = "Admin", LoginName = "admin", PasswordEncrypted = UserManager.CryptPassword("Secret1"), Type = UserType.Administrator }));
+            UserManager.LoginUser(UserManager.GetUser("admin"));
+
+            Box = new BlueboxStandIn(Certs.Terminal, new[] { new[] { 39.0, -20.0 } }); // west of Portugal's zone
+            Box.Start();
+            CommunicationsManager cm = CommunicationsManager.Instance;
+            cm.Config.BlueboxConnectionType = CommunicationsManagerConfig.ConnectionType.RS232;
+            StandInSetup.WriteChannelConfigs(cm.CommConfigsFolderPath, Box.BinaryPort, Box.TelnetPort, new BlueboxCommLogicConfig
+            {
+                AutoGetGPSDataTimeIntervalMS = 500, AutoCheckNewMessagesTimeIntervalMS = 500,
+                AutoCheckSendMessageStateTimeIntervalMS = 500, EnableAutoResetConnection = false, DelayBetweenSendAndReceiveDataMS = 10
+            });
+            cm.Initialize(this, Certs.ClientPfx, Certs.ClientPassword);
+            EventsManager.Instance.Initialize(Map, Window);
+            Assert.True(OperationsManager.Initialize());
+            ReportsManager.Initialize();
+            ReportsManager.ReportDeliveryStateChanged += (r, m) => { lock (Changed) Changed.Add(r); };
+            cm.CommunicationLogic.Connect();
+            Assert.True(TripManager.BeginTrip(new Trip
+            {
+                Name = "Bluebox", DepartureDate = DateTime.UtcNow, ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 }, ArrivalPort = new Port { ID = 2 },
+                VesselActivity = new VesselActivity { ID = 1 }, RelevantArea = new RelevantArea { FROID = 1 },
+                ReportDestinationEntities = new List<ReportDestinationEntity> { new ReportDestinationEntity { ID = 1 } },
+            }));
+        }
+
+        public void Dispose()
+        {
+            // As MainForm closes: its managers' workers end before the test domain unloads.
+            CommunicationsManager.Instance.Close();
+            EventsManager.Instance.Close();
+            NavigationManager.Instance.Close();
+            Pump(6); // a pass of the events' worker (5 s) ends
+            Box.Dispose();
+            Window.Dispose();
+            Certs.Dispose();
+        }
+
+        public static void Pump(int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(50))
+                Application.DoEvents();
+        }
+
+        /// <summary>Pumps the window's messages (the managers hand their events to it) until done() holds.</summary>
+        public static void Until(Func<bool> done, string what, int seconds = 20)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; Thread.Sleep(50))
+                Application.DoEvents();
+            Assert.True(done(), "no " + what + " within " + seconds + " s");
+        }
+
+        public bool Recorded(ReportDBData report)
+        {
+            lock (Changed) return Changed.Any(r => r.MessageID == report.MessageID);
+        }
+
+        public bool InvokeRequired => false;
+        public object Invoke(Delegate method, object[] args) => method.DynamicInvoke(args);
+        public IAsyncResult BeginInvoke(Delegate method, object[] args) { method.DynamicInvoke(args); return null; }
+        public object EndInvoke(IAsyncResult result) => null;
+    }
+
+    public class ManagerTests : IClassFixture<StartedProgram>
+    {
+        private readonly StartedProgram p;
+
+        public ManagerTests(StartedProgram program)
+        {
+            p = program;
+        }
+
+        /// <summary>A landing inserted into the trip and reported, as its wizard does.</summary>
+        private static ReportDBData ReportALanding()
+        {
+            var operation = new LandingOperation { StateEnum = StockOperationStateEnum.Finished };
+            var report = new LandingReport
+            {
+                LandingDate = DateTime.UtcNow, Port = new Port { ID = 1 }, ReportSenderType = new ReportSenderType { ID = 1 }, SpeciesLanded = new List<Specie>(),
+                ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(1) }
+            };
+            operation.OperationData = report;
+            Assert.True(OperationsManager.InsertOperation(operation, TripManager.CurrentTripID));
+            ReportsManager.SendDataOrCorrectionReport(report, null, new List<StockOperation> { operation }, null, TripManager.CurrentTripID);
+            return ReportsManager.GetOperationReports(operation.ID).Single();
+        }
+
+        [Fact]
+        public void ReportTravelsOutWithTheTerminalIdAndIsConfirmed()
+        {
+            ReportDBData report = ReportALanding();
+
+            StartedProgram.Until(() => p.Recorded(report), "confirmation");
+            Assert.Equal(ReportDeliveryStateEnum.Confirmed, report.DeliveryStateEnum);
+            VesselMessage sent = p.Box.Sent.Single(m => m.Vessel?.MessageID == report.MessageID).Vessel;
+            Assert.Equal(p.Box.MtmId, sent.MTM_ID); // read from the terminal's shell
+            Assert.True(ReportsManager.GetReport(report.ID, out ReportDBData stored));
+            Assert.Equal(ReportDeliveryStateEnum.Confirmed, stored.DeliveryStateEnum);
+        }
+
+        [Fact]
+        public void RefusedReportShowsTheAuthorityErrors()
+        {
+            p.Box.Authority = m => new CCIReportResponseMessage(new List<ReportDestinationEntity>(), CCIReportResponseErrorCodeEnum.MissingMandatoryData, "no master");
+            try
+            {
+                ReportDBData report = ReportALanding();
+
+                StartedProgram.Until(() => p.Recorded(report), "refusal");
+                Assert.Equal(ReportDeliveryStateEnum.ConfirmedWithErrors, report.DeliveryStateEnum);
+                Assert.Equal(CCIReportResponseErrorCodeEnum.MissingMandatoryData, report.DeliveryErrorCodeEnum);
+                Assert.EndsWith(" - no master", report.DeliveryErrorMessage);
+            }
+            finally
+            {
+                p.Box.Authority = m => new CCIReportResponseMessage(new List<ReportDestinationEntity>(), CCIReportResponseErrorCodeEnum.None, null);
+            }
+        }
+
+        [Fact]
+        public void PositionsMoveTheVesselAndEnteringAnAreaRaisesTheEvent()
+        {
+            Area zone = AreasManager.Instance.GetTopAreasList(AreaType.EconomicZone).Single(a => a.Code == "PRT");
+            EventsManager.Instance.EventsConfig.WarnEntryArea = true;
+            var raised = new List<Event>();
+            ActiveEventHandler seen = (o, ev) => raised.Add(ev);
+            EventsManager.Instance.ActiveEvent += seen;
+            EventsManager.Instance.Start();
+
+            StartedProgram.Until(() => Math.Abs((NavigationManager.Instance.CurrentGPSReport?.longitude ?? 0) + 20) < 0.01, "vessel west of the zone");
+            StartedProgram.Pump(3); // the events' worker takes its first fix as where the vessel is
+            p.Box.MoveTo(39.0, -10.0);
+            StartedProgram.Until(() => raised.OfType<NavigationEvent>().Any(), "area entry event");
+            EventsManager.Instance.ActiveEvent -= seen;
+
+            NavigationEvent entry = raised.OfType<NavigationEvent>().First();
+            Assert.Equal(NavigationEventType.EntryArea, entry.NavEventType);
+            Assert.Same(zone, entry.Area);
+            Assert.Equal(-10.0, NavigationManager.Instance.CurrentGPSReport.longitude, 2);
+        }
+
+        [Fact]
+        public void EgcAndChatAreDeliveredIn()
+        {
+            var egc = new ConcurrentQueue<string>();
+            var chats = new ConcurrentQueue<Message>();
+            CommunicationsManager.Instance.EGCMessageEvent += egc.Enqueue;
+            CommunicationsManager.Instance.OnCCIMessageReceived += chats.Enqueue;
+            p.Box.DeliverEgc("NAVAREA II gale warning");
+            p.Box.DeliverChat("Bom dia");
+
+            StartedProgram.Until(() => egc.Any() && chats.Any(), "EGC and chat");
+            Assert.Contains("gale warning", egc.Single());
+            Assert.Equal("Bom dia", ((ChatMessage)chats.Single()).MessageText);
+            StartedProgram.Until(() => p.Box.Sent.Any(m => m.Vessel?.MessageType == MessageTypeEnum.ChatResponse), "chat delivery answer");
+        }
+    }
+}
