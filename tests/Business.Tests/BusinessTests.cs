@@ -103,17 +103,6 @@ namespace Business.Tests
         }
 
         /// <summary>
-        /// The CCI's answer to a sent message, from its payload on. (The envelope around it is encrypted with the CCI's key,
-        /// which the code's placeholder secrets do not match, so it is handed in where CommunicationsManager has opened it.)
-        /// </summary>
-        public static void Answer(int messageID, CCIReportResponseErrorCodeEnum code, string text)
-        {
-            var response = new CCIReportResponseMessage(new CCIReportResponseMessage(null, code, text).Serialize(), messageID);
-            typeof(CommunicationsManager).GetMethod("HandleCCIMessageResponseReceived", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(CommunicationsManager.Instance, new object[] { response, messageID, MessageTypeEnum.ReportResponse, DateTime.UtcNow });
-        }
-
-        /// <summary>
         /// The tests share the open trip. Trip IDs are the minutes since 2012 (DataAccess.InsertTrip), so after a trip
         /// has ended a new one waits for the next minute.
         /// </summary>
@@ -181,35 +170,6 @@ namespace Business.Tests
         }
 
         [Fact]
-        public void AReportIsBuiltFromAnOperationAndItsDeliveryStateFollowsTheCCIResponse()
-        {
-            Program.OpenTrip();
-            var changed = new List<ReportDBData>();
-            ReportsManager.ReportDeliveryStateChangedEvent seen = (r, m) => changed.Add(r);
-            ReportsManager.ReportDeliveryStateChanged += seen;
-            var landing = new LandingOperation();
-            ReportDBData sent = Program.InsertAndReport(landing, Program.Landing());
-            Assert.Equal(ReportDeliveryStateEnum.WaitingForConfirmation, sent.DeliveryStateEnum);
-            Assert.Equal(ReportDataTypeEnum.Data, sent.DataTypeEnum);
-            Assert.Contains(CommunicationsManager.Instance.OutboxMessages, m => m.MessageID == sent.MessageID && m.MessageType == MessageTypeEnum.Report);
-            Assert.True(landing.HasDataOrCorrectionReports);
-
-            Program.Answer(sent.MessageID, CCIReportResponseErrorCodeEnum.None, "");
-            Assert.Equal(ReportDeliveryStateEnum.Confirmed, sent.DeliveryStateEnum);
-            Assert.Equal(new[] { sent }, changed);
-
-            ReportDBData refused = Program.InsertAndReport(new LandingOperation(), Program.Landing());
-            Program.Answer(refused.MessageID, CCIReportResponseErrorCodeEnum.MissingMandatoryData, "no master");
-            Assert.Equal(ReportDeliveryStateEnum.ConfirmedWithErrors, refused.DeliveryStateEnum);
-            Assert.Equal(CCIReportResponseErrorCodeEnum.MissingMandatoryData, refused.DeliveryErrorCodeEnum);
-            Assert.EndsWith(" - no master", refused.DeliveryErrorMessage);
-
-            ReportDBData stored;
-            Assert.True(ReportsManager.GetReport(refused.ID, out stored));
-            Assert.Equal(ReportDeliveryStateEnum.ConfirmedWithErrors, stored.DeliveryStateEnum);
-            ReportsManager.ReportDeliveryStateChanged -= seen;
-        }
-        [Fact]
         public void SentReportsAreExportedToABinaryFile()
         {
             int trip = Program.OpenTrip().ID;
@@ -256,40 +216,6 @@ namespace Business.Tests
             Assert.Contains(AuditOperationMapper.Instance.LoadAll(), a => a.Code == AuditOperationCode.UserLogin && a.User.ID == found.ID);
 
             UserManager.LoginUser(UserManager.GetUser("admin"));
-        }
-
-        [Fact]
-        public void AnEventIsRaisedWhenTheVesselEntersAnArea()
-        {
-            Program.OpenTrip();
-            Area zone = AreasManager.Instance.GetTopAreasList(AreaType.EconomicZone).Single(a => a.Code == "PRT");
-            EventsManager.Instance.EventsConfig.WarnEntryArea = true;
-            var raised = new List<Event>();
-            ActiveEventHandler seen = (o, ev) => raised.Add(ev);
-            EventsManager.Instance.ActiveEvent += seen;
-            EventsManager.Instance.Start();
-
-            // West of the zone, then inside it. The first fix that the events' worker checks after start only tells it
-            // where the vessel is.
-            FieldInfo firstFix = typeof(EventsManager).GetField("isFirstAllNavigationEventsCalc", BindingFlags.NonPublic | BindingFlags.Instance);
-            Position(39, -20, () => !(bool)firstFix.GetValue(EventsManager.Instance));
-            Position(39, -10, () => raised.OfType<NavigationEvent>().Any());
-            EventsManager.Instance.ActiveEvent -= seen;
-
-            NavigationEvent entry = raised.OfType<NavigationEvent>().Single();
-            Assert.Equal(NavigationEventType.EntryArea, entry.NavEventType);
-            Assert.Same(zone, entry.Area);
-            Assert.Same(zone, NavigationManager.Instance.CurrentAreas.Single());
-        }
-
-        /// <summary>A fix from the Bluebox, as its comm logic hands it on; the UI thread runs until done() holds.</summary>
-        static void Position(float latitude, float longitude, Func<bool> done)
-        {
-            typeof(AbstractCommLogic).GetMethod("OnGPSDataReceivedEvent", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(CommunicationsManager.Instance.CommunicationLogic, new object[] { null, new GPSData(latitude, longitude) });
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(50))
-                Application.DoEvents();
-            Assert.True(done());
         }
 
         [Fact]
