@@ -32,7 +32,13 @@ namespace BELNETEC.Communication.DevicesConfig
             // arguments.
             Application.DoEvents();
 
-            for (int i = 1; i < args.Length; i++) if (args[i].Length > 2 && args[i][0] == '-' && args[i][2] == ':') args[i] = args[i].Substring(3);
+            for (int i = 1; i < args.Length; i++)
+            {
+                if (args[i].Length > 2 && args[i][0] == '-' && args[i][2] == ':')
+                {
+                    args[i] = args[i].Substring(3);
+                }
+            }
             if (args.Length != 4 && args.Length != 5 && args.Length != 1)
             {
                 MessageBox.Show("You must pass 3 or 4 command arguments for this app <communication folder path> <current bluebox type> <current connection type> [<gui language (en, pt, etc.)>], or no arguments",

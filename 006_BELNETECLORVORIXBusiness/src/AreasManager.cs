@@ -477,7 +477,7 @@ namespace BELNETEC.LORVORIX.Business
               RelevantArea relArea, ReportDestinationEntity repDestEnt)
         {
             return IsRelevantAreaValidForReportDestEntity(relArea, repDestEnt
-                  , AreaType.None);
+                  , AreaType.All);
         }
 
         /// <summary>
@@ -592,7 +592,7 @@ namespace BELNETEC.LORVORIX.Business
 
             switch (areaType)
             {
-                case AreaType.None:
+                case AreaType.All:
                     // Absent kinds are ignored. Example: FRO valid, statistical rectangle invalid,
                     // no zones gives false; FRO valid alone gives true.
                     valid =
@@ -613,7 +613,7 @@ namespace BELNETEC.LORVORIX.Business
                 case AreaType.StatisticalRectangle:
                     valid = sRectValid;
                     break;
-                // AREA_COUNTRY, AREA_PORT and OTHER_AREA are not supported for this check.
+                // None, Country, Port, Other, Fisheries and StaticGearFishing are not supported for this check.
                 default:
                     throw new ApplicationException(
                       "Invalid Relevant Area Type.");
@@ -654,7 +654,7 @@ namespace BELNETEC.LORVORIX.Business
         }
 
        /// <summary>
-       /// Returns an empty list before Initialize and null for kinds without a list, such as ALL.
+       /// Returns an empty list before Initialize and null for kinds without a list, such as All.
        /// </summary>
        public ReadOnlyCollection<Area> GetTopAreasList(AreaType type)
        {

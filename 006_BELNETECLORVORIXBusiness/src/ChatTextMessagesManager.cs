@@ -47,8 +47,8 @@ namespace BELNETEC.LORVORIX.Business
             ChatResponseMessage cmsg = (ChatResponseMessage)msg;
             ChatTextMessage ctm = FindChatTextMessageByMessageID(originalMessageID);
             if (ctm == null) { Logger.WriteError("ChatTextMessage message response received with unexpected message ID: " + originalMessageID.ToString()); return; }
-            // Delivery counts as Sent only when there is no error code and no error text; either
-            // one alone marks it Failed.
+            // Delivery counts as Confirmed only when there is no error code and no error text; either
+            // one alone marks it ConfirmedWithErrors.
             if (cmsg.ErrorCodeEnum == BELNETEC.LORVORIX.Protocol.Model.CCIReportResponseErrorCodeEnum.None && string.IsNullOrEmpty(cmsg.ErrorMessage))
             {
                 ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Confirmed;
@@ -78,7 +78,7 @@ namespace BELNETEC.LORVORIX.Business
             ctm.DateTime = DateTime.Now;
             ctm.CommMessageID = 0;
             ctm.Deleted = false;
-            // Inbound messages have already arrived, so they are stored as Sent and carry no
+            // Received messages have already arrived, so they are stored as Confirmed and carry no
             // communication ID.
             ctm.DeliveryStateEnum = ChatMessageDeliveryStateEnum.Confirmed;
             ctm.Direction = ChatMessageDirectionEnum.Received;

@@ -324,8 +324,8 @@ namespace BELNETEC.LORVORIX.Business
                 m.MessageID = m.ID;
             }
 
-            // Messages still in Sending state go back to the outbox to be sent again. Every other
-            // state, including IsBeingSent, is treated as already handed to the channel.
+            // Messages still in NotSentToCommLogic state go back to the outbox to be sent again. Every other
+            // state, including SentToCommLogic, is treated as already handed to the channel.
             List<OutboxMessage> outboxTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState == OutboxMessage.SentMessageState.NotSentToCommLogic; });
             List<OutboxMessage> sentTmp = dbMessages.FindAll(delegate(OutboxMessage msg) { return msg.MsgSentState != OutboxMessage.SentMessageState.NotSentToCommLogic; });
 
@@ -594,7 +594,7 @@ namespace BELNETEC.LORVORIX.Business
                     throw new ArgumentException("Message not found to resend", "messageID");
                 }
 
-                // Only messages that have left the Sending state can be resent. A message still
+                // Only messages that have left the NotSentToCommLogic state can be resent. A message still
                 // queued would otherwise be added to the outbox twice.
                 if (msg.MsgSentState == OutboxMessage.SentMessageState.NotSentToCommLogic)
                 {
@@ -687,7 +687,7 @@ namespace BELNETEC.LORVORIX.Business
 
                 lock (lockObject)
                 {
-                    // Checking again under the lock keeps the set of WaitingACK messages from
+                    // Checking again under the lock keeps the set of CommLogicWaiting messages from
                     // changing between the check and the cancel loop. The nested lock is allowed
                     // because Monitor locks can be re-entered on the same thread.
                     if (!CanCancelSendingMessagesInWaitingState())
@@ -1135,7 +1135,7 @@ namespace BELNETEC.LORVORIX.Business
                         {
                             // The connection and cancellation are checked for each message, so a
                             // pass stops sending as soon as the link drops or Close is requested.
-                            // Only messages still in Sending state are sent; others left in the
+                            // Only messages still in NotSentToCommLogic state are sent; others left in the
                             // outbox are skipped.
                             if (commLogic.ChannelsConnected &&
                                 !sendMessagesWorker.CancellationPending &&
@@ -1456,8 +1456,8 @@ namespace BELNETEC.LORVORIX.Business
 
                     if (msg != null)
                     {
-                        // This relies on an implicit conversion from the channel's
-                        // MessageDeliveryStatus to the logbook's SentMessageState.
+                        // This casts the channel's MessageDeliveryStatus to the logbook's
+                        // SentMessageState by numeric value.
                         BELNETEC.LORVORIX.Model.Messages.OutboxMessage.SentMessageState sentMsgState = (BELNETEC.LORVORIX.Model.Messages.OutboxMessage.SentMessageState)status;
 
                         msg.MsgSentState = sentMsgState;

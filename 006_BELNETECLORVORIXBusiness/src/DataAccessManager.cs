@@ -66,7 +66,7 @@ namespace BELNETEC.LORVORIX.Business
 
             // Only the entities database is checked, and the result is the inverse of the write
             // check.
-            dbFilesWithoutWritePermissions = !dataAccess.CheckFileWriteAttribute(BELNETEC.LORVORIX.DataAccess.DataAccess.Database.EntitiesDB);
+            dbFilesWithoutWritePermissions = !dataAccess.CheckFileWriteAttribute(BELNETEC.LORVORIX.DataAccess.DataAccess.Database.Entity);
 
             //Create database connections
             ConnectionStringSettings userDBConn = new ConnectionStringSettings("UserDB", dataAccess.UserDBConnectionString, dataAccess.DBsConnectionProviderString);

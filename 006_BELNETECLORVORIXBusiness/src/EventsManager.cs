@@ -612,7 +612,7 @@ namespace BELNETEC.LORVORIX.Business
 
                         // An entry or exit already covered by a data or correction report, sent in
                         // the last 12 hours of this trip to the area's destination entity, is
-                        // marked reported and lowered to INFO priority.
+                        // marked reported and lowered to Low priority.
                         if (navEvent.Area?.ReportDestinationEntityForCatchOnEntryExit != null && TripManager.CurrentTrip != null)
                         {
                             if (navEvent.NavEventType == NavigationEventType.EntryAreaWarning || navEvent.NavEventType == NavigationEventType.ExitAreaWarning)
@@ -1334,7 +1334,7 @@ namespace BELNETEC.LORVORIX.Business
                 for ( int x = activeEvents.Count - 1 ; x >= 0 ; x-- )
                 {
                     Event ev = activeEvents[x];
-                    // An event drops from the active list when it is no longer ACTIVE, when its
+                    // An event drops from the active list when it is no longer Active, when its
                     // type is switched off in EventsConfig, or when it has left checkingEvents.
                     if ( ev.EventState != EventState.Active || !IsEventEnable( ev ) || !checkingEvents.Contains( ev ) )
                     {
@@ -1368,7 +1368,7 @@ namespace BELNETEC.LORVORIX.Business
                     }
 
                     // Infractions raise InfractionEvent on every priority change. Other events
-                    // raise WarningEvent only at HIGH or MEDIUM priority; at lower priority the
+                    // raise WarningEvent only at High or AboveNormal priority; at lower priority the
                     // flag is left set and is checked again on later passes.
                     if ( ev.EventState == EventState.Active && ev.HasPriorityChanged  && ev.EventType == EventType.Infraction )
                     {

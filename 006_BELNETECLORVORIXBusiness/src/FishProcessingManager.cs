@@ -170,7 +170,7 @@ namespace BELNETEC.LORVORIX.Business
 				return false;
 			}
 
-			// _Undefined means the update is saved without an audit entry.
+			// None means the update is saved without an audit entry.
 			if (operationCode != AuditOperationCode.None)
 			{
 				AuditOperationManager.Insert(operationCode, fishProcessing.Name);

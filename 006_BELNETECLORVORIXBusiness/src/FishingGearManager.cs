@@ -92,7 +92,7 @@ namespace BELNETEC.LORVORIX.Business
                 mFishingGearTrawlTypes   = GearTrawlTypesMapper.Instance.LoadAll();
                 mFishingGearProblemTypes = GearProblemTypesMapper.Instance.LoadAll();
 
-                // The gear list is passed by ref, so the data layer may replace it. A false result
+                // The gear list is passed as out, so the data layer sets it. A false result
                 // only makes Initialize return false after the types are set up and mInitialized
                 // is set, so later calls return true and do not load again.
                 if (!DataAccessManager.DataAccess.GetFishingGearOnBoard(out mGearOnBoard))
@@ -167,7 +167,7 @@ namespace BELNETEC.LORVORIX.Business
 
             if (!DataAccessManager.DataAccess.UpdateFishingGearOnBoard(gear)) return false;
 
-            // AuditOperationCode.Error means no audit entry is written for this update.
+            // AuditOperationCode.None means no audit entry is written for this update.
             if (operationCode != AuditOperationCode.None)
             AuditOperationManager.Insert(operationCode, gear.Name);
 

@@ -226,7 +226,7 @@ namespace BELNETEC.LORVORIX.Business
                 return false;
             }
 
-            // Undefined skips the audit entry. Linking a sent report uses this so that it is not
+            // None skips the audit entry. Linking a sent report uses this so that it is not
             // logged as an edit.
             if (operationCode != AuditOperationCode.None)
             {
@@ -685,7 +685,7 @@ namespace BELNETEC.LORVORIX.Business
 
 			foreach (StockOperation operation in ops)
 			{
-				// Undefined matches every type except production, so production operations appear
+				// Unspecified matches every type except production, so production operations appear
 				// only when they are asked for explicitly.
 				if (((operationType == StockOperationType.Unspecified && operation.Type != StockOperationType.Production) ||
                     (operation.Type == operationType)) &&
@@ -792,7 +792,7 @@ namespace BELNETEC.LORVORIX.Business
 		/// <summary>
 		/// Get the operation type of last operation by date
 		/// </summary>
-		/// <returns>Undefined if no operations</returns>
+		/// <returns>Unspecified if no operations</returns>
 		public static StockOperationType GetLastOperationTypeByActivityDate(int? tripID = null)
 		{
 			StockOperation scanLastOperation = GetLastOperationByActivityDate(tripID);
@@ -900,7 +900,7 @@ namespace BELNETEC.LORVORIX.Business
         /// <summary>
         /// Get stock available for current trip. As from current date.
         /// </summary>
-        /// <param name="filterOnlyProductionOperations">set to true to filter operation.Type = StockOperationType.FishProduction, if filterProduction = false everything but filterProduction  wil be filtered.false as default in all other call of get stock </param>
+        /// <param name="filterOnlyProductionOperations">set to true to filter operation.Type = StockOperationType.Production, if filterProduction = false everything but filterProduction  wil be filtered.false as default in all other call of get stock </param>
 		/// <returns></returns>
 		public static List<Protocol.Model.Specie> GetStock(bool ignoreBait, bool filterOnlyProductionOperations, bool ignoreOperationsWithoutReport = true)
         {
@@ -990,7 +990,7 @@ namespace BELNETEC.LORVORIX.Business
         /// <param name="tripID">Trip whose stock we want</param>
         /// <param name="ignoreThisOperationID">When create/edit a operation it's backup stock exclude the StockOperation reported operations</param>
         /// <param name="removeQuantitiesFromThisOperationID">Backup stock as from past and removing edit StockOperation operations</param>
-        /// <param name="filterOnlyProductionOperations">true to filter operation.Type = StockOperationType.FishProduction, if filterProduction = false everything but filterProduction  wil be filtered.false as default in all other call of get stock</param>
+        /// <param name="filterOnlyProductionOperations">true to filter operation.Type = StockOperationType.Production, if filterProduction = false everything but filterProduction  wil be filtered.false as default in all other call of get stock</param>
         /// <returns></returns>
         public static List<Protocol.Model.Specie> GetStockByTrip(int tripID, int ignoreThisOperationID, 
 			int removeQuantitiesFromThisOperationID, bool ignoreBait, bool filterOnlyProductionOperations = false, bool ignoreOperationsWithoutReport = true)

@@ -84,7 +84,7 @@ namespace BELNETEC.LORVORIX.Business
             }
             BitArray ba = msg2send.Serialize();
 
-            // The message is parsed back with VERSION_2 and re-serialized, and the two bit arrays
+            // The message is parsed back with E2 and re-serialized, and the two bit arrays
             // must match in length and in every bit; any difference aborts the send before
             // anything reaches the outbox or the database.
             ReportMessage deserializedMsg = new ReportMessage(ba, LORVORIXProtocolVersion.E2);
@@ -213,9 +213,9 @@ namespace BELNETEC.LORVORIX.Business
                 string.IsNullOrEmpty(reportResponseMessage.ErrorMessage))
             {
                 // A report counts as confirmed only when no recipient rejected it, the error code
-                // is Success or ReportSentToNobody, and the error text is empty.
-                // ReportSentToNobody is still confirmed, but the user is told it reached only the
-                // CCI.
+                // is None or CCIMessageNotYetSentToDestination, and the error text is empty.
+                // CCIMessageNotYetSentToDestination is still confirmed, but the user is told it
+                // reached only the CCI.
                 reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.Confirmed;
                 if (reportResponseMessage.ErrorCodeEnum == CCIReportResponseErrorCodeEnum.CCIMessageNotYetSentToDestination)
                 {
@@ -235,9 +235,9 @@ namespace BELNETEC.LORVORIX.Business
                 reportDBData.DeliveryStateEnum = ReportDeliveryStateEnum.ConfirmedWithErrors;
                 reportDBData.DeliveryErrorCodeEnum = reportResponseMessage.ErrorCodeEnum;
                 reportDBData.DeliveryErrorMessage = reportResponseMessage.ErrorMessage;
-                // With a non-Success code, the stored description for that code, or the generic
+                // With a non-None code, the stored description for that code, or the generic
                 // unknown-error text, replaces the CCI's message, and the CCI's text is appended
-                // after " - ". A Success code with rejections keeps the CCI's text as sent.
+                // after " - ". A None code with rejections keeps the CCI's text as sent.
                 if (reportDBData.DeliveryErrorCodeEnum != CCIReportResponseErrorCodeEnum.None)
                 {
                     CCIReportResponseError ccir = CCIReportResponseErrorsMapper.Instance.Find((int)reportDBData.DeliveryErrorCodeEnum);
@@ -318,8 +318,8 @@ namespace BELNETEC.LORVORIX.Business
         }
 
         /// <summary>
-        /// Inspectors and observers see nothing by default. Observers see only CES and CESP,
-        /// inspectors see only SampleBagBMES, and every other role sees everything except those
+        /// Inspectors and observers see nothing by default. Observers see only Observer and FishingActivityObserver,
+        /// inspectors see only Inspection, and every other role sees everything except those
         /// three types.
         /// </summary>
         private static bool HasLoggedUserPermissionsToGetReport(Report report)
@@ -367,12 +367,12 @@ namespace BELNETEC.LORVORIX.Business
                             {
                                 OutboxMessage outboxMessage = CommunicationsManager.Instance.GetOutboxMessageByID(currentTripReport.MessageID);
                                 // Reports whose outbox message is no longer found are skipped and
-                                // stay Waiting.
+                                // stay WaitingForConfirmation.
                                 if (outboxMessage == null)
                                     continue;
                                 // The timeout counts from the message's last resend, not its
                                 // creation. With the default two hours, a report resent at 10:00
-                                // UTC becomes InconclusiveDelivery at the first check after 12:00,
+                                // UTC becomes TimeoutReached at the first check after 12:00,
                                 // up to five minutes later.
                                 if (DateTime.UtcNow - outboxMessage.LastResendDateHour > mMessageWaitingConfirmationTimeout)
                                 {
@@ -505,7 +505,7 @@ namespace BELNETEC.LORVORIX.Business
                     reportDBData.Report.CreationDateTimeUTC = reportDBData.CreationDateTimeUTC;
                     reportDBData.Report.TripID = reportDBData.TripID;
                     SendReport(ReportMessageOperationTypeEnum.Correction, reportDBData, operations, reasonForCorrection, tripID);
-                    // The previous report is marked ToBeCorrected only after the correction was
+                    // The previous report is marked Corrected only after the correction was
                     // queued and stored; if sending throws, the previous report stays unchanged.
                     previousReport.DataTypeEnum = ReportDataTypeEnum.Corrected;
                     previousReport.ReasonToCorrectOrDelete = reasonForCorrection;
@@ -667,7 +667,7 @@ namespace BELNETEC.LORVORIX.Business
                     if (currentTripReport.TripID == tripID &&
                         currentTripReport.Report.Type.Equals(reportTypeEnum))
                     {
-                        // Reports marked ToBeCorrected or Delete are left out; only Data and
+                        // Reports marked Corrected or Deleted are left out; only Data and
                         // Correction count as valid.
                         if (currentTripReport.DataTypeEnum==ReportDataTypeEnum.Data || 
                             currentTripReport.DataTypeEnum==ReportDataTypeEnum.Correction)

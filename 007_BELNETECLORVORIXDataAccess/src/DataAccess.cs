@@ -145,7 +145,7 @@ namespace BELNETEC.LORVORIX.DataAccess
 
         private string vesselID = "";
 
-        public enum Database { User = 0, Entity = 1, EntitiesDB = Entity };
+        public enum Database { User = 0, Entity = 1 };
 
         public const char STRINGLIST_SEPARATOR_CHAR = ';';
         

@@ -98,7 +98,7 @@ namespace BELNETEC.LORVORIX.PrintReports
                         TranshipmentReport tr_report = (TranshipmentReport)report;
                         userControlGenericReportViewer1 = new UserControlRepTranshipment(tr_report);
                         break;
-                    // The Transit type is shown with the trans-zonal fishing layout.
+                    // The TransZonalFishing type is shown with the trans-zonal fishing layout.
                     case ReportTypeEnum.TransZonalFishing:
                         TransZonalFishingReport tzf_report = (TransZonalFishingReport)report;
                         userControlGenericReportViewer1 = new UserControlRepTransZonalFishing(tzf_report);

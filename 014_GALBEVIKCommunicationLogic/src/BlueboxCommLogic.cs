@@ -1685,7 +1685,7 @@ namespace GALBEVIK.Communication.Logic
 
         #region internal commands
 
-        internal string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxFuncTimeoutSecs = 30, int ? timeout = null, Encoding responseEncoding = null, bool highPriority = false)
+        internal string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxFuncTimeoutSecs = 30, int ? timeout = null, Encoding responseEncoding = null)
         {
             if (command == null)
                 throw new ArgumentNullException(@"command");
@@ -1695,18 +1695,9 @@ namespace GALBEVIK.Communication.Logic
 
             string resp = null;
 
-            // A normal command lets the waiting high-priority ones take the channel first.
-            if (highPriority)
-                Interlocked.Increment(ref _highPriorityTelnetCommandsWaiting);
-            else
-                while (Volatile.Read(ref _highPriorityTelnetCommandsWaiting) > 0)
-                    Thread.Sleep(10);
-
             //Only one command can be send at each instant
             lock (_telnetChannel)
             {
-                if (highPriority)
-                    Interlocked.Decrement(ref _highPriorityTelnetCommandsWaiting);
                 string str = $"{command}\r";
                 byte[] commandP = Encoding.ASCII.GetBytes(str);
                 _telnetChannel.SendData(commandP, timeout);
@@ -1739,7 +1730,6 @@ namespace GALBEVIK.Communication.Logic
 
             return resp;
         }
-        private int _highPriorityTelnetCommandsWaiting;
         #endregion internal commands
 
         #region Events Handlers

@@ -148,7 +148,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             sqlParams.Add(new DBParameter(@"@StartDateAndTime", startDate.ToString(), DbType.DateTime));
             sqlParams.Add(new DBParameter(@"@EndDateAndTime", endDate.ToString(), DbType.DateTime));
 
-            // NoOperation means every operation code matches.
+            // None means every operation code matches.
             if (operation != AuditOperationCode.None)
             {
                 sql += " AND OperationCode = @OperationCode";

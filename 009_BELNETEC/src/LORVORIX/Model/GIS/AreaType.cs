@@ -52,5 +52,10 @@ namespace BELNETEC.LORVORIX.Model.GIS
         /// </summary>
         Fisheries,
         StaticGearFishing,
+
+        /// <summary>
+        /// Every area type; used by checks that cover all kinds at once.
+        /// </summary>
+        All,
     }
 }

@@ -3,7 +3,7 @@ using GALBEVIK.Communication.Channel.Utilities;
 namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Local
 {
     /// <summary>
-    /// Marker implementation of the records tar.gz interface; it has no members.
+    /// Local implementation of the records tar.gz interface; it passes each call to the Telnet command.
     /// </summary>
     internal class RecordsTarGZLocalCommand : LocalCommand, ICompressRecordsTarGZ
     {

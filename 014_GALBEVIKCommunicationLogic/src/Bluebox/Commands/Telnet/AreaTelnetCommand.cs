@@ -18,6 +18,9 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 
         // The terminal's shell has no tool for this request; like the MiniC status in
         // BlueboxCommLogic, it goes over the binary protocol of the same logic.
-        public string SetFishnetMode(FishnetModeID fishnetMode) { return new Local.AreaLocalCommand(CommLogic).SetFishnetMode(fishnetMode); }
+        public string SetFishnetMode(FishnetModeID fishnetMode)
+        {
+            return new Local.AreaLocalCommand(CommLogic).SetFishnetMode(fishnetMode);
+        }
     }
 }

@@ -19,6 +19,9 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 
         // The terminal's shell has no tool for this request; like the MiniC status in
         // BlueboxCommLogic, it goes over the binary protocol of the same logic.
-        public string CleanDBTrasmission() { return new Local.DBTransmissionLocalCommand(CommLogic).CleanDBTrasmission(); }
+        public string CleanDBTrasmission()
+        {
+            return new Local.DBTransmissionLocalCommand(CommLogic).CleanDBTrasmission();
+        }
     }
 }

@@ -31,20 +31,44 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 
         // The terminal's shell has no tool for this request; like the MiniC status in
         // BlueboxCommLogic, it goes over the binary protocol of the same logic.
-        public void ExecuteGPSCommand() { new Local.GPSLocalCommand(CommLogic).ExecuteGPSCommand(); }
+        public void ExecuteGPSCommand()
+        {
+            new Local.GPSLocalCommand(CommLogic).ExecuteGPSCommand();
+        }
 
-        public string GetPositionMessage() { return new Local.GPSLocalCommand(CommLogic).GetPositionMessage(); }
+        public string GetPositionMessage()
+        {
+            return new Local.GPSLocalCommand(CommLogic).GetPositionMessage();
+        }
 
-        public GPSData GetPosition() { return new Local.GPSLocalCommand(CommLogic).GetPosition(); }
+        public GPSData GetPosition()
+        {
+            return new Local.GPSLocalCommand(CommLogic).GetPosition();
+        }
 
-        public GPSData GetPositionFromSpecificGPS(GPSID gpsID) { return new Local.GPSLocalCommand(CommLogic).GetPositionFromSpecificGPS(gpsID); }
+        public GPSData GetPositionFromSpecificGPS(GPSID gpsID)
+        {
+            return new Local.GPSLocalCommand(CommLogic).GetPositionFromSpecificGPS(gpsID);
+        }
 
-        public void StartGPS() { new Local.GPSLocalCommand(CommLogic).StartGPS(); }
+        public void StartGPS()
+        {
+            new Local.GPSLocalCommand(CommLogic).StartGPS();
+        }
 
-        public string RestartGPS() { return new Local.GPSLocalCommand(CommLogic).RestartGPS(); }
+        public string RestartGPS()
+        {
+            return new Local.GPSLocalCommand(CommLogic).RestartGPS();
+        }
 
-        public void StopGPS() { new Local.GPSLocalCommand(CommLogic).StopGPS(); }
+        public void StopGPS()
+        {
+            new Local.GPSLocalCommand(CommLogic).StopGPS();
+        }
 
-        public void GetGPSVersion() { new Local.GPSLocalCommand(CommLogic).GetGPSVersion(); }
+        public void GetGPSVersion()
+        {
+            new Local.GPSLocalCommand(CommLogic).GetGPSVersion();
+        }
     }
 }

@@ -19,10 +19,19 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
 
         // The terminal's shell has no tool for this request; like the MiniC status in
         // BlueboxCommLogic, it goes over the binary protocol of the same logic.
-        public string RestartMiniC() { return new Local.STCLocalCommand(CommLogic).RestartMiniC(); }
+        public string RestartMiniC()
+        {
+            return new Local.STCLocalCommand(CommLogic).RestartMiniC();
+        }
 
-        public string DisableSOSState() { return new Local.STCLocalCommand(CommLogic).DisableSOSState(); }
+        public string DisableSOSState()
+        {
+            return new Local.STCLocalCommand(CommLogic).DisableSOSState();
+        }
 
-        public string GetHardwareSoftwareVersion() { return new Local.STCLocalCommand(CommLogic).GetHardwareSoftwareVersion(); }
+        public string GetHardwareSoftwareVersion()
+        {
+            return new Local.STCLocalCommand(CommLogic).GetHardwareSoftwareVersion();
+        }
     }
 }

@@ -16,13 +16,13 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
         /// <param name="getResponse">indicates if should get the response</param>
         /// <param name="maxWaitTimeout">the timeout of the method in seconds.</param>
         /// <param name="timeout">timeout of the stream in milliseconds.</param>
-        /// <param name="highPriority">goes to the channel before the waiting normal commands.</param>
+        /// <param name="highPriority">accepted from the callers that pass it; commands still take the channel in turn.</param>
         /// <returns>the result of the command.</returns>
         protected string SendReceiveTelnetCommand(string command, bool getResponse = true, int maxWaitTimeout = 30, int? timeout = null, bool highPriority = false)
         {
-            // The trailing null is passed through unchanged; every other argument is forwarded as
+            // The trailing null is passed through unchanged; every other argument but highPriority is forwarded as
             // given, so a null timeout leaves the stream timeout to the comm logic.
-            return CommLogic.SendReceiveTelnetCommand(command, getResponse, maxWaitTimeout, timeout, null, highPriority);
+            return CommLogic.SendReceiveTelnetCommand(command, getResponse, maxWaitTimeout, timeout, null);
         }
     }
 }
