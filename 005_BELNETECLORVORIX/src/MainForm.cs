@@ -2094,7 +2094,7 @@ namespace BELNETEC.LORVORIX
                 // The plain password is copied one char at a time into a SecureString, which is
                 // what the X509Certificate2 and Initialize calls below take.
                 securedPassword = new SecureString();
-                var pass = GALBEVIK.Communication.Channel.Utilities.Utils.DesencryptString(bytes) ?? ""; // null when no password is set
+                var pass = GALBEVIK.Communication.Channel.Utilities.Utils.DesencryptString(bytes);
                 for (int i = 0; i < pass.Length; i++)
                 {
                     char tmp = pass[i];

@@ -82,7 +82,7 @@ INSERT INTO [FAOGearTypes] VALUES
 INSERT INTO [GearTrawlTypes] VALUES (1, 'Arrasto simples', 'Single trawl'), (2, 'Arrasto duplo', 'Twin trawl');
 INSERT INTO [GearProblemTypes] VALUES (1, 'Arte perdida', 'Lost gear'), (2, 'Arte danificada', 'Damaged gear');
 INSERT INTO [TargetSpecieTypes] VALUES (1, 'DEM', 'Demersais', 'Demersal'), (2, 'PEL', 'Pelágicos', 'Pelagic');
-INSERT INTO [VesselActivities] VALUES (1, 'FIS', 'FIS', 'FIS', 'FIS', 'Pesca', 'Fishing'), (2, 'STE', 'STE', 'STE', 'STE', 'Em trânsito', 'Steaming');
+INSERT INTO [VesselActivities] VALUES (1, 'FIS', 'FIS', 'FIS', 'FIS', 'Pesca', 'Fishing'), (2, 'STE', 'STE', 'STE', 'STE', 'Em trânsito', 'Steaming'), (3, 'ANC', 'ANC', 'ANC', 'ANC', 'Fundeado', 'Anchored'), (4, 'DRI', 'DRI', 'DRI', 'DRI', 'À deriva', 'Drifting'), (5, 'GUD', 'GUD', 'GUD', 'GUD', 'Navio de guarda', 'Guard ship'), (6, 'REL', 'REL', 'REL', 'REL', 'Relocalização', 'Relocation'), (7, 'SCR', 'SCR', 'SCR', 'SCR', 'Investigação científica', 'Scientific research');
 INSERT INTO [ReportSenderTypes] VALUES (1, 'MAS', 'Mestre', 'Master'), (2, 'AGE', 'Agente', 'Agent');
 INSERT INTO [ReturnToPortReasons] VALUES (1, 'LAN', 'Descarga', 'Landing'), (2, 'SHE', 'Abrigo', 'Shelter'), (3, 'REF', 'Reabastecimento', 'Refuelling'), (4, 'REP', 'Reparação', 'Repair');
 INSERT INTO [FishFreshnessCategories] VALUES (1, 'E', 'Extra', 'Extra'), (2, 'A', 'A', 'A'), (3, 'B', 'B', 'B');
