@@ -52,7 +52,7 @@ namespace BELNETEC.LORVORIX.Operations
             labelAddCapture = new Label { Name = "labelAddCapture", AutoSize = true, Font = new Font(this.Font, FontStyle.Bold) };
             specieSelect = new SpecieFAOTypeSelectControl { Name = "specieSelect" };
             checkBait = new CheckBox { Name = "checkBait", Text = "Bait", AutoSize = true, Visible = false };
-            catchData = new SpecieCatchDataControl { Name = "catchData" };
+            catchData = new SpecieCatchDataControl { Name = "catchData", BackColor = System.Drawing.SystemColors.Control };
             areaPicker = new RelevantAreaPickerControl { Name = "areaPicker", Visible = false };
             linkAdd = new LinkLabel { Name = "linkAdd", Text = Resources.Add, AutoSize = true };
             linkAdd.LinkClicked += delegate { AddCatch(); };

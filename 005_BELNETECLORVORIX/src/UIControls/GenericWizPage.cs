@@ -17,6 +17,7 @@ namespace BELNETEC.LORVORIX.UIControls
         public GenericWizPage()
         {
             this.SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
+            this.BackColor = Color.Transparent;
             this.Dock = DockStyle.Fill;
             this.Padding = new Padding(15);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace BELNETEC.LORVORIX.UIControls
@@ -62,6 +63,8 @@ namespace BELNETEC.LORVORIX.UIControls
             this.mTabControl.Appearance = TabAppearance.FlatButtons;
             this.mTabControl.ItemSize = new Size(0, 1);
             this.mTabControl.SizeMode = TabSizeMode.Fixed;
+            // White by default on the dark tabs (PaintPage); inputs keep their own (KeepInputsDark).
+            this.mTabControl.ForeColor = Color.White;
             this.mTabControl.Controls.Add(this.tabPage1);
             this.mTabControl.Controls.Add(this.tabPage2);
             this.mTabControl.Selecting += new TabControlCancelEventHandler(this.mTabControl_Selecting);
@@ -108,9 +111,44 @@ namespace BELNETEC.LORVORIX.UIControls
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            GetAllPages();
+            foreach (TabPage page in GetAllPages())
+            {
+                page.Paint += PaintPage;
+                KeepInputsDark(page);
+            }
             mLoaded = true;
             ShowPage(0);
+        }
+
+        /// <summary>
+        /// Paints a tab in a dark blue gradient that continues the pages' header: the designers
+        /// made the pages transparent and their captions white.
+        /// </summary>
+        private void PaintPage(object sender, PaintEventArgs e)
+        {
+            Rectangle body = ((Control)sender).ClientRectangle;
+            if (body.Width == 0 || body.Height == 0)
+                return;
+
+            using (LinearGradientBrush brush = new LinearGradientBrush(body,
+                Color.FromArgb(3, 56, 148), Color.FromArgb(1, 28, 84), LinearGradientMode.Vertical))
+            {
+                e.Graphics.FillRectangle(brush, body);
+            }
+        }
+
+        /// <summary>
+        /// Text boxes, lists and grids that would take the tabs' white (Mono's text boxes and lists,
+        /// every grid) keep the window text colour on their white ground.
+        /// </summary>
+        private static void KeepInputsDark(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if ((control is TextBoxBase || control is ListBox || control is DataGridView) && control.ForeColor == Color.White)
+                    control.ForeColor = SystemColors.WindowText;
+                KeepInputsDark(control);
+            }
         }
 
         /// <summary>
