@@ -336,6 +336,7 @@ namespace Bluebox
                    "-----------------------------------------------------------| Bateria |\r\nBattery ID......: 2039167163\r\nBattery Charge..: 88 (%)\r\n" +
                    "---------------------------------------------------------------| GPS |\r\nGPS ID..........: 00000040\r\nGPS Status......: OK\r\nGPS FIX.........: 3D\r\n" +
                    string.Format(CultureInfo.GetCultureInfo("pt-PT"), "GPS LAT.........: {0:+0.00000;-0.00000}\r\nGPS LON.........: {1:+0.00000;-0.00000}\r\n", p[0], p[1]) +
+                   "---------------------------------------------------------| MiniC-GPS |\r\nMiniC-GPS ID....: 00000042\r\nMiniC-GPS Status: OK\r\nMiniC-GPS FIX...: 3D\r\n" +
                    "-------------------------------------------------------------| MiniC |\r\nMiniC ID........: 00000041\r\nMiniC Status....: OK\r\nMiniC Signal....: 5\r\n" +
                    "-----------------------------------------------------| Versões de SW |\r\nMTMD............: 5.8.540:607\r\n";
         }

@@ -1,18 +1,26 @@
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using BELNETEC.LORVORIX;
 using BELNETEC.LORVORIX.Business;
+using BELNETEC.LORVORIX.Communications;
+using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Model.Events;
 using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.LORVORIX.Reports;
 using BELNETEC.Mobile.GIS;
+using GALBEVIK.Communication.Logic;
 using GALBEVIK.Communication.Logic.Configurations;
 using GALBEVIK.LORVORIX.Protocol.Messages;
 using Message = GALBEVIK.LORVORIX.Protocol.Messages.Base.Message;
@@ -62,6 +70,7 @@ namespace Bluebox.Tests
             Assert.True(OperationsManager.Initialize());
             ReportsManager.Initialize();
             ReportsManager.ReportDeliveryStateChanged += (r, m) => { lock (Changed) Changed.Add(r); };
+            ChatTextMessagesManager.Initialize();
             cm.CommunicationLogic.Connect();
             Assert.True(TripManager.BeginTrip(new Trip
             {
@@ -117,6 +126,36 @@ namespace Bluebox.Tests
             p = program;
         }
 
+        /// <summary>
+        /// Opens the form as MainForm does (modal or not) over the program's window, reads it once shown, and closes it.
+        /// </summary>
+        private void Open(Form form, bool modal, Action<Form> read)
+        {
+            using (form)
+            {
+                if (!modal)
+                {
+                    form.Show(p.Window);
+                    read(form);
+                    form.Close();
+                    return;
+                }
+                ExceptionDispatchInfo failed = null;
+                form.Shown += (s, e) =>
+                {
+                    try { read(form); } catch (Exception ex) { failed = ExceptionDispatchInfo.Capture(ex); }
+                    form.Close();
+                };
+                form.ShowDialog(p.Window);
+                failed?.Throw();
+            }
+        }
+
+        private static IEnumerable<ListViewItem> Rows(Form form, string listView)
+        {
+            return ((ListView)form.Controls.Find(listView, true).Single()).Items.Cast<ListViewItem>();
+        }
+
         /// <summary>A landing inserted into the trip and reported, as its wizard does.</summary>
         private static ReportDBData ReportALanding()
         {
@@ -143,6 +182,8 @@ namespace Bluebox.Tests
             Assert.Equal(p.Box.MtmId, sent.MTM_ID); // read from the terminal's shell
             Assert.True(ReportsManager.GetReport(report.ID, out ReportDBData stored));
             Assert.Equal(ReportDeliveryStateEnum.Confirmed, stored.DeliveryStateEnum);
+            Open(new ReportsManagementForm(TripManager.CurrentTrip), true, f =>
+                Assert.Equal("Yes", Rows(f, "listViewReports").Single(r => r.Text == report.GUIID.ToString()).SubItems[5].Text)); // delivered
         }
 
         [Fact]
@@ -184,6 +225,15 @@ namespace Bluebox.Tests
             Assert.Equal(NavigationEventType.EntryArea, entry.NavEventType);
             Assert.Same(zone, entry.Area);
             Assert.Equal(-10.0, NavigationManager.Instance.CurrentGPSReport.longitude, 2);
+            // The route on the map: the point under each position is the stored route point that MainForm shows for it.
+            Control viewer = p.Map.Controls.OfType<TatukGIS.NDK.TGIS_ViewerWnd>().Single();
+            foreach (double longitude in new[] { -20.0, -10.0 })
+            {
+                p.Map.CenterMap(39.0, longitude);
+                GISSelectedObject point = p.Map.Select(viewer.ClientSize.Width / 2, viewer.ClientSize.Height / 2);
+                Assert.Equal(GISSelectedObject.selectedObjectType.Point, point?.GetObjectType());
+                Assert.Equal(longitude, MyRoutePointsMapper.Instance.Find(point.GetObjectID()).Longitude, 2);
+            }
         }
 
         [Fact]
@@ -200,6 +250,29 @@ namespace Bluebox.Tests
             Assert.Contains("gale warning", egc.Single());
             Assert.Equal("Bom dia", ((ChatMessage)chats.Single()).MessageText);
             StartedProgram.Until(() => p.Box.Sent.Any(m => m.Vessel?.MessageType == MessageTypeEnum.ChatResponse), "chat delivery answer");
+            Open(new ChatMessagesForm(), false, f => Assert.Contains(Rows(f, "listViewMessages"), r => r.SubItems[3].Text == "Bom dia"));
+            // MainForm keeps each EGC text in its queue as an EGCMessage.
+            Open(new EGCMessagesForm(new Queue(egc.Select(t => new EGCMessage(t)).ToArray())), true, f =>
+                Assert.Contains("gale warning", Rows(f, "listViewMessages").Single().SubItems[1].Text));
+        }
+
+        [Fact]
+        public void ConnectionAndTerminalStatusFormsShowTheLink()
+        {
+            AbstractCommLogic logic = CommunicationsManager.Instance.CommunicationLogic;
+            StartedProgram.Until(() => logic.ChannelsConnected, "connection");
+            Open(new ConnectionStateForm(), false, f =>
+            {
+                Assert.Equal(logic.CommName, f.Controls.Find("labelCommNameValue", true).Single().Text);
+                Assert.Equal(new[] { "Yes", "Yes", "Yes" }, Rows(f, "listViewChannels").Select(r => r.SubItems[1].Text)); // PPP and both SSL channels
+            });
+            Open(new BlueboxStatusForm(logic), false, f =>
+            {
+                PictureBox qr = (PictureBox)f.Controls.Find("pictureBoxQRCode", true).Single();
+                StartedProgram.Until(() => qr.Image != null, "QR code");
+                StartedProgram.Until(() => ((Panel)f.Controls.Find("panelBluebox", true).Single()).BackColor == Color.Green, "every device of the terminal OK");
+                Assert.Equal(qr.Image.Width, qr.Image.Height);
+            });
         }
     }
 }
