@@ -27,7 +27,7 @@ namespace Protocol.Tests
         [InlineData("Discard", 13.3f)] [InlineData("Discard", 15f)] [InlineData("Discard", 3f)]
         [InlineData("FishingActivity", 13.3f)] [InlineData("FishingActivity", 16f)] [InlineData("FishingActivity", 4f)]
         [InlineData("FishingActivity", 10f)] [InlineData("FishingActivity", 11f)]
-        [InlineData("TransZonalFishing", 13.3f)] [InlineData("FishRelocation", 13f)] [InlineData("FishRelocation", 14f)]
+        [InlineData("TransZonalFishing", 13.3f)] [InlineData("FishRelocation", 13f)] [InlineData("FishRelocation", 13.3f)]
         [InlineData("Inspection", 13.3f)] [InlineData("PriorNotificationOfReturn", 13.3f)] [InlineData("PriorNotificationOfReturn", 7f)]
         [InlineData("EndOfFishing", 13.3f)] [InlineData("ReturnToPort", 13.3f)]
         [InlineData("Landing", 13.3f)] [InlineData("Landing", 15f)] [InlineData("Landing", 3f)]

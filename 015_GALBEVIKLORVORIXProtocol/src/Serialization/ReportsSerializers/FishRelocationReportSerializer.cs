@@ -82,15 +82,15 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report == null) { throw new ArgumentException("Report type invalid", "reportToSerialize"); }
 
             // Versions 10 to 13 are matched by exact float equality, so a value such as 12.5 falls
-            // through to the check below and is rejected. Only versions 10 through 13 and 14 or
-            // above are accepted; anything under 14 that is not listed throws.
+            // through to the check below and is rejected. Versions above 13 (such as 13.3, which
+            // ReportsManager sends) take the layout below, which the reader reads for any version above 12.
             if (reportVersion == 10.0f) { return this.SerializeV10(report); }
             if (reportVersion == 11.0f) { return this.SerializeV11(report); }
             if (reportVersion == 12.0f) { return SerializeV12(report); }
             if (reportVersion == 13.0f) { return SerializeV13(report); }
-            // Every version of 14 or above, including ones beyond CurrentReportVersion, takes the
+            // Every version above 13, including ones beyond CurrentReportVersion, takes the
             // layout below; the upper bound is only enforced when deserializing.
-            if (reportVersion < 14.0f) { throw new ArgumentException("Report version not supported in the serialization", "reportVersion"); }
+            if (reportVersion < 13.0f) { throw new ArgumentException("Report version not supported in the serialization", "reportVersion"); }
 
             // Parts are appended in wire order and merged at the end, so the order of the Add and
             // Write calls below is the bit layout and must match Deserialize exactly.
