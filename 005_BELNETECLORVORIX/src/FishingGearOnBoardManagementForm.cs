@@ -144,7 +144,7 @@ namespace BELNETEC.LORVORIX
 			{
 				return;
 				}
-			// The properties form's Gear is saved, with EditGearOnBoard as the audit code.
+			// The properties form's Gear is saved, with GearEdit as the audit code.
 			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(frmGearProps.Gear, Model.AuditOperationCode.GearEdit))
 			{
 				MessageBox.Show(Properties.Resources.ErrorSavingFishingGear,
@@ -168,7 +168,7 @@ namespace BELNETEC.LORVORIX
 				return;
 				}
 			
-			// Already-deleted gear stops here, so a second DeleteGearOnBoard update is never sent
+			// Already-deleted gear stops here, so a second GearDelete update is never sent
 			// for it.
 			if (selectedGear.Deleted)
 			{
@@ -188,7 +188,7 @@ namespace BELNETEC.LORVORIX
 				return;
 				}
 			// Deletion only sets the flag; the gear stays in the list and the update is logged as
-			// DeleteGearOnBoard.
+			// GearDelete.
 			selectedGear.Deleted = true;
 			
 			if (!BELNETEC.LORVORIX.Business.FishingGearManager.UpdateGearOnBoard(selectedGear, Model.AuditOperationCode.GearDelete))

@@ -2766,7 +2766,7 @@ namespace BELNETEC.LORVORIX
 
 
         /// <summary>
-        /// Runs on the UI thread through BeginInvoke. Only NotDelivered reports produce a message.
+        /// Runs on the UI thread through BeginInvoke. Only ConfirmedWithErrors reports produce a message.
         /// It is built from the error code, its description when known, the server error text, the
         /// related register numbers and the rejecting recipients.
         /// </summary>
@@ -3218,8 +3218,8 @@ namespace BELNETEC.LORVORIX
                 return;
             }
 
-            // A trip may end only when the latest activity is a return to port, an arrival to
-            // port, or a catch.
+            // A trip may end only when the latest activity is a return to port, a landing,
+            // or a fishing operation.
             if (OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.ReturnToPort &&
                 OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.Landing &&
                 OperationsManager.GetLastOperationTypeByActivityDate(null) != StockOperationType.Fishing)
@@ -3232,7 +3232,7 @@ namespace BELNETEC.LORVORIX
                 return;
             }
 
-            // Unfinished catch registers need two confirmations before the trip can end.
+            // Unfinished fishing registers need two confirmations before the trip can end.
             if (OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing, DateTime.MinValue, DateTime.Now, false, false).Count > 0)
             {
                 DialogResult result = MessageBox.Show(this,

@@ -160,7 +160,7 @@ namespace BELNETEC.LORVORIX
             }
 
             // A user already marked deleted is refused rather than saved a second time with the
-            // DeleteUser code.
+            // UserDelete code.
             if (selectedUser.Deleted)
             {
                 MessageBox.Show(Resources.CurrentUserAlreadyDeleted, Resources.Users, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -174,7 +174,7 @@ namespace BELNETEC.LORVORIX
             }
 
             // This is a soft delete: the record is kept with Deleted set and saved through
-            // UpdateUser with the DeleteUser audit code.
+            // UpdateUser with the UserDelete audit code.
             selectedUser.Deleted = true;
             if (!UserManager.UpdateUser(selectedUser, AuditOperationCode.UserDelete))
             {

@@ -638,7 +638,7 @@ namespace BELNETEC.LORVORIX.Business
                             }
                         }
 
-                        // Entering and leaving area events start suspended. They are activated
+                        // EntryAreaWarning and ExitAreaWarning events start suspended. They are activated
                         // only by the approach-time rule below, so a single fix does not alert.
                         if ( navEvent.NavEventType == NavigationEventType.EntryAreaWarning
                             || navEvent.NavEventType == NavigationEventType.ExitAreaWarning )
@@ -754,8 +754,8 @@ namespace BELNETEC.LORVORIX.Business
                 }
             }
 
-            // The time of entry is registered for mesh-block entries and removed on mesh-block
-            // exits. This happens even when the entry or exit warnings are switched off, because
+            // The time of entry is registered for EntryArea events and removed on ExitArea
+            // events. This happens even when the entry or exit warnings are switched off, because
             // Dismiss above does not stop this step.
             if ( ev.NavEventType == NavigationEventType.EntryArea )
             {
@@ -766,8 +766,8 @@ namespace BELNETEC.LORVORIX.Business
                 DataAccess.UnregisterTimeOfEntry( ev.Area.ID );
             }
 
-            // An infraction is raised when a mesh block is entered or left while the matching area
-            // Entering or Leaving event exists and has not been reported.
+            // An infraction is raised on an EntryArea or ExitArea event while the matching
+            // EntryAreaWarning or ExitAreaWarning event exists and has not been reported.
             if ( ev.NavEventType == NavigationEventType.EntryArea )
             {
                 NavigationEvent lastEntering = FindNavEvent( NavigationEventType.EntryAreaWarning, ev.Area.ID, ev.Area.AreaType );
@@ -901,7 +901,7 @@ namespace BELNETEC.LORVORIX.Business
 
         private void TripManager_EndCurrentTripEvent(object sender, TripManager.TripEventArgs e)
         {
-            // Only operation events of the trip being closed are considered. Started operations,
+            // Only operation events of the trip being closed are considered. InProcess operations,
             // and finished operations without a valid report, are disabled, and a single warning
             // then covers all of them.
             if (e.Trip == null)
@@ -940,7 +940,7 @@ namespace BELNETEC.LORVORIX.Business
                                 // operation's event untouched.
                                 case StockOperationStateEnum.Finished when opEvent.Operation.HasValidReports:
                                 {
-                                    // Reported operation: the event is kept as it is.
+                                    // Finished with a valid report: the event is kept as it is.
                                     continue;
                                 }
                                 case StockOperationStateEnum.Finished:
@@ -1015,9 +1015,9 @@ namespace BELNETEC.LORVORIX.Business
         }
 
         /// <summary>
-        /// GIS event kinds map as follows: Alert becomes a mesh-block entry, Close or Near becomes
-        /// Entering, AlergiN becomes a mesh-block exit, Far or Local becomes Leaving. Any other
-        /// kind returns null and is skipped.
+        /// GIS event kinds map as follows: EntryArea becomes EntryArea, TooCloseEntryAreaWarning or
+        /// EntryAreaWarning becomes EntryAreaWarning, ExitArea becomes ExitArea, ExitAreaWarning or
+        /// TooCloseExitAreaWarning becomes ExitAreaWarning. Any other kind returns null and is skipped.
         /// </summary>
         private NavigationEvent ConvertGISEventToNavigationEvent(BELNETEC.Mobile.NavigationEvent navEvent)
         {
@@ -1075,11 +1075,11 @@ namespace BELNETEC.LORVORIX.Business
                 lock (checkingEvents)
                 {
                     checkingEvents.Add(ev);
-                    // A catch list report sent on return clears any pending alert for entering
-                    // port without a sail operation.
+                    // A ReturnToPort report sent on return clears any pending alert for entering
+                    // port without a ReturnToPort operation.
                     if(report.Report?.Type == ReportTypeEnum.ReturnToPort)
                     {
-                        // Dismiss any trip event for entering port without a sail operation.
+                        // Dismiss any trip event for entering port without a ReturnToPort operation.
                         foreach( Event checkingEv in checkingEvents )
                         {
                             if( checkingEv.EventType == EventType.Trip && ( checkingEv as TripEvent ).TripEventType == TripEventType.EnteringPortWithoutRTP )
@@ -1122,7 +1122,7 @@ namespace BELNETEC.LORVORIX.Business
         {
             ignoreEvent = false;
             // An entry or exit report marks matching navigation events as reported, so later
-            // mesh-block crossings do not raise an infraction for them.
+            // EntryArea or ExitArea events do not raise an infraction for them.
             if (ev.Report.Type == ReportTypeEnum.CatchOnEntry || ev.Report.Type == ReportTypeEnum.CatchOnExit)
             {
                 NavigationEventType navEventType;
@@ -1200,7 +1200,7 @@ namespace BELNETEC.LORVORIX.Business
             try
             {
                 OperationEvent ev = (OperationEvent)sender;
-                // Disabled operation events are deleted from storage and the others are updated.
+                // Dismissed operation events are deleted from storage and the others are updated.
                 // Failures are silently swallowed.
                 if ( ev.EventState == EventState.Dismissed )
                 {
@@ -1291,8 +1291,8 @@ namespace BELNETEC.LORVORIX.Business
         #region Private Helper Methods
 
         /// <summary>
-        /// Navigation events other than Entering and Leaving fall through to true, and so does any
-        /// event type not listed here.
+        /// Navigation events other than EntryAreaWarning and ExitAreaWarning fall through to true,
+        /// and so does any event type not listed here.
         /// </summary>
         private bool IsEventEnable(Event ev)
         {

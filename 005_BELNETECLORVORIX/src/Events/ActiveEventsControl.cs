@@ -751,7 +751,7 @@ namespace BELNETEC.LORVORIX.Events
                     {
                         NavigationEvent navEvent = (NavigationEvent)ev;
 
-                        // Only unreported EntryOut or NavigationOut navigation events start an
+                        // Only unreported EntryArea or ExitArea navigation events start an
                         // operation; any other navigation event does nothing.
                         if (navEvent.NavEventType == NavigationEventType.EntryArea && !navEvent.Reported)
                         {

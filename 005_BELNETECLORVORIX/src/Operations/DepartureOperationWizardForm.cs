@@ -293,7 +293,7 @@ namespace BELNETEC.LORVORIX.Operations
             if (!Validate())
                 return;
                  
-            // A new operation starts Pending; an existing one passed to the constructor is edited
+            // A new operation starts Finished; an existing one passed to the constructor is edited
             // in place, so the caller's object is changed even if it later discards the result.
             if (this.mOperation == null)
             {

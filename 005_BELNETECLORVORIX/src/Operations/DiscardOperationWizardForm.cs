@@ -177,7 +177,7 @@ namespace BELNETEC.LORVORIX.Operations
             if (!Validate())
                 return;
 
-            // A new operation starts as Validated, with a DiscardReport as its data.
+            // A new operation starts as Finished, with a DiscardReport as its data.
             if (mOperation == null)
             {
                 mOperation = new BELNETEC.LORVORIX.Model.DiscardOperation();

@@ -220,7 +220,7 @@ namespace BELNETEC.LORVORIX.Operations
                 return;
             }
 
-            // Only a brand-new operation is marked Performed. An existing one keeps its state and
+            // Only a brand-new operation is marked Finished. An existing one keeps its state and
             // has its report data overwritten in place.
             if (mOperation == null)
             {

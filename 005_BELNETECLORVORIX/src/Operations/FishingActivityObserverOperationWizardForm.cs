@@ -148,7 +148,7 @@ namespace BELNETEC.LORVORIX.Operations
 			if (!Validate())
 				return;
 
-			// A new operation starts as Unsent, while an existing one keeps its state and only its
+			// A new operation starts as Finished, while an existing one keeps its state and only its
 			// report data is overwritten.
 			if (mOperation == null)
 			{

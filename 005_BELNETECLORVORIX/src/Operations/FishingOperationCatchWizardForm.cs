@@ -113,7 +113,7 @@ namespace BELNETEC.LORVORIX.Operations
                     var relevant = this.fishZonePickerControl1.SelectedRelevantArea;
 
                     // The selected zone passes if any one area found at the position matches the
-                    // ID field for that area's type. Marine areas are matched by code against
+                    // ID field for that area's type. Other areas are matched by code against
                     // EconomicalZoneCode instead of by ID.
                     foreach (var area in relevantAreas)
                     {

@@ -227,7 +227,7 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 // When destination entity 21 is selected, every selected species needs a relevant
-                // area with HasFRO, and that area must be valid for entity 21 as a fishing region.
+                // area with HasFRO, and that area must be valid for entity 21 as an FRO area.
                 // The first species that fails stops the step.
                 if (reportsDestinationEntitiesControl1.IsEntitySelected(21))
                 {

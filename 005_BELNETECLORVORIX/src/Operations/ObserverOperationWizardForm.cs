@@ -211,7 +211,7 @@ namespace BELNETEC.LORVORIX.Operations
                     return false;
                 }
 
-                // Entity 31 is checked against FAO-type areas, and the message names it NAFO. The
+                // Entity 31 is checked against FRO-type areas, and the message names it NAFO. The
                 // check runs only when that entity is among the recipients chosen on the first
                 // page.
                 if (this.reportsDestinationEntitiesControl1.IsEntitySelected(31))
@@ -392,7 +392,7 @@ namespace BELNETEC.LORVORIX.Operations
             if (!Validate())
                 return;
 
-            // A new operation starts Active with an empty report. An existing one keeps its state
+            // A new operation starts Finished with an empty report. An existing one keeps its state
             // and has its OperationData fields overwritten in place.
             if (this.mOperation == null)
             {

@@ -16,7 +16,7 @@ namespace BELNETEC.LORVORIX.Operations
         {
             get
             {
-                // None is returned unless exactly one item is selected and its Tag is a
+                // Unspecified is returned unless exactly one item is selected and its Tag is a
                 // StockOperationType.
                 if (this.listViewTypes.SelectedItems.Count == 1 && this.listViewTypes.SelectedItems[0].Tag is StockOperationType)
                     return (StockOperationType)this.listViewTypes.SelectedItems[0].Tag;

@@ -141,7 +141,7 @@ namespace BELNETEC.LORVORIX.Operations
         #region Static
         /// <summary>
         /// This is the entry point for creating any non-production record. It checks the role, asks
-        /// for the type when given Any, checks the ordering rules for non-observers, runs the
+        /// for the type when given Unspecified, checks the ordering rules for non-observers, runs the
         /// wizard for that type, saves the record, creates the automatic discard for a fishing
         /// record, and sends the report if the wizard asked for it. It returns false whenever
         /// nothing was saved, or when the automatic discard could not be saved.
@@ -160,7 +160,7 @@ namespace BELNETEC.LORVORIX.Operations
 
 
 
-            // Any means the caller did not choose a type. The user picks one here, and the role
+            // Unspecified means the caller did not choose a type. The user picks one here, and the role
             // and ordering checks below run against the picked type.
             if (operationType == StockOperationType.Unspecified)
             {
@@ -204,7 +204,7 @@ namespace BELNETEC.LORVORIX.Operations
             // any point in the trip, including before a departure.
             if (!UserManager.IsLoggedUserObserver)
             {
-                // A result of Any is read below as "no record yet". It is one of the two states in
+                // A result of Unspecified is read below as "no record yet". It is one of the two states in
                 // which a Departure is allowed.
                 StockOperationType lastType = OperationsManager.GetLastOperationTypeByActivityDate(tripID);
 
@@ -1231,7 +1231,7 @@ namespace BELNETEC.LORVORIX.Operations
 
         /// <summary>
         /// Only fishing records can be continued. Any other type throws, so callers must check the
-        /// type or state first. continueStripButton_Click sends records that are not Started to the
+        /// type or state first. continueStripButton_Click sends records that are not InProcess to the
         /// edit flow instead.
         /// </summary>
         private static void ContinueOperation(StockOperation operation)
@@ -1898,7 +1898,7 @@ namespace BELNETEC.LORVORIX.Operations
         #endregion
 
         /// <summary>
-        /// Only a Started record on the current trip is continued. An ended record goes, after a
+        /// Only an InProcess record on the current trip is continued. An ended record goes, after a
         /// Yes, through the full edit checks instead.
         /// </summary>
         private void continueStripButton_Click(object sender, EventArgs e)
@@ -1923,7 +1923,7 @@ namespace BELNETEC.LORVORIX.Operations
                 return;
             }
 
-            // Continuing anything other than a Started record goes through editStripButton_Click,
+            // Continuing anything other than an InProcess record goes through editStripButton_Click,
             // so all the edit checks apply and it refreshes the list itself.
             if (StockOperationStateEnum.InProcess != operation.StateEnum)
             {

@@ -204,7 +204,7 @@ namespace BELNETEC.LORVORIX.Operations
                 mOperation = new PriorNotificationOfTransferOperation();
 
                 mOperation.OperationData = new PriorNotificationOfTransferReport();
-                // Only a newly created operation is given the OpenSent state. An operation passed
+                // Only a newly created operation is given the Finished state. An operation passed
                 // in keeps its existing state and has only its data overwritten.
                 mOperation.StateEnum = StockOperationStateEnum.Finished;
             }

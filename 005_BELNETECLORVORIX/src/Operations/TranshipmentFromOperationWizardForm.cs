@@ -157,8 +157,8 @@ namespace BELNETEC.LORVORIX.Operations
 
             if (mOperation == null)
             {
-                // A new record is always marked as received catch and starts waiting for
-                // confirmation.
+                // A new record is always marked as received catch and starts in the
+                // Finished state.
                 mOperation = new TranshipmentOperation(StockOperationType.TranshipmentFrom);
                 mOperation.OperationData = new TranshipmentReport();
                 mOperation.OperationData.IsTranshipmentFrom = true;

@@ -222,7 +222,7 @@ namespace BELNETEC.LORVORIX.Operations
                 return;
             }
             // A new operation is built here and not earlier, so cancelling the wizard leaves
-            // nothing behind; it starts as an outgoing transhipment in the ToSend state.
+            // nothing behind; it starts as an outgoing transhipment in the Finished state.
             if (this.mOperation == null)
             {
                 this.mOperation = new TranshipmentOperation(StockOperationType.TranshipmentTo);

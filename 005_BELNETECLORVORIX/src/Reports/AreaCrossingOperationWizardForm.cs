@@ -191,7 +191,7 @@ namespace BELNETEC.LORVORIX.Reports
             }
 
             // An existing operation keeps its state and only has its data fields replaced; a new
-            // one starts as Valid.
+            // one starts as Finished.
             if (mOperation == null)
             {
                 mOperation = new AreaCrossingOperation();

@@ -249,7 +249,7 @@ namespace BELNETEC.LORVORIX.Reports
 				{
 					mOperation = new CatchOnEntryOperation();
 					mOperation.OperationData = new CatchOnEntryReport();
-					// Only newly created operations are marked EditingComplete. An edited
+					// Only newly created operations are marked Finished. An edited
 					// operation keeps its existing state.
 					mOperation.StateEnum = StockOperationStateEnum.Finished;
 				}

@@ -51,7 +51,7 @@ namespace BELNETEC.LORVORIX.Reports
 
             specieSelectControl1.SetSpecies(OperationsManager.GetStock(), true, false, false);
 
-            // For a new report, every catch operation up to now starts selected, so the daily
+            // For a new report, every fishing operation up to now starts selected, so the daily
             // catches begin as the sum of all of them.
             var ops = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Fishing, 
                 DateTime.MinValue, DateTime.UtcNow, false, false);
@@ -263,8 +263,8 @@ namespace BELNETEC.LORVORIX.Reports
 
         protected override void Next()
         {
-            // Pressing Next on the first page always disables the tab at index 4 in the base
-            // wizard's EnabledTabs, before validation runs.
+            // Pressing Next on the first page always hides tabPage6 (the daily catches page),
+            // before validation runs.
             if (mTabControl.SelectedTab == tabPage1)
                 SetTabPageVisibility(tabPage6, false);
 
@@ -277,7 +277,7 @@ namespace BELNETEC.LORVORIX.Reports
             if (!Validate())
                 return;
 
-            // A new operation is created only on Finish, starting in the NoEffect state. An
+            // A new operation is created only on Finish, starting in the Finished state. An
             // operation passed to the constructor is updated in place.
             if (mOperation == null)
             {

@@ -194,7 +194,7 @@ namespace BELNETEC.LORVORIX.Reports
 			if (!Validate())
 				return;
 
-			// A new operation starts as added but not yet sent.
+			// A new operation starts as Finished.
 			if (mOperation == null)
 			{
 				mOperation = new ControlPointOperation();

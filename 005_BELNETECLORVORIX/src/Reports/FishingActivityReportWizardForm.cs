@@ -244,7 +244,7 @@ namespace BELNETEC.LORVORIX.Reports
 					if (reportsDestinationEntitiesControl1.IsEntitySelected(ReportDestinationEntity.NORWAY))
 					{
 						// A missing area, an area without an economic zone, or a zone not accepted
-						// for NOR all lead to the same prompt.
+						// for NORWAY all lead to the same prompt.
 						if (fo.RelevantArea==null || !fo.RelevantArea.HasEconomicalZone || !AreasManager.Instance.IsRelevantAreaValidForReportDestEntity(fo.RelevantArea, ReportDestinationEntity.NORWAY, AreaType.EconomicZone))
 						{
 							if (MessageBox.Show(this, String.Format(Resources.InvalidEconomicZoneForOpToNorway, fo.GUIID.ToString())+"\r\n"+

@@ -138,7 +138,7 @@ namespace BELNETEC.LORVORIX.Reports
             {
                 string dataType;
 
-                // Only DEResubmited, Correction and Corrected get their own text. Any other data
+                // Only Data, Correction and Corrected get their own text. Any other data
                 // type is shown as deleted.
                 if (reportDBData.DataTypeEnum == ReportDataTypeEnum.Data)
                 {
@@ -300,7 +300,7 @@ namespace BELNETEC.LORVORIX.Reports
                 return;
             }
 
-            // After a PCP operation while in port, deleting needs an explicit Yes. No and Cancel
+            // After a ReturnToPort operation while in port, deleting needs an explicit Yes. No and Cancel
             // both abort.
             if (HasValidOperation(StockOperationType.ReturnToPort))
             {
@@ -424,7 +424,7 @@ namespace BELNETEC.LORVORIX.Reports
         }
 
         /// <summary>
-        /// Only reports in the NotSend or NotSendedWaitingResend state can be resent. The other
+        /// Only reports in the TransmitionErros or TimeoutReached state can be resent. The other
         /// known states get a message, and any unknown state throws.
         /// </summary>
         private void resendReportStripButton_Click(object sender, EventArgs e)
@@ -607,8 +607,8 @@ namespace BELNETEC.LORVORIX.Reports
                 return;
             }
 
-            // Unconfirmed means any state except Delivered and ErrorOnDelivery. This includes
-            // reports that are still waiting for delivery.
+            // Unconfirmed means any state except Confirmed and ConfirmedWithErrors. This includes
+            // reports that are still waiting for confirmation.
             List<ReportDBData> reportDBDataList = mReports.FindAll(x => x.DeliveryStateEnum != ReportDeliveryStateEnum.Confirmed &&
                 x.DeliveryStateEnum != ReportDeliveryStateEnum.ConfirmedWithErrors);
 

@@ -198,7 +198,7 @@ namespace BELNETEC.LORVORIX.Reports
                 return;
             }
 
-            // A new operation starts as ReadyForSending. An operation passed in to the constructor
+            // A new operation starts as Finished. An operation passed in to the constructor
             // keeps its own state and object; only its data fields are overwritten.
             if (this.mOperation == null)
             {

@@ -45,7 +45,7 @@ namespace BELNETEC.LORVORIX.UIControls
 
             this.AreasData = AreasManager.Instance.GetTopAreasList(AreaType.Port);
 
-            // Defaults to this name when the current areas contain no EEZ or economic area. If
+            // Defaults to this name when the current areas contain no economic zone. If
             // several are present, the last one wins.
             string province = "Portugal";
             if (NavigationManager.Instance.CurrentAreas != null)
@@ -54,7 +54,7 @@ namespace BELNETEC.LORVORIX.UIControls
                         province = area.Name;
 
             var statZones = AreasManager.Instance.GetTopAreasList(AreaType.Port);
-            // The statistics zone is matched by its exact name. If no name matches, nothing is
+            // The port area is matched by its exact name. If no name matches, nothing is
             // preselected.
             foreach (Area statZone in statZones)
                 if (statZone.Name == province)

@@ -181,7 +181,7 @@ namespace BELNETEC.LORVORIX.UIControls
 
         /// <summary>
         /// A null list leaves the current selection untouched. Otherwise the selection is cleared
-        /// and rebuilt. Only areas with a code, or Region areas, are kept.
+        /// and rebuilt. Only areas with a code, or Other areas, are kept.
         /// </summary>
         public void SelectAreasWithValidCode(List<Area> areas)
         {
@@ -236,8 +236,8 @@ namespace BELNETEC.LORVORIX.UIControls
                     areaEconomicalZonePickerControl1.SelectArea(area);
                     break;
 
-                // A Region selects nothing directly. Only the listed region IDs map to a fixed
-                // economic or EEZ area in the economic-zone picker, and any other region ID
+                // An Other area selects nothing directly. Only the listed IDs map to a fixed
+                // EconomicZone area in the economic-zone picker, and any other ID
                 // selects nothing.
                 case AreaType.Other:
                     if (area.ID == 4 || area.ID == 6)
@@ -293,7 +293,7 @@ namespace BELNETEC.LORVORIX.UIControls
 
             if (relArea.HasEconomicalZone)
             {
-                // The economic zone is always looked up as the EEZ type, whatever type it was
+                // The economic zone is always looked up as the EconomicZone type, whatever type it was
                 // stored with.
                 Area area = AreasManager.Instance.GetArea(relArea.EconomicalZoneID, AreaType.EconomicZone);
                 SelectArea(area, false);
