@@ -117,7 +117,7 @@ namespace BELNETEC.LORVORIX.Events
 
         #endregion
 
-        private System.Windows.Forms.Panel panelHeader;
+        protected System.Windows.Forms.Panel panelHeader;
         private System.Windows.Forms.Label labelType;
         private System.Windows.Forms.Label labelDescription;
         private System.Windows.Forms.Label labelDetails;
