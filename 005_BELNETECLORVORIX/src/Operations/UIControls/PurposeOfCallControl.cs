@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 using BELNETEC.LORVORIX.Properties;
 using BELNETEC.LORVORIX.Protocol.Model;
 
@@ -10,47 +8,22 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
     /// Why the vessel calls at port: one option per PurposeOfCallType; None while none is
     /// picked.
     /// </summary>
-    public class PurposeOfCallControl : UserControl
+    public class PurposeOfCallControl : OptionsControl<PurposeOfCallType>
     {
-        private readonly RadioButton[] mOptions;
-
         public PurposeOfCallControl()
+            : base(PurposeOfCallType.None,
+                ("Landing", PurposeOfCallType.LAN),
+                (Resources.Transhipment, PurposeOfCallType.TRA),
+                ("Access to services", PurposeOfCallType.ACS),
+                (Resources.Other, PurposeOfCallType.OTH))
         {
-            mOptions = new RadioButton[] {
-                AddOption("Landing", PurposeOfCallType.LAN, 0),
-                AddOption(Resources.Transhipment, PurposeOfCallType.TRA, 1),
-                AddOption("Access to services", PurposeOfCallType.ACS, 2),
-                AddOption(Resources.Other, PurposeOfCallType.OTH, 3) };
-            this.Size = new Size(200, 4 * 24 + 6);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public PurposeOfCallType SelectedPurposeOfCall
         {
-            get
-            {
-                foreach (RadioButton option in mOptions)
-                    if (option.Checked)
-                        return (PurposeOfCallType)option.Tag;
-                return PurposeOfCallType.None;
-            }
-            set
-            {
-                foreach (RadioButton option in mOptions)
-                    option.Checked = (PurposeOfCallType)option.Tag == value;
-            }
-        }
-
-        private RadioButton AddOption(string text, PurposeOfCallType value, int row)
-        {
-            RadioButton option = new RadioButton();
-            option.Name = "radio" + value;
-            option.Text = text;
-            option.Tag = value;
-            option.AutoSize = true;
-            option.Location = new Point(3, row * 24 + 3);
-            this.Controls.Add(option);
-            return option;
+            get { return Selected; }
+            set { Selected = value; }
         }
     }
 }
