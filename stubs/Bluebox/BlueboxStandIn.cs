@@ -1,8 +1,8 @@
 // A stand-in for the vessel's terminal, the Bluebox (MTX), listening on 127.0.0.1 only. It speaks what 014's
 // BlueboxCommLogic sends: the binary "Local" frames on one SSL port (software version, GPS position, message
 // sending and delivery state) and the Telnet shell on another (log-in, MTM ID, status, battery, inbox listing,
-// reading and deletion). A report sent through it reaches the "authority", whose CCI response (made with 015's
-// message classes) is put in its inbox; chat and EGC texts given to it are put there too.
+// reading and deletion). A report, communication test or operability test sent through it reaches the "authority",
+// whose CCI response (made with 015's message classes) is put in its inbox; chat and EGC texts given to it are put there too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -187,6 +187,12 @@ namespace Bluebox
             Log?.Invoke($"message {sent.Id}: {v.MessageType} #{v.MessageID} from MTM {v.MTM_ID} at {v.Latitude:0.0000} {v.Longitude:0.0000}");
             if (v.MessageType == MessageTypeEnum.Report)
                 AddCCIMessage(MessageTypeEnum.ReportResponse, v.MessageID, Authority(v).Serialize());
+            else if (v.MessageType == MessageTypeEnum.CommunicationTest)
+                AddCCIMessage(MessageTypeEnum.CommunicationTestResponse, v.MessageID, new CCICommunicationTestResponseMessage(
+                    new List<ReportDestinationEntity>(), CCIReportResponseErrorCodeEnum.None, null, CCICommunicationTestResponseMessageType.DestinationsResponse).Serialize());
+            else if (v.MessageType == MessageTypeEnum.OperabilityTest)
+                AddCCIMessage(MessageTypeEnum.OperabilityTestResponse, v.MessageID,
+                    new OperabilityTestResponseMessage(true, "Terminal operable", true, DateTime.UtcNow, "VAL-" + MtmId, "VAL-" + MtmId, v.MessageID).Serialize());
         }
 
         #endregion

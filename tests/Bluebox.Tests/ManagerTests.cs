@@ -257,6 +257,30 @@ namespace Bluebox.Tests
         }
 
         [Fact]
+        public void CommunicationAndOperabilityTestsAreAnswered()
+        {
+            var answers = new ConcurrentQueue<KeyValuePair<int, Message>>();
+            CommunicationsManager.CCIResponseMessageReceived seen = (m, id) => answers.Enqueue(new KeyValuePair<int, Message>(id, m));
+            CommunicationsManager.Instance.OnCCIResponseMessageReceived += seen;
+            // As MainForm sends them: the test to the entities ticked in its wizard, then the operability test with its form waiting.
+            int testID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.CommunicationTest, "Test", "Test",
+                new CommunicationTestMessage(new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(1) }).Serialize(), true, "", 0);
+            int operabilityID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.OperabilityTest, "Validation", "Validation",
+                new OperabilityTestMessage((int?)null).Serialize(), true, "", 0);
+            Open(new TestOperabilityForm(operabilityID), false, f =>
+            {
+                StartedProgram.Until(() => f.Controls.Find("labelResultValue", true).Single().Text == "OK", "operability answer");
+                Assert.Equal("VAL-" + p.Box.MtmId, f.Controls.Find("labelValidationCodeValue", true).Single().Text);
+                Assert.NotNull(((PictureBox)f.Controls.Find("pictureBoxQRCode", true).Single()).Image);
+            });
+            StartedProgram.Until(() => answers.Any(a => a.Key == testID), "communication test answer");
+            CommunicationsManager.Instance.OnCCIResponseMessageReceived -= seen;
+            var answer = Assert.IsType<CCICommunicationTestResponseMessage>(answers.Single(a => a.Key == testID).Value);
+            Assert.Equal(CCIReportResponseErrorCodeEnum.None, answer.ErrorCodeEnum);
+            Assert.Empty(answer.NackDestinationEntities);
+        }
+
+        [Fact]
         public void ConnectionAndTerminalStatusFormsShowTheLink()
         {
             AbstractCommLogic logic = CommunicationsManager.Instance.CommunicationLogic;
