@@ -301,7 +301,7 @@ namespace BELNETEC.LORVORIX.Business
                 {
                     throw new ArgumentNullException("ev");
                 }
-                UserEventMapper.Instance.Delete(ev);
+                UserEventMapper.Instance.Delete(ev.ID);
                 lock (checkingEvents)
                 {
                     if (checkingEvents.Contains(ev))
@@ -1204,7 +1204,7 @@ namespace BELNETEC.LORVORIX.Business
                 // Failures are silently swallowed.
                 if ( ev.EventState == EventState.Dismissed )
                 {
-                    OperationEventMapper.Instance.Delete( ev );
+                    OperationEventMapper.Instance.Delete( ev.ID );
                 }
                 else
                 {

@@ -461,7 +461,7 @@ namespace BELNETEC.LORVORIX.Business
 				{
 					if(conversionFctrEntityGroups.Contains(fcconv.ReportDestinationEntityGroup))
 					{
-						FishConversionFactorsMapper.Instance.Delete(fcconv, transaction);
+						FishConversionFactorsMapper.Instance.Delete(fcconv.ID, transaction);
 					}
 				}
 
