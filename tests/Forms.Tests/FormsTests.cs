@@ -17,14 +17,13 @@ using Xunit;
 namespace Forms.Tests
 {
     /// <summary>
-    /// The forms of start, users and stock (issue 11), each on working copies of the template databases
-    /// (DataBase/*.mdb, from 007). Run under Xvfb with MONO_IOMAP=all.
+    /// Working copies of the template databases (DataBase/*.mdb, from 007) for each test, with the data access set on them.
     /// </summary>
-    public class FormsTests : IDisposable
+    public abstract class TemplateDatabaseTests : IDisposable
     {
-        readonly string folder = Path.Combine(Path.GetTempPath(), "lorvorix-f11-" + Guid.NewGuid().ToString("N"));
+        protected readonly string folder = Path.Combine(Path.GetTempPath(), "lorvorix-forms-" + Guid.NewGuid().ToString("N"));
 
-        public FormsTests()
+        protected TemplateDatabaseTests()
         {
             bool readOnly, recover;
             DataAccessManager.CreateDataAccess(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"), folder, false, "AB 1", out readOnly, out recover);
@@ -36,11 +35,17 @@ namespace Forms.Tests
                 Directory.Delete(folder, true);
         }
 
-        static T Find<T>(Form form, string name) where T : Control
+        protected static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
         }
+    }
 
+    /// <summary>
+    /// The forms of start, users and stock (issue 11). Run under Xvfb with MONO_IOMAP=all.
+    /// </summary>
+    public class FormsTests : TemplateDatabaseTests
+    {
         /// <summary>
         /// Clicks the button and closes the message boxes it opens, returning their count.
         /// </summary>

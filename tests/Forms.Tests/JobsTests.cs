@@ -15,29 +15,10 @@ namespace Forms.Tests
 {
     /// <summary>
     /// The forms of vessel info, gear on board, conversion factors and exported reports, as MainForm's menus
-    /// open them, each on working copies of the template databases. Run under Xvfb with MONO_IOMAP=all.
+    /// open them. Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
-    public class JobsTests : IDisposable
+    public class JobsTests : TemplateDatabaseTests
     {
-        readonly string folder = Path.Combine(Path.GetTempPath(), "lorvorix-jobs-" + Guid.NewGuid().ToString("N"));
-
-        public JobsTests()
-        {
-            bool readOnly, recover;
-            DataAccessManager.CreateDataAccess(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"), folder, false, "AB 1", out readOnly, out recover);
-        }
-
-        public void Dispose()
-        {
-            if (Directory.Exists(folder))
-                Directory.Delete(folder, true);
-        }
-
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         /// <summary>
         /// Runs start, which opens a dialog of type T; fill drives that dialog once it shows.
         /// </summary>
