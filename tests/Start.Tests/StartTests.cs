@@ -117,6 +117,18 @@ namespace Start.Tests
             Assert.Contains("message AskingToRestartApp", log);
         }
 
+        /// <summary>The first start turned off the infraction warnings (Settings > Events settings...): the next start keeps
+        /// them off and its language, the default one.</summary>
+        [Fact]
+        public void EventsSettingsAndTheLanguageAreKeptAtTheNextStart()
+        {
+            string[] log = fx.Run(null);
+            string main = log.FirstOrDefault(l => l.StartsWith("main "));
+            Assert.True(main != null, string.Join(" | ", log));
+            Assert.Contains("infractions=False", main);
+            Assert.Contains("language=en-GB", main);
+        }
+
         [Fact]
         public void LoginWithAWrongPasswordIsRefused()
         {
@@ -222,6 +234,10 @@ namespace Start.Tests
                     Enter(f, "txVesselName", "Test vessel");
                     Click(f, "buttonOk");
                     return true;
+                case "EventsConfigForm":
+                    ((CheckBox)f.Controls.Find("checkBoxWarnInfractions", true)[0]).Checked = false;
+                    Click(f, "buttonOK");
+                    return true;
                 case "ExceptionForm":
                     Write("error " + string.Join(" ", AllTexts(f)));
                     f.Close();
@@ -234,6 +250,7 @@ namespace Start.Tests
                         // the crash handler: an exception on the UI thread is shown and a restart offered
                         crashed = true;
                         Write("main " + Describe(f));
+                        ((ToolStripMenuItem)Get<ToolStripItem>(f, "avisosToolStripMenuItem")).PerformClick(); // Settings > Events settings...
                         // thrown while a window message is handled (Mono keeps BeginInvoke's own exceptions for EndInvoke)
                         bool thrown = false;
                         f.MouseMove += (s, e) => { if (!thrown) { thrown = true; throw new InvalidOperationException("crash on the UI thread"); } };
@@ -279,9 +296,13 @@ namespace Start.Tests
             int areaShapes = areas.Sum(l => Get<System.Collections.ICollection>(l, "items")?.Count ?? 0);
             object ports = Get<object>(gis, "portsLayer");
             var events = Get<Control>(main, "activeEventsControl1");
+            Type manager = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("BELNETEC.LORVORIX.Business.EventsManager")).First(t => t != null);
+            object config = manager.GetProperty("EventsConfig").GetValue(manager.GetProperty("Instance").GetValue(null));
+            Type settings = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("BELNETEC.LORVORIX.Properties.Settings")).First(t => t != null);
             return "menus=" + string.Join(",", menus.Items.Cast<ToolStripItem>().Select(i => i.Text))
                 + " areas=" + areaShapes + " ports=" + (Get<System.Collections.ICollection>(ports, "items")?.Count ?? 0)
-                + " events=" + (events != null && events.Parent != null && Get<object>(events, "evManager") != null);
+                + " events=" + (events != null && events.Parent != null && Get<object>(events, "evManager") != null)
+                + " infractions=" + config.GetType().GetProperty("WarnInfractions").GetValue(config) + " language=" + settings.GetProperty("Language").GetValue(settings.GetProperty("Default").GetValue(null));
         }
 
         /// <summary>

@@ -15,5 +15,15 @@ namespace BELNETEC.LORVORIX.Properties {
                 return null;
             }
         }
+
+        /// <summary>
+        /// Mono's settings provider writes a setting still at its default as an empty value, which reads back
+        /// as "" (a Language of no culture): each setting is given its value before it is saved.
+        /// </summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsPropertyValue value in this.PropertyValues)
+                value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
     }
 }
