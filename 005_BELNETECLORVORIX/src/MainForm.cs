@@ -1478,7 +1478,7 @@ namespace BELNETEC.LORVORIX
             // This path relies on the form already having been built.
             Instance.ClearMainFormResources();
             Thread.Sleep(1000);
-            Application.Restart();
+            ForceAppRestart();
         }
 
         /// <summary>
@@ -2329,10 +2329,15 @@ namespace BELNETEC.LORVORIX
             }
         }
 
+        /// <summary>
+        /// Under Mono, the Exit within Restart ends only the innermost message loop (the login's, or a dialog's),
+        /// and Application.Run would wait on with no window: this process ends here, as the restart means.
+        /// </summary>
         public static void ForceAppRestart()
         {
             MainForm.terminate = true;
             Application.Restart();
+            Environment.Exit(0);
         }
 
         /// <summary>
