@@ -1,9 +1,14 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using BELNETEC.LORVORIX;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.Events;
+using BELNETEC.LORVORIX.UIControls;
 using BELNETEC.Utilities;
 using Xunit;
 
@@ -58,6 +63,25 @@ namespace Forms2.Tests
                 Assert.Equal(90, Find<NumericUpDown>(again, "numericUpDownNotFinished").Value);
             }
         });
+
+        /// <summary>The string table in the culture that MainForm takes from the Language setting: pt-PT, then back to en-GB.</summary>
+        [Fact]
+        public void MessagesComeFromThePortugueseStringTableInPortuguese()
+        {
+            PropertyInfo question = typeof(MainForm).Assembly.GetType("BELNETEC.LORVORIX.Properties.Resources").GetProperty("QuestionExitApp", BindingFlags.Static | BindingFlags.NonPublic);
+            CultureInfo old = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(MultLangSelectControl.Portuguese);
+                Assert.Equal("Pretende mesmo fechar a aplicação?", question.GetValue(null));
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(MultLangSelectControl.English);
+                Assert.Equal("Do you really wish to close the application?", question.GetValue(null));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = old;
+            }
+        }
 
         /// <summary>exportLoggerMenuItem_Click's steps once its file dialog is answered: no log, nothing to export; then the log is copied out.</summary>
         [Fact]
