@@ -26,7 +26,7 @@ namespace Start.Tests
             catch { Dispose(); throw; }
         }
 
-        /// <param name="wrongPassword">Typed at the login, which is then cancelled; null: the first start.</param>
+        /// <param name="wrongPassword">Typed at the login, which is then cancelled (or Driver.Flag: the PT flag is clicked there); null: the first start.</param>
         public string[] Run(string wrongPassword)
         {
             var start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + typeof(Program).Assembly.Location + "\" " + wrongPassword)
@@ -129,6 +129,18 @@ namespace Start.Tests
             Assert.Contains("language=en-GB", main);
         }
 
+        /// <summary>The login's PT flag stores pt-PT and restarts the program: the old process ends, the new one runs alone.</summary>
+        [Fact]
+        public void ThePortugueseFlagRestartsIntoOneProcess()
+        {
+            using (var own = new StartFixture()) // a folder of its own, where the language stays pt-PT
+            {
+                string[] log = own.Run(Driver.Flag);
+                Assert.Contains("flag pt-PT", log);
+                Assert.Contains("restarted alone", log);
+            }
+        }
+
         [Fact]
         public void LoginWithAWrongPasswordIsRefused()
         {
@@ -143,6 +155,7 @@ namespace Start.Tests
     public class Driver : MarshalByRefObject
     {
         public const string Password = "start-test";
+        public const string Flag = "flag:pt-PT";
         readonly List<string> log = new List<string>();
         readonly HashSet<Form> busy = new HashSet<Form>();
         string wrongPassword;
@@ -179,6 +192,12 @@ namespace Start.Tests
                 }
                 catch (InvalidOperationException) { } // a form list changed or a form closed meanwhile
             }
+        }
+
+        static bool Runs(string pid)
+        {
+            try { return !File.ReadAllText("/proc/" + pid + "/stat").Contains(") Z "); }
+            catch (IOException) { return false; } // ended
         }
 
         static T Get<T>(object o, string field) where T : class
@@ -218,6 +237,19 @@ namespace Start.Tests
                     Enter(f, "txAddressCity", "Lisboa");
                     Click(f, "buttonOk");
                     Write("first admin created");
+                    return true;
+                case "LoginForm" when wrongPassword == Flag:
+                    // Restart starts this same child again (its command line), with this process's environment
+                    string old = Environment.GetEnvironmentVariable("LORVORIX_RESTARTED_FROM");
+                    if (old == null)
+                    {
+                        Environment.SetEnvironmentVariable("LORVORIX_RESTARTED_FROM", Process.GetCurrentProcess().Id.ToString());
+                        Write("flag pt-PT");
+                        ((Button)f.Controls.Find("buttonpt-PT", true)[0]).PerformClick();
+                        return true;
+                    }
+                    Write(Runs(old) ? "restarted, the old process runs on" : "restarted alone");
+                    Click(f, "buttonCancel");
                     return true;
                 case "LoginForm":
                     Enter(f, "cbUser", "admin");
