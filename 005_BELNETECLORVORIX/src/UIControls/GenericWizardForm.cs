@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -71,11 +72,11 @@ namespace BELNETEC.LORVORIX.UIControls
             this.mTabControl.SelectedIndexChanged += new EventHandler(this.mTabControl_SelectedIndexChanged);
 
             this.panelButtons.Size = new Size(800, 43);
-            SetButton(this.buttonAdvanceMode, "buttonAdvanceMode", "Advanced...", 10, AnchorStyles.Left);
-            SetButton(this.buttonCancel, "buttonCancel", "Cancel", 95, AnchorStyles.Right);
-            SetButton(this.buttonFinish, "buttonFinish", "Finish", 180, AnchorStyles.Right);
-            SetButton(this.buttonNext, "buttonNext", "Next >", 265, AnchorStyles.Right);
-            SetButton(this.buttonBack, "buttonBack", "< Back", 350, AnchorStyles.Right);
+            SetButton(this.buttonAdvanceMode, "buttonAdvanceMode", 10, AnchorStyles.Left);
+            SetButton(this.buttonCancel, "buttonCancel", 95, AnchorStyles.Right);
+            SetButton(this.buttonFinish, "buttonFinish", 180, AnchorStyles.Right);
+            SetButton(this.buttonNext, "buttonNext", 265, AnchorStyles.Right);
+            SetButton(this.buttonBack, "buttonBack", 350, AnchorStyles.Right);
             this.buttonAdvanceMode.Click += delegate { if (AdvanceModeForm != null) AdvanceModeForm.ShowDialog(this); };
             this.buttonBack.Click += delegate { Back(); };
             this.buttonNext.Click += delegate { Next(); };
@@ -93,10 +94,10 @@ namespace BELNETEC.LORVORIX.UIControls
             this.ResumeLayout(false);
         }
 
-        private void SetButton(Button button, string name, string text, int offset, AnchorStyles side)
+        private void SetButton(Button button, string name, int offset, AnchorStyles side)
         {
             button.Name = name;
-            button.Text = text;
+            new ComponentResourceManager(typeof(GenericWizardForm)).ApplyResources(button, name);
             button.Size = new Size(80, 27);
             button.Anchor = AnchorStyles.Top | side;
             button.Location = side == AnchorStyles.Left ? new Point(offset, 8) : new Point(this.panelButtons.Width - offset, 8);
