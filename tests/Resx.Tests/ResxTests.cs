@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -155,6 +157,25 @@ namespace Resx.Tests
             closer.Dispose();
             Assert.True(missing.Count == 0, string.Join("\n", missing));
             Assert.True(overlaps.Count == 0, string.Join("\n", overlaps));
+        }
+
+        [Fact]
+        public void UnderPortugueseEveryFormAndControlWithTextsGetsPortugueseTexts()
+        {
+            var pt = new CultureInfo("pt-PT");
+            List<string> missing = Localizable(typeof(MainForm).Assembly).Where(type =>
+            {
+                var resources = new ComponentResourceManager(type);
+                bool words = resources.GetResourceSet(CultureInfo.InvariantCulture, true, false).Cast<DictionaryEntry>()
+                    .Any(e => ((string)e.Key).EndsWith(".Text") && e.Value is string text && text.Length > 3 && text != "LORVORIX");
+                return words && resources.GetResourceSet(pt, true, false) == null;
+            }).Select(type => type.Name).ToList();
+            Assert.True(missing.Count == 0, "no pt-PT resources: " + string.Join(", ", missing));
+            using (var form = new Form())
+            {
+                new ComponentResourceManager(typeof(LoginForm)).ApplyResources(form, "$this", pt);
+                Assert.Equal("Iniciar sessão", form.Text);
+            }
         }
     }
 }
