@@ -48,8 +48,8 @@ CREATE TABLE [MARStateType] (ID INTEGER PRIMARY KEY, Code TEXT, Designation TEXT
 
 INSERT INTO [ApplicationSettings] VALUES (1, 'DBDataVersion', '1');
 
-INSERT INTO [ReportDestinationEntityGroups] VALUES (1, 'EU', 'União Europeia', 'European Union'), (2, 'NAFO', 'NAFO', 'NAFO'), (3, 'NEAFC', 'NEAFC', 'NEAFC'), (4, 'NOR', 'Noruega', 'Norway');
-INSERT INTO [ReportDestinationEntities] VALUES (1, 1, 'PRT', 'Portugal', 'Portugal'), (2, 2, 'NAFO', 'Secretariado da NAFO', 'NAFO Secretariat'), (3, 3, 'NEAFC', 'Secretariado da NEAFC', 'NEAFC Secretariat'), (4, 4, 'NOR', 'Direção das Pescas da Noruega', 'Norwegian Directorate of Fisheries');
+INSERT INTO [ReportDestinationEntityGroups] VALUES (1, 'EU', 'União Europeia', 'European Union'), (2, 'NOR', 'Noruega', 'Norway'), (3, 'NAFO', 'NAFO', 'NAFO'), (4, 'NEAFC', 'NEAFC', 'NEAFC');
+INSERT INTO [ReportDestinationEntities] VALUES (28, 1, 'PRT', 'Portugal', 'Portugal'), (31, 3, 'NAFO', 'Secretariado da NAFO', 'NAFO Secretariat'), (32, 4, 'NEAFC', 'Secretariado da NEAFC', 'NEAFC Secretariat'), (21, 2, 'NOR', 'Direção das Pescas da Noruega', 'Norwegian Directorate of Fisheries');
 
 INSERT INTO [AreaColor] VALUES (1, 'FRO', 0, 0, 255, 64), (2, 'EconomicZone', 255, 165, 0, 64), (3, 'StatisticalRectangle', 128, 128, 128, 32);
 -- Bounding boxes, each with its four corners as vertices.
@@ -60,18 +60,18 @@ INSERT INTO [AreaDelimitationVertices] (DelimitationID, VertexID, Latitude, Long
  (3, 1, 34.6, -15.0), (3, 2, 42.2, -15.0), (3, 3, 42.2, -7.5), (3, 4, 34.6, -7.5),
  (4, 1, 54.0, 0.0), (4, 2, 54.5, 0.0), (4, 3, 54.5, 1.0), (4, 4, 54.0, 1.0),
  (5, 1, 54.5, 0.0), (5, 2, 55.0, 0.0), (5, 3, 55.0, 1.0), (5, 4, 54.5, 1.0);
-INSERT INTO [Areas (FROs)] VALUES (1, 0, 'NAFO', 1, 'NAFO', 'Área da Convenção NAFO', 'NAFO Convention Area', 1, 1, 1, 2), (2, 0, 'NEAFC', 1, 'NEAFC', 'Área da Convenção NEAFC', 'NEAFC Convention Area', 2, 1, 1, 3);
-INSERT INTO [Areas (EconomicZones)] VALUES (1, 0, 'PRT', 0, 'Portugal', 'ZEE de Portugal (continente)', 'Portugal EEZ (mainland)', 3, 1, 2, 1);
-INSERT INTO [Areas (StatisticalRectangles)] VALUES (1, 0, '37F0', 0, '37F0', '37F0', '37F0', 4, 1, 3, 1), (2, 0, '38F0', 0, '38F0', '38F0', '38F0', 5, 1, 3, 1);
-INSERT INTO [Areas (Ports)] VALUES (1, 0, 'PTAVE', 0, 'Aveiro', 'Aveiro', 'Aveiro', NULL, 0, NULL, 1), (2, 0, 'PTLIS', 0, 'Lisboa', 'Lisboa', 'Lisbon', NULL, 0, NULL, 1), (3, 0, 'NOTOS', 0, 'Tromsø', 'Tromsø', 'Tromsø', NULL, 0, NULL, 4);
-INSERT INTO [Areas (Countries)] VALUES (1, 0, 'PRT', 0, 'Portugal', 'Portugal', 'Portugal', NULL, 0, NULL, 1), (2, 0, 'ESP', 0, 'España', 'Espanha', 'Spain', NULL, 0, NULL, 1), (3, 0, 'NOR', 0, 'Norge', 'Noruega', 'Norway', NULL, 0, NULL, 4), (4, 0, 'CAN', 0, 'Canada', 'Canadá', 'Canada', NULL, 0, NULL, 2);
+INSERT INTO [Areas (FROs)] VALUES (1, 0, 'NAFO', 1, 'NAFO', 'Área da Convenção NAFO', 'NAFO Convention Area', 1, 1, 1, 31), (2, 0, 'NEAFC', 1, 'NEAFC', 'Área da Convenção NEAFC', 'NEAFC Convention Area', 2, 1, 1, 32);
+INSERT INTO [Areas (EconomicZones)] VALUES (1, 0, 'PRT', 0, 'Portugal', 'ZEE de Portugal (continente)', 'Portugal EEZ (mainland)', 3, 1, 2, 28);
+INSERT INTO [Areas (StatisticalRectangles)] VALUES (1, 0, '37F0', 0, '37F0', '37F0', '37F0', 4, 1, 3, 28), (2, 0, '38F0', 0, '38F0', '38F0', '38F0', 5, 1, 3, 28);
+INSERT INTO [Areas (Ports)] VALUES (1, 0, 'PTAVE', 0, 'Aveiro', 'Aveiro', 'Aveiro', NULL, 0, NULL, 28), (2, 0, 'PTLIS', 0, 'Lisboa', 'Lisboa', 'Lisbon', NULL, 0, NULL, 28), (3, 0, 'NOTOS', 0, 'Tromsø', 'Tromsø', 'Tromsø', NULL, 0, NULL, 21);
+INSERT INTO [Areas (Countries)] VALUES (184, 0, 'PRT', 0, 'Portugal', 'Portugal', 'Portugal', NULL, 0, NULL, 28), (2, 0, 'ESP', 0, 'España', 'Espanha', 'Spain', NULL, 0, NULL, 28), (3, 0, 'NOR', 0, 'Norge', 'Noruega', 'Norway', NULL, 0, NULL, 21), (4, 0, 'CAN', 0, 'Canada', 'Canadá', 'Canada', NULL, 0, NULL, 31);
 
 INSERT INTO [FAOSpecies] (ID, AlphaCode, ISSCAAPGroupID, Name_PT, Name_EN, ScientificName) VALUES
  (1, 'COD', 32, 'Bacalhau do Atlântico', 'Atlantic cod', 'Gadus morhua'),
  (2, 'HAD', 32, 'Arinca', 'Haddock', 'Melanogrammus aeglefinus'),
  (3, 'HKE', 32, 'Pescada-branca-europeia', 'European hake', 'Merluccius merluccius'),
  (4, 'GHL', 31, 'Alabote-da-Gronelândia', 'Greenland halibut', 'Reinhardtius hippoglossoides'),
- (5, 'RED', 34, 'Cantarilhos', 'Atlantic redfishes nei', 'Sebastes spp'),
+ (362, 'RED', 34, 'Cantarilhos', 'Atlantic redfishes nei', 'Sebastes spp'),
  (6, 'SWO', 36, 'Espadarte', 'Swordfish', 'Xiphias gladius');
 INSERT INTO [FAOGearTypes] VALUES
  (1, '03.1.2', 'OTB', 'Arrasto de fundo com portas', NULL, 'Bottom otter trawls', NULL, 3),
@@ -82,14 +82,17 @@ INSERT INTO [FAOGearTypes] VALUES
 INSERT INTO [GearTrawlTypes] VALUES (1, 'Arrasto simples', 'Single trawl'), (2, 'Arrasto duplo', 'Twin trawl');
 INSERT INTO [GearProblemTypes] VALUES (1, 'Arte perdida', 'Lost gear'), (2, 'Arte danificada', 'Damaged gear');
 INSERT INTO [TargetSpecieTypes] VALUES (1, 'DEM', 'Demersais', 'Demersal'), (2, 'PEL', 'Pelágicos', 'Pelagic');
-INSERT INTO [VesselActivities] VALUES (1, 'FIS', 'FIS', 'FIS', 'FIS', 'Pesca', 'Fishing'), (2, 'STE', 'STE', 'STE', 'STE', 'Em trânsito', 'Steaming'), (3, 'ANC', 'ANC', 'ANC', 'ANC', 'Fundeado', 'Anchored'), (4, 'DRI', 'DRI', 'DRI', 'DRI', 'À deriva', 'Drifting'), (5, 'GUD', 'GUD', 'GUD', 'GUD', 'Navio de guarda', 'Guard ship'), (6, 'REL', 'REL', 'REL', 'REL', 'Relocalização', 'Relocation'), (7, 'SCR', 'SCR', 'SCR', 'SCR', 'Investigação científica', 'Scientific research');
+INSERT INTO [VesselActivities] VALUES (1, 'GUD', 'GUD', 'GUD', 'GUD', 'Navio de guarda', 'Guard ship'), (2, 'STE', 'STE', 'STE', 'STE', 'Em trânsito', 'Steaming'), (3, 'ANC', 'ANC', 'ANC', 'ANC', 'Fundeado', 'Anchored'), (4, 'DRI', 'DRI', 'DRI', 'DRI', 'À deriva', 'Drifting'), (5, 'FIS', 'FIS', 'FIS', 'FIS', 'Pesca', 'Fishing'), (6, 'REL', 'REL', 'REL', 'REL', 'Relocalização', 'Relocation'), (7, 'SCR', 'SCR', 'SCR', 'SCR', 'Investigação científica', 'Scientific research');
 INSERT INTO [ReportSenderTypes] VALUES (1, 'MAS', 'Mestre', 'Master'), (2, 'AGE', 'Agente', 'Agent');
 INSERT INTO [ReturnToPortReasons] VALUES (1, 'LAN', 'Descarga', 'Landing'), (2, 'SHE', 'Abrigo', 'Shelter'), (3, 'REF', 'Reabastecimento', 'Refuelling'), (4, 'REP', 'Reparação', 'Repair');
 INSERT INTO [FishFreshnessCategories] VALUES (1, 'E', 'Extra', 'Extra'), (2, 'A', 'A', 'A'), (3, 'B', 'B', 'B');
 INSERT INTO [FishPreservationStates] VALUES (1, 'FRE', 'Fresco', 'Fresh'), (2, 'FRO', 'Congelado', 'Frozen'), (3, 'SAL', 'Salgado', 'Salted');
 INSERT INTO [FishPresentationTypes] VALUES (1, 'WHL', 'Inteiro', 'Whole'), (2, 'GUT', 'Eviscerado', 'Gutted'), (3, 'GUH', 'Eviscerado e descabeçado', 'Gutted and headed'), (4, 'FIL', 'Filetes', 'Filleted');
 INSERT INTO [FishPackagingTypes] VALUES (1, 'BOX', 'Caixas', 'Boxes'), (2, 'CRT', 'Cartões', 'Cartons'), (3, 'BLC', 'Blocos', 'Blocks'), (4, 'BGS', 'Sacos', 'Bags');
-INSERT INTO [FishConversionFactors] VALUES (1, 1, 1, 1, 1, 1, 1.0), (2, 1, 1, 1, 1, 2, 1.17);
+INSERT INTO [FishConversionFactors] VALUES (1, 1, 28, 1, 1, 1, 1.0), (2, 1, 28, 1, 1, 2, 1.17);
 INSERT INTO [BasicFishProcessingTypes] VALUES (1, 'WHL', 'Inteiro', 'Whole'), (2, 'GUT', 'Eviscerado', 'Gutted');
 INSERT INTO [DiscardReasons] VALUES (1, 'BMS', 'Abaixo do tamanho mínimo', 'Below minimum size'), (2, 'OTH', 'Outra', 'Other');
-INSERT INTO [CCIReportResponseErrors] VALUES (1, 'Erro de formato'), (2, 'Relatório duplicado');
+INSERT INTO [CCIReportResponseErrors] VALUES (33, 'Erro de formato'), (41, 'Relatório duplicado');
+-- Control points are sent by their ID (4 bits): two numbered placeholders. MAR states are sent by their 3-letter code.
+INSERT INTO [ControlPoints] VALUES (1, 'CP1', 'Control point 1'), (2, 'CP2', 'Control point 2');
+INSERT INTO [MARStateType] VALUES (1, 'ALI', 'Alive', 1), (2, 'INJ', 'Injured', 1), (3, 'DEA', 'Dead', 1);

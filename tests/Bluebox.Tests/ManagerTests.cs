@@ -163,7 +163,7 @@ namespace Bluebox.Tests
             var report = new LandingReport
             {
                 LandingDate = DateTime.UtcNow, Port = new Port { ID = 1 }, ReportSenderType = new ReportSenderType { ID = 1 }, SpeciesLanded = new List<Specie>(),
-                ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(1) }
+                ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(ReportDestinationEntity.PORTUGAL) }
             };
             operation.OperationData = report;
             Assert.True(OperationsManager.InsertOperation(operation, TripManager.CurrentTripID));
@@ -189,15 +189,16 @@ namespace Bluebox.Tests
         [Fact]
         public void RefusedReportShowsTheAuthorityErrors()
         {
-            p.Box.Authority = m => new CCIReportResponseMessage(new List<ReportDestinationEntity>(), CCIReportResponseErrorCodeEnum.MissingMandatoryData, "no master");
+            p.Box.Authority = m => new CCIReportResponseMessage(new List<ReportDestinationEntity>(), CCIReportResponseErrorCodeEnum.DuplicateReportNAK, "no master");
             try
             {
                 ReportDBData report = ReportALanding();
 
                 StartedProgram.Until(() => p.Recorded(report), "refusal");
                 Assert.Equal(ReportDeliveryStateEnum.ConfirmedWithErrors, report.DeliveryStateEnum);
-                Assert.Equal(CCIReportResponseErrorCodeEnum.MissingMandatoryData, report.DeliveryErrorCodeEnum);
-                Assert.EndsWith(" - no master", report.DeliveryErrorMessage);
+                Assert.Equal(CCIReportResponseErrorCodeEnum.DuplicateReportNAK, report.DeliveryErrorCodeEnum);
+                // The code's description from the entities template, then the authority's text.
+                Assert.Equal("Relatório duplicado - no master", report.DeliveryErrorMessage);
             }
             finally
             {
@@ -264,7 +265,7 @@ namespace Bluebox.Tests
             CommunicationsManager.Instance.OnCCIResponseMessageReceived += seen;
             // As MainForm sends them: the test to the entities ticked in its wizard, then the operability test with its form waiting.
             int testID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.CommunicationTest, "Test", "Test",
-                new CommunicationTestMessage(new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(1) }).Serialize(), true, "", 0);
+                new CommunicationTestMessage(new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(ReportDestinationEntity.PORTUGAL) }).Serialize(), true, "", 0);
             int operabilityID = CommunicationsManager.Instance.SendMessage(MessageTypeEnum.OperabilityTest, "Validation", "Validation",
                 new OperabilityTestMessage((int?)null).Serialize(), true, "", 0);
             Open(new TestOperabilityForm(operabilityID), false, f =>

@@ -96,7 +96,7 @@ namespace Business.Tests
         {
             operation.OperationData = report;
             operation.StateEnum = StockOperationStateEnum.Finished;
-            report.ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(1) };
+            report.ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(ReportDestinationEntity.PORTUGAL) };
             Assert.True(OperationsManager.InsertOperation(operation, TripManager.CurrentTripID));
             ReportsManager.SendDataOrCorrectionReport(report, null, new List<StockOperation> { operation }, null, TripManager.CurrentTripID);
             return ReportsManager.GetOperationReports(operation.ID).Single();
@@ -191,6 +191,38 @@ namespace Business.Tests
                 Assert.Equal(message, reader.ReadBytes(message.Length + 1));
             }
             Assert.Contains(AuditOperationMapper.Instance.LoadAll(), a => a.Code == AuditOperationCode.Reports_Export);
+        }
+
+        [Fact]
+        public void AFishingReportToNeafcCarriesTheRedfishLicenceAndANationalPartnerByCallSignOnly()
+        {
+            Program.OpenTrip();
+            FishingGear gear = new FishingGear { Name = "Trawl 1", Type = FishingGearManager.GearTypes[0], TrawlType = FishingGearManager.FishingGearTrawlTypes[0] };
+            Func<int, FishingGearOperation> gearOperation = minutes => new FishingGearOperation { FishingGear = gear,
+                LatLongTime = new LatLongTime { TimeUTC = DateTime.UtcNow.AddMinutes(minutes), LatitudeDegrees = 60, LongitudeDegrees = -10 } };
+            var report = new FishingActivityReport
+            {
+                DateTime = DateTime.UtcNow, VesselActivity = TripManager.VesselActivities.Single(a => a.EUAlphaCode == "FIS"), CantarilhoLicense = "RED7",
+                PartnerVessel = new PairFishingPartner { PartnerVesselIRCS = "CSAB2", PartnerVesselCFR = "PRT000012345",
+                    PartnerVesselCountry = AreasManager.Instance.Countries.Single(c => c.Code == "PRT") },
+                FishingActivities = new List<FishingActivity> { new FishingActivity { RelevantArea = new RelevantArea { FROID = 2 },
+                    GearShotOperation = gearOperation(-90), GearRetrievedOperation = gearOperation(-30),
+                    Species = new List<Specie> { new Specie { FAOSpecie = FAOSpeciesMapper.Instance.FindByAlphaCode("RED"), WeightOfFishKg = 500, RelevantArea = new RelevantArea { FROID = 2 } } } } },
+            };
+            var operation = new FishingOperation();
+            operation.OperationData = report;
+            operation.StateEnum = StockOperationStateEnum.Finished;
+            report.ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.ReportDestinationEntities.Single(e => e.Code == "NEAFC") };
+            Assert.True(OperationsManager.InsertOperation(operation, TripManager.CurrentTripID));
+            ReportsManager.SendDataOrCorrectionReport(report, null, new List<StockOperation> { operation }, null, TripManager.CurrentTripID);
+
+            // What the authority reads from the message that waits in the outbox.
+            OutboxMessage outbox = CommunicationsManager.Instance.GetOutboxMessageByID(ReportsManager.GetOperationReports(operation.ID).Single().MessageID);
+            var sent = (FishingActivityReport)GALBEVIK.LORVORIX.Protocol.Serialization.ReportSerializer.DeserializeReport(
+                new ReportMessage(outbox.PayloadData, ReportsManager.CURRENT_PROTOCOL_VERSION).ReportData, ReportsManager.CURRENT_PROTOCOL_VERSION);
+            Assert.Equal("RED7", sent.CantarilhoLicense);
+            Assert.Equal("CSAB2", sent.PartnerVessel.PartnerVesselIRCS);
+            Assert.Null(sent.PartnerVessel.PartnerVesselCFR);
         }
 
         [Fact]

@@ -7,15 +7,20 @@ using System.Windows.Forms;
 using BELNETEC.LORVORIX;
 using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
+using BELNETEC.LORVORIX.Model;
+using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Model.Reports;
+using BELNETEC.LORVORIX.Operations;
 using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.LORVORIX.Reports;
+using BELNETEC.LORVORIX.UIControls;
 using Xunit;
 
 namespace Forms.Tests
 {
     /// <summary>
-    /// The forms of vessel info, gear on board, conversion factors and exported reports, as MainForm's menus
-    /// open them. Run under Xvfb with MONO_IOMAP=all.
+    /// The forms of vessel info, gear on board, conversion factors and exported reports, and the operation wizards
+    /// on the template's reference rows, as MainForm's menus open them. Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
     public class JobsTests : TemplateDatabaseTests
     {
@@ -147,6 +152,169 @@ namespace Forms.Tests
                 Assert.Equal("Skipper", row.SubItems[1].Text);
                 Assert.Equal("7", row.SubItems[2].Text);
             }
+        }
+
+        /// <summary>
+        /// Clicks the button, answering each message box that it opens with the button of that text; returns their count.
+        /// </summary>
+        static int ClickAnswering(Button button, string answer)
+        {
+            int boxes = 0;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        boxes++;
+                        Button reply = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
+                        if (reply != null)
+                            reply.PerformClick();
+                        else
+                            box.Close();
+                    }
+                };
+                timer.Start();
+                button.PerformClick();
+            }
+            return boxes;
+        }
+
+        /// <summary>
+        /// Ticks the recipient of that code, as the user does on a wizard's first page.
+        /// </summary>
+        static void Tick(Form wizard, string code)
+        {
+            CheckedListBox list = Find<CheckedListBox>(wizard, "listEntities");
+            list.SetItemChecked(list.Items.Cast<ReportDestinationEntity>().ToList().FindIndex(e => e.Code == code), true);
+        }
+
+        /// <summary>
+        /// A user logged in and a trip begun an hour ago with its departure, as the operation wizards need them.
+        /// </summary>
+        static void BeginTrip()
+        {
+            var user = new User { LoginName = "skipper", UserName = "Skipper", PasswordEncrypted = "x", Address = "a\nb", Type = UserType.Administrator };
+            Assert.True(UserManager.CreateUser(user));
+            UserManager.LoginUser(user);
+            AreasManager.Instance.Initialize();
+            Assert.True(OperationsManager.Initialize());
+            ReportsManager.Initialize();
+            if (!TripManager.HasCurrentTrip())
+                Assert.True(TripManager.BeginTrip(new Trip
+                {
+                    Name = "Test", DepartureDate = DateTime.UtcNow.AddHours(-1), ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 }, ArrivalPort = new Port { ID = 2 },
+                    VesselActivity = new VesselActivity { ID = 5 }, RelevantArea = new RelevantArea { FROID = 2 },
+                    ReportDestinationEntities = new List<ReportDestinationEntity> { TripManager.ReportDestinationEntities[0] },
+                }));
+            var departure = new DepartureOperation { StateEnum = StockOperationStateEnum.Finished, OperationData = new DepartureReport { DepartureDateTime = DateTime.UtcNow.AddHours(-1),
+                DeparturePort = new Port { ID = 1 }, VesselActivity = new VesselActivity { ID = 5 }, FishingGearOnBoard = new List<FishingGear>(), InitialSpecies = new List<Specie>() } };
+            Assert.True(OperationsManager.InsertOperation(departure, TripManager.CurrentTripID));
+        }
+
+        [Fact]
+        public void ANewTripPreselectsFishing()
+        {
+            BeginTrip();
+            Assert.True(FishingGearManager.InsertGearOnBoard(new FishingGear { Name = "Trawl 1", Type = FishingGearManager.GearTypes[0] }));
+            using (var form = new TripBeginWizardForm())
+            {
+                form.Show();
+                Assert.Equal("FIS", ((VesselActivity)Find<ComboBox>(form, "cbAntecipatedActivity").SelectedItem).EUAlphaCode);
+            }
+        }
+
+        [Fact]
+        public void CatchOnEntryIntoTheNeafcAreaKeepsItsTargetSpecies()
+        {
+            BeginTrip();
+            // As MainForm opens it on entering an area that needs the report: the area's recipient is ticked.
+            using (var form = new CatchOnEntryOperationWizardForm(AreasManager.Instance.GetTopAreasList(AreaType.FRO).Single(a => a.Code == "NEAFC")))
+            {
+                form.Show();
+                Assert.Equal("NEAFC", Find<ReportsDestinationEntitiesControl>(form, "reportsDestinationEntitiesControl1").SelectedDestinationEntities.Single().Code);
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                LORVORIXDateTimeLatLongControl position = Find<LORVORIXDateTimeLatLongControl>(form, "dateTimeLatLongControl");
+                position.Latitude = 60;
+                position.Longitude = -10;
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                Find<ComboBox>(form, "cbSpecieType").SelectedIndex = 0;
+                Find<SpecieFAOTypeListSelectControl>(form, "specieFAOTypeListSelectControl1").SetSpecies(new List<FAOSpecie> { FAOSpeciesMapper.Instance.FindByAlphaCode("RED") });
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                // No species on board: the wizard asks to go on.
+                Assert.Equal(1, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                Find<CheckBox>(form, "ckDontPreview").Checked = true;
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonFinish"), "Yes"));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal("RED", form.Operation.OperationData.TargetFAOSpecies.Single().AlphaCode);
+            }
+        }
+
+        [Fact]
+        public void ActivityWithoutFishingRefusesFishingAndAcceptsGuardShip()
+        {
+            BeginTrip();
+            using (var form = new ActivityWithoutFishingOperationWizardForm())
+            {
+                form.Show();
+                Tick(form, "PRT");
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                Find<RelevantAreaPickerControl>(form, "fishZonePickerControl1").SelectArea(new RelevantArea { FROID = 2 });
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "Yes"));
+                ComboBox activity = Find<ComboBox>(form, "cbVesselActivity");
+                Func<string, VesselActivity> named = code => activity.Items.Cast<VesselActivity>().Single(a => a.EUAlphaCode == code);
+
+                activity.SelectedItem = named("FIS");
+                Assert.Equal(1, ClickAnswering(Find<Button>(form, "buttonNext"), "OK"));
+                Assert.False(Find<Button>(form, "buttonFinish").Enabled);
+
+                activity.SelectedItem = named("GUD");
+                Assert.Equal(0, ClickAnswering(Find<Button>(form, "buttonNext"), "OK"));
+                Assert.True(Find<Button>(form, "buttonFinish").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ControlPointAndMarOperationsAreStoredFromTheirWizards()
+        {
+            BeginTrip();
+            FishingGear gear = new FishingGear { Name = "Trawl 1", Type = FishingGearManager.GearTypes[0] };
+            var fishing = new FishingOperation { StateEnum = StockOperationStateEnum.Finished, OperationData = new FishingActivityReport { FishingActivities = new List<FishingActivity> { new FishingActivity {
+                GearShotOperation = new FishingGearOperation { FishingGear = gear, LatLongTime = new LatLongTime { TimeUTC = DateTime.UtcNow.AddMinutes(-30), LatitudeDegrees = 60, LongitudeDegrees = -10 } },
+                Species = new List<Specie>() } } } };
+            Assert.True(OperationsManager.InsertOperation(fishing, TripManager.CurrentTripID));
+
+            WithDialog<ControlPointOperationWizardForm>(() => Assert.True(OperationsManagementForm.StartOperation(StockOperationType.ControlPoint, TripManager.CurrentTripID)), form =>
+            {
+                Tick(form, "NOR");
+                Find<Button>(form, "buttonNext").PerformClick();
+                Find<ComboBox>(form, "cbControlPoint").SelectedIndex = 0;
+                LatitudeLongitudeControl position = Find<LatitudeLongitudeControl>(form, "latitudeLongitudeControl1");
+                position.Latitude = 70.5;
+                position.Longitude = 20;
+                Find<Button>(form, "buttonNext").PerformClick();
+                Find<CheckBox>(form, "ckDontPreview").Checked = true;
+                Find<CheckBox>(form, "ckDontSendReportNow").Checked = true;
+                ClickAnswering(Find<Button>(form, "buttonFinish"), "Yes");
+            });
+            WithDialog<MAROperationWizardForm>(() => Assert.True(OperationsManagementForm.StartOperation(StockOperationType.MAR, TripManager.CurrentTripID)), form =>
+            {
+                Find<Button>(form, "buttonNext").PerformClick();
+                Find<ListView>(form, "listViewOperations").Items[0].Selected = true;
+                Find<Button>(form, "buttonNext").PerformClick();
+                Find<ComboBox>(form, "codeComboBox").Text = "DCO";
+                Find<TextBox>(form, "quantityTextBox").Text = "1";
+                Find<ComboBox>(form, "stateComboBox").SelectedIndex = 0;
+                Find<Button>(form, "addMARButton").PerformClick();
+                Find<Button>(form, "buttonNext").PerformClick();
+                Find<CheckBox>(form, "ckDontPreview").Checked = true;
+                Find<CheckBox>(form, "ckDontSendReportNow").Checked = true;
+                ClickAnswering(Find<Button>(form, "buttonFinish"), "Yes");
+            });
+
+            List<StockOperation> stored = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Unspecified, DateTime.MinValue, DateTime.MaxValue, false, true);
+            Assert.Equal("CP1", stored.OfType<ControlPointOperation>().Single().OperationData.ControlPoint.Code);
+            Assert.Equal("ALI", stored.OfType<BELNETEC.LORVORIX.Model.Operations.MAROperation>().Single().OperationData.MARs.Single().MARStateCode);
         }
     }
 }
