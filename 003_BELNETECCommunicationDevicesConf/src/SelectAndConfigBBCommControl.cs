@@ -269,11 +269,13 @@ namespace BELNETEC.Communication.DevicesConfig
             {
                 using (SerialPort sp = new SerialPort(port, 115200))
                 {
+                    sp.WriteTimeout = 2000;
                     sp.Open();
                     sp.Write("AT\r");
                     string answer = "";
+                    // Mono's ReadExisting waits for a byte when none is there, so it is called only when some are.
                     for (DateTime end = DateTime.Now.AddSeconds(2); DateTime.Now < end && !answer.Contains("OK"); Thread.Sleep(100))
-                        answer += sp.ReadExisting();
+                        if (sp.BytesToRead > 0) answer += sp.ReadExisting();
                     return answer.Contains("OK");
                 }
             }

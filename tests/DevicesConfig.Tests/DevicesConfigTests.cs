@@ -131,6 +131,20 @@ namespace DevicesConfig.Tests
             Directory.Delete(dir, true);
         }
 
+        [Fact]
+        public void ThePortTestOfASilentSerialPortEndsWithinItsTime()
+        {
+            // /dev/ttyS0 with nothing on it answers no byte (a pseudo terminal fails at Open, before the test).
+            if (!File.Exists("/dev/ttyS0")) return;
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dc-" + Guid.NewGuid().ToString("N"))).FullName;
+            DateTime start = DateTime.Now;
+            int code = RunProgram("-f:" + dir + " -b:0 -s:1", Type("cbCOMPort", "/dev/ttyS0"), Click("btnConfigure"), BoxesClosed(2));
+
+            Assert.Equal(-3, code);
+            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(15));
+            Directory.Delete(dir, true);
+        }
+
         /// <summary>
         /// A pseudo terminal, whose slave device stands for the COM port.
         /// </summary>
