@@ -778,10 +778,11 @@ namespace BELNETEC.LORVORIX.Events
         private void dataGridViewActiveEvents_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
             // Hides the empty panel only when neither the grid nor the check box has focus, so the
-            // panel stays open while the user is working in it.
+            // panel stays open while the user is working in it. Empty is judged by the bound list:
+            // under Mono the grid still counts no rows while it rebuilds them for the list's first item.
             if (!dataGridViewActiveEvents.Focused && !checkBox1.Focused)
             {
-                if (dataGridViewActiveEvents.RowCount == 0)
+                if (bindingSourceActiveEvents.Count == 0)
                 {
                     Show(false);
                 }

@@ -4,9 +4,10 @@ namespace BELNETEC.Utilities
 {
     /// <summary>
     /// A BindingList whose change notifications are raised on the thread of the given ISynchronizeInvoke
-    /// (the UI), so that controls bound to it can be fed from worker threads.
+    /// (the UI), so that controls bound to it can be fed from worker threads. Its columns are those of T,
+    /// whatever the type of its first item (Mono's binding would otherwise take that item's).
     /// </summary>
-    public class SyncList<T> : BindingList<T>
+    public class SyncList<T> : BindingList<T>, ITypedList
     {
         private readonly ISynchronizeInvoke synchronizeInvoke;
 
@@ -25,6 +26,16 @@ namespace BELNETEC.Utilities
             {
                 base.OnListChanged(e);
             }
+        }
+
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
+        {
+            return TypeDescriptor.GetProperties(typeof(T));
+        }
+
+        public string GetListName(PropertyDescriptor[] listAccessors)
+        {
+            return typeof(T).Name;
         }
     }
 }
