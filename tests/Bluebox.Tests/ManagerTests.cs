@@ -298,5 +298,20 @@ namespace Bluebox.Tests
                 Assert.Equal(qr.Image.Width, qr.Image.Height);
             });
         }
+
+        [Fact]
+        public void ConnectionStateFollowsTheLinkOnlyOnTheUIThreadEvenWhileItLoads()
+        {
+            AbstractCommLogic logic = CommunicationsManager.Instance.CommunicationLogic;
+            StartedProgram.Until(() => logic.ChannelsConnected, "connection");
+            Thread ui = Thread.CurrentThread;
+            bool offThread = false;
+            var form = new ConnectionStateForm();
+            form.Controls.Find("labelDescriptionValue", true).Single().TextChanged += (s, e) => offThread |= Thread.CurrentThread != ui;
+            // The link reports every 500 ms: some of its reports come while the form loads.
+            form.Load += (s, e) => Thread.Sleep(2000);
+            Open(form, false, f => StartedProgram.Pump(2));
+            Assert.False(offThread);
+        }
     }
 }

@@ -175,7 +175,7 @@ namespace BELNETEC.LORVORIX.Communications
             this.Controls.Add(this.buttonConnect);
             this.Controls.Add(this.buttonRefresh);
             this.Controls.Add(this.buttonClose);
-            this.Load += new System.EventHandler(this.ConnectionStateForm_Load);
+            this.Shown += new System.EventHandler(this.ConnectionStateForm_Shown);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ConnectionStateForm_FormClosed);
             this.Name = "ConnectionStateForm";
             this.ResumeLayout(false);

@@ -23,7 +23,11 @@ namespace BELNETEC.LORVORIX.Communications
             InitializeComponent();
         }
 
-        private void ConnectionStateForm_Load(object sender, EventArgs e)
+        /// <summary>
+        /// Follows the logic once the form is shown: under Mono, Load comes while the handle is still being made, when
+        /// InvokeRequired is still false, and the communication threads' events would refresh the form on their own thread.
+        /// </summary>
+        private void ConnectionStateForm_Shown(object sender, EventArgs e)
         {
             _commLogic = CommunicationsManager.Instance.CommunicationLogic;
             if (_commLogic != null)
