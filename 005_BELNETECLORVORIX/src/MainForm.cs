@@ -3369,6 +3369,8 @@ namespace BELNETEC.LORVORIX
             }
 
             bool needsAppRestart;
+            // Under Mono the drop-down holds the pointer until this click returns: it lets go before DevicesConfig is waited for.
+            comunicaçãoToolStripMenuItem.Owner.Capture = false;
             LoadSelectBBConnectionConfigForm(out needsAppRestart);
             // The communication logic is reset on a worker thread so the UI does not freeze. The
             // connecting window opens on completion, which BackgroundWorker raises on the UI
