@@ -779,7 +779,7 @@ namespace BELNETEC.LORVORIX.Events
         {
             // Hides the empty panel only when neither the grid nor the check box has focus, so the
             // panel stays open while the user is working in it. Empty is judged by the bound list:
-            // under Mono the grid still counts no rows while it rebuilds them for the list's first item.
+            // under Mono the grid can still count no rows here while the list holds its first event.
             if (!dataGridViewActiveEvents.Focused && !checkBox1.Focused)
             {
                 if (bindingSourceActiveEvents.Count == 0)
