@@ -739,6 +739,10 @@ namespace BELNETEC.LORVORIX.Business
                 {
                     commLogic = BlueboxBluetoothFactory.Instance.CreateCommunicationLogic(CommConfigsFolderPath, pfxCertificatePath, pfxCertificatePassword, configClient);
                 }
+                else if (blueboxConnectionType == CommunicationsManagerConfig.ConnectionType.WiFi)
+                {
+                    commLogic = BlueboxEthernetFactory.Instance.CreateCommunicationLogic(CommConfigsFolderPath, pfxCertificatePath, pfxCertificatePassword, configClient);
+                }
                 else
                 {
                     throw new ApplicationException("Not selected or not supported the Bluebox connection type.");
@@ -749,6 +753,10 @@ namespace BELNETEC.LORVORIX.Business
                 if (blueboxConnectionType == CommunicationsManagerConfig.ConnectionType.RS232)
                 {
                     commLogic = BlueboxM4XRS232Factory.Instance.CreateCommunicationLogic(CommConfigsFolderPath, pfxCertificatePath, pfxCertificatePassword, configClient);
+                }
+                else if (blueboxConnectionType == CommunicationsManagerConfig.ConnectionType.WiFi)
+                {
+                    commLogic = BlueboxM4XEthernetFactory.Instance.CreateCommunicationLogic(CommConfigsFolderPath, pfxCertificatePath, pfxCertificatePassword, configClient);
                 }
                 else
                 {

@@ -38,14 +38,14 @@ namespace Bluebox
         }
 
         /// <summary>
-        /// Writes the data and Telnet channel files of every Bluebox factory (RS232, Bluetooth, Ethernet) into the
-        /// communications folder, pointing at the stand-in, and BlueboxConfig.xml when a config is given. The PPP
-        /// link's file (RS232 and Bluetooth) asks for one dial try and no modem settings in the phone book.
+        /// Writes the data and Telnet channel files of every Bluebox factory (RS232, Bluetooth, Ethernet, M4X Ethernet)
+        /// into the communications folder, pointing at the stand-in, and BlueboxConfig.xml when a config is given. The
+        /// PPP link's file (RS232 and Bluetooth) asks for one dial try and no modem settings in the phone book.
         /// </summary>
         public static void WriteChannelConfigs(string folder, int binaryPort, int telnetPort, BlueboxCommLogicConfig logicConfig = null)
         {
             Directory.CreateDirectory(folder);
-            foreach (string link in new[] { "RS232", "Bluetooth", "Ethernet" })
+            foreach (string link in new[] { "RS232", "Bluetooth", "Ethernet", "EthernetM4X" })
             {
                 Channel(binaryPort, null).SaveData(Path.Combine(folder, $"SSL{link}Ch1Config.xml"));
                 Channel(telnetPort, "Telnet").SaveData(Path.Combine(folder, $"SSL{link}Ch2TelnetConfig.xml"));

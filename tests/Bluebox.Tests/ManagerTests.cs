@@ -298,5 +298,40 @@ namespace Bluebox.Tests
                 Assert.Equal(qr.Image.Width, qr.Image.Height);
             });
         }
+
+        [Fact]
+        public void WiFiChosenInDevicesConfigConnects()
+        {
+            CommunicationsManager cm = CommunicationsManager.Instance;
+            try
+            {
+                // As MainForm stores DevicesConfig's exit code (3 WiFi, 13 M4X WiFi) and resets the communications.
+                foreach (string code in new[] { "03", "13" })
+                {
+                    cm.Config.BlueboxTypeAsInt = int.Parse(code[0].ToString());
+                    cm.Config.BlueboxConnectionTypeAsInt = int.Parse(code[1].ToString());
+                    cm.ResetCommLogic();
+                    Connect();
+                    StartedProgram.Until(() => cm.CommunicationLogic.ChannelsConnected, "WiFi connection " + code);
+                    Assert.EndsWith((code == "03" ? "MTX" : "M4X") + ": Ethernet", cm.CommunicationLogic.CommName);
+                }
+            }
+            finally
+            {
+                cm.Config.BlueboxType = CommunicationsManagerConfig.BlueboxTypeEnum.MTX;
+                cm.Config.BlueboxConnectionType = CommunicationsManagerConfig.ConnectionType.RS232;
+                cm.ResetCommLogic();
+                Connect();
+            }
+        }
+
+        /// <summary>
+        /// Connects off the test's thread, as ConnectingForm does: the logic's workers then don't count as the test's own
+        /// pending work, which xunit would wait for.
+        /// </summary>
+        private static void Connect()
+        {
+            System.Threading.Tasks.Task.Run(() => CommunicationsManager.Instance.CommunicationLogic.Connect()).Wait();
+        }
     }
 }
