@@ -1806,12 +1806,13 @@ namespace BELNETEC.Mobile.GIS
         }
 
         /// <summary>
-        /// dragBoxZoom is cleared here; callers that want to stay in drag-box mode set it again
-        /// afterwards.
+        /// dragBoxZoom and the box's first corner are cleared here; callers that want to stay in
+        /// drag-box mode set dragBoxZoom again afterwards, and the next click is a new first corner.
         /// </summary>
         private void ResetDragZoom()
         {
             this.dragBoxZoom = false;
+            this.dragBoxZoomPoint = NullPoint;
             this.dragZoomLayer.Lock();
 
             if (this.dragZoomShapeUid != -1)

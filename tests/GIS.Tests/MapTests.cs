@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BELNETEC.Mobile.GIS;
 using GALBEVIK.Communication.Logic.Utilities;
@@ -60,6 +61,35 @@ namespace GIS.Tests
                 gis.CenterMapOnMyBoat(); // menuCentrar_Click
                 new Mercator().ConvertGeodeticToMercator(36.5, -8.5, ref x, ref y);
                 centred();
+            }
+        }
+
+        [Fact]
+        public void DragBoxZoomTakesTwoClicksForEachBox()
+        {
+            using (var form = new Form())
+            {
+                var gis = new InterfaceGISControl { Dock = DockStyle.Fill };
+                form.Controls.Add(gis);
+                form.Show();
+                TGIS_ViewerWnd viewer = gis.Controls.OfType<TGIS_ViewerWnd>().Single();
+                Action<int, int> click = (x, y) =>
+                {
+                    foreach (string on in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                };
+                gis.CenterMap(39.27, -12); // menuPortugal_Click
+                gis.Zoom(0.001);
+
+                gis.SwitchDragBoxZoom(); // menuZoom_Click
+                click(100, 100); // first corner
+                click(200, 200); // second corner: the box is zoomed to
+                double boxed = viewer.Zoom;
+                Assert.True(boxed > 0.001, boxed.ToString());
+                click(300, 300); // first corner of the next box
+                Assert.Equal(boxed, viewer.Zoom);
+                click(350, 350);
+                Assert.True(viewer.Zoom > boxed * 1.5, viewer.Zoom.ToString());
             }
         }
     }
