@@ -1,4 +1,5 @@
 using System;
+using BELNETEC.DataAccess;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Model;
 
@@ -34,16 +35,19 @@ namespace BELNETEC.LORVORIX.Business
                 // Assumes the DBDataVersion row exists. A null value converts to 0.
                 return Convert.ToInt32(ApplicationSettingsMapper.Instance.Find(DB_DATA_VERSION).Value);
              }
-			set 
-             { 
-                // The setter only updates and never inserts, unlike SetUserSetting, so the row
-                // must already be there.
-                Setting s = ApplicationSettingsMapper.Instance.Find(DB_DATA_VERSION);
-                s.Value = value.ToString();
-                ApplicationSettingsMapper.Instance.Update(s);
-            }
-
 		}
+
+      /// <summary>
+      /// Writes the entities data version on the entities update's own connection and transaction,
+      /// so that it commits with the update. It only updates and never inserts, unlike
+      /// SetUserSetting, so the row must already be there.
+      /// </summary>
+      public static void SetEntitiesDBDataVersion(int value, ConnTransaction connTransaction)
+      {
+         Setting s = ApplicationSettingsMapper.Instance.Find(DB_DATA_VERSION, connTransaction);
+         s.Value = value.ToString();
+         ApplicationSettingsMapper.Instance.Update(s, connTransaction);
+      }
 
       // Begin Vessel Info: IN20978
       /// <summary>

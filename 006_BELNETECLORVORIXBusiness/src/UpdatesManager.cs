@@ -224,7 +224,7 @@ namespace BELNETEC.LORVORIX.Business
                         UpdateProgressEvent.Invoke(this, percent);
                     }
                 }
-                ApplicationUserSettings.EntitiesDBDataVersion = update.EntitiesDataVersion;
+                ApplicationUserSettings.SetEntitiesDBDataVersion(update.EntitiesDataVersion, connTran);
                 respMSG = new DBEntitiesUpdateDataResponseMessage(DBEntitesUpdateResponseErrorCodesEnum.None, null);
 
                 AbstractMapper.CommitTransaction(connTran);

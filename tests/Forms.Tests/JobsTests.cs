@@ -9,6 +9,8 @@ using BELNETEC.LORVORIX.Business;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.LORVORIX.Protocol.Model.EntitiesUpdate;
+using GALBEVIK.LORVORIX.Protocol.Messages;
 using Xunit;
 
 namespace Forms.Tests
@@ -146,6 +148,34 @@ namespace Forms.Tests
                 ListViewItem row = Find<ListView>(form, "listViewOperations").Items.Cast<ListViewItem>().Single();
                 Assert.Equal("Skipper", row.SubItems[1].Text);
                 Assert.Equal("7", row.SubItems[2].Text);
+            }
+        }
+
+        [Fact]
+        public void EntitiesUpdateCompletesInItsDialog()
+        {
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(folder, "AppData"));
+            try
+            {
+                // An update as the authority sends it, kept by UpdatesManager as the pending update that MainForm applies at its start.
+                var swordfish = new FAOSpecie { ID = 901, AlphaCode = "SWO", ISSCAAPGroupID = 36, Name_EN = "Swordfish", Name_PT = "Espadarte", ScientificName = "Xiphias gladius" };
+                UpdatesManager.Instance.NewEntitiesDBUpdate(new DBEntitiesUpdateDataMessage(7, 2,
+                    new List<EntityUpdateOperation> { new EntityUpdateOperation(ModificationType.Added, swordfish) }).Serialize());
+                Assert.True(UpdatesManager.Instance.NewUpdate);
+                using (var form = new BELNETEC.LORVORIX.Update.DBEntitiesUpdateForm(null))
+                {
+                    form.Show();
+                    WaitUntil(() => Find<Button>(form, "buttonClose").Enabled);
+                    Assert.Equal(100, Find<ProgressBar>(form, "progressBar1").Value);
+                    Assert.Equal("The monitoring software is working with the latest version.", Find<Label>(form, "labelStatus").Text);
+                }
+                Assert.Equal(2, ApplicationUserSettings.EntitiesDBDataVersion);
+                Assert.Equal("Swordfish", FAOSpeciesMapper.Instance.FindByAlphaCode("SWO").Name_EN);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             }
         }
     }

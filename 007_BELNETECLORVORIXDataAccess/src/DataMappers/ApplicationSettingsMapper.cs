@@ -117,14 +117,14 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
         /// Loads every setting and scans in memory; returns null when no name matches and the first
         /// match when names repeat. Comparison is ordinal and case-sensitive.
         /// </summary>
-        public Setting Find(string settingName)
+        public Setting Find(string settingName, ConnTransaction conn = null)
         {
-            return LoadAll().Find(x => x.Name == settingName);
+            return LoadAll(conn).Find(x => x.Name == settingName);
         }
 
-        public List<Setting> LoadAll()
+        public List<Setting> LoadAll(ConnTransaction conn = null)
         {
-            List<object> objs = AbstractLoadAll();
+            List<object> objs = AbstractLoadAll(conn);
             List<Setting> settings = objs.ConvertAll<Setting>(delegate(object item) { return (Setting)item; });
             return settings;
         }
