@@ -31,10 +31,9 @@ namespace BELNETEC.LORVORIX.PrintReports
 
         private void UserControlRepFishingActivityObserver_Load(object sender, EventArgs e)
         {
-            // Data sources are loaded here as well as any loading done inside LoadReport.
-            // RefreshReport is not called, unlike the other controls.
-            DoLoadReportDataSources();
             LoadReport();
+
+            reportViewer1.RefreshReport();
         }
 
         void LocalReport_SubreportProcessing(object sender, SubreportProcessingEventArgs e)

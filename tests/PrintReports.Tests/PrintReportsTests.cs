@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.PrintReports;
@@ -72,6 +73,16 @@ public class PrintReportsTests
         string sub = text.Substring(text.IndexOf("[SubReportFishingActivities]"));
         Assert.Contains("ID: 0", sub);
         Assert.Contains("ID: 1", sub);
+    }
+
+    [Fact]
+    public void ObserverPreview_ShowsTheObserversSpecies()
+    {
+        var report = new FishingActivityObserverReport { VesselName = "Estrela do Mar", CapturedSpecies = new List<Specie> { new Specie { WeightOfFishKg = 765 } },
+            DiscardedSpecies = new List<Specie>(), UndersizeSpecies = new List<Specie>() };
+        string text = Show(new ViewAndPrintReportsForm(report));
+        Assert.Single(Regex.Matches(text, "BELNETEC_LORVORIX_Protocol_Model_FishingActivityObserverReport").Cast<Match>()); // its data source, loaded once
+        Assert.Contains("WeightOfFishKg: 765", text);
     }
 
     [Fact]
