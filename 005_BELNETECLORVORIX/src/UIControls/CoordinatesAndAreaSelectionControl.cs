@@ -35,7 +35,7 @@ namespace BELNETEC.LORVORIX.UIControls
             buttonAreaFromPosition.Location = new Point(3, 136);
             buttonAreaFromPosition.Click += delegate { SelectAreaFromPosition(); };
             relevantAreaPickerControl.Name = "relevantAreaPickerControl";
-            relevantAreaPickerControl.Location = new Point(295, 3);
+            relevantAreaPickerControl.Location = new Point(353, 3);
 
             this.Controls.Add(dateTimeLatLongControl);
             this.Controls.Add(buttonAreaFromPosition);

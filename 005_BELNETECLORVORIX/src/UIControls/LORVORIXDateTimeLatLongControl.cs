@@ -39,7 +39,7 @@ namespace BELNETEC.LORVORIX.UIControls
             this.Controls.Add(labelDateTime);
             this.Controls.Add(dtpDateTime);
             this.Controls.Add(latitudeLongitudeControl);
-            this.Size = new Size(285, 128);
+            this.Size = new Size(343, 128);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -43,7 +43,7 @@ namespace BELNETEC.LORVORIX.UIControls
             this.Controls.Add(latitudeBox);
             this.Controls.Add(longitudeLabel);
             this.Controls.Add(longitudeBox);
-            this.Size = new Size(281, 93);
+            this.Size = new Size(343, 93);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
