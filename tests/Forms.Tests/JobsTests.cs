@@ -159,9 +159,9 @@ namespace Forms.Tests
             try
             {
                 // An update as the authority sends it, kept by UpdatesManager as the pending update that MainForm applies at its start.
-                var swordfish = new FAOSpecie { ID = 901, AlphaCode = "SWO", ISSCAAPGroupID = 36, Name_EN = "Swordfish", Name_PT = "Espadarte", ScientificName = "Xiphias gladius" };
+                var tuna = new FAOSpecie { ID = 901, AlphaCode = "BFT", ISSCAAPGroupID = 36, Name_EN = "Atlantic bluefin tuna", Name_PT = "Atum-rabilho", ScientificName = "Thunnus thynnus" };
                 UpdatesManager.Instance.NewEntitiesDBUpdate(new DBEntitiesUpdateDataMessage(7, 2,
-                    new List<EntityUpdateOperation> { new EntityUpdateOperation(ModificationType.Added, swordfish) }).Serialize());
+                    new List<EntityUpdateOperation> { new EntityUpdateOperation(ModificationType.Added, tuna) }).Serialize());
                 Assert.True(UpdatesManager.Instance.NewUpdate);
                 using (var form = new BELNETEC.LORVORIX.Update.DBEntitiesUpdateForm(null))
                 {
@@ -171,7 +171,7 @@ namespace Forms.Tests
                     Assert.Equal("The monitoring software is working with the latest version.", Find<Label>(form, "labelStatus").Text);
                 }
                 Assert.Equal(2, ApplicationUserSettings.EntitiesDBDataVersion);
-                Assert.Equal("Swordfish", FAOSpeciesMapper.Instance.FindByAlphaCode("SWO").Name_EN);
+                Assert.Equal("Atlantic bluefin tuna", FAOSpeciesMapper.Instance.FindByAlphaCode("BFT").Name_EN);
             }
             finally
             {

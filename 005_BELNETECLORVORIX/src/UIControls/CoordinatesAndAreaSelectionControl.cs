@@ -36,11 +36,14 @@ namespace BELNETEC.LORVORIX.UIControls
             buttonAreaFromPosition.Click += delegate { SelectAreaFromPosition(); };
             relevantAreaPickerControl.Name = "relevantAreaPickerControl";
             relevantAreaPickerControl.Location = new Point(353, 3);
+            // The date and position control grows with its boxes (AutoSize): the picker stays beside it.
+            dateTimeLatLongControl.SizeChanged += delegate { relevantAreaPickerControl.Left = dateTimeLatLongControl.Right + 7; };
 
             this.Controls.Add(dateTimeLatLongControl);
             this.Controls.Add(buttonAreaFromPosition);
             this.Controls.Add(relevantAreaPickerControl);
             this.Size = new Size(700, 260);
+            this.AutoSize = true;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

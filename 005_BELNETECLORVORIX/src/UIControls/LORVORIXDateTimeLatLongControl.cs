@@ -40,6 +40,7 @@ namespace BELNETEC.LORVORIX.UIControls
             this.Controls.Add(dtpDateTime);
             this.Controls.Add(latitudeLongitudeControl);
             this.Size = new Size(343, 128);
+            this.AutoSize = true;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

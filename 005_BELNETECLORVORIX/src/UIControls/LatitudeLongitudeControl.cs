@@ -44,6 +44,7 @@ namespace BELNETEC.LORVORIX.UIControls
             this.Controls.Add(longitudeLabel);
             this.Controls.Add(longitudeBox);
             this.Size = new Size(343, 93);
+            this.AutoSize = true;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
