@@ -12,8 +12,10 @@ using BELNETEC.LORVORIX.Model.GIS;
 using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Operations;
 using BELNETEC.LORVORIX.Protocol.Model;
+using BELNETEC.LORVORIX.Protocol.Model.EntitiesUpdate;
 using BELNETEC.LORVORIX.Reports;
 using BELNETEC.LORVORIX.UIControls;
+using GALBEVIK.LORVORIX.Protocol.Messages;
 using Xunit;
 
 namespace Forms.Tests
@@ -315,6 +317,34 @@ namespace Forms.Tests
             List<StockOperation> stored = OperationsManager.SearchOperations(TripManager.CurrentTrip, StockOperationType.Unspecified, DateTime.MinValue, DateTime.MaxValue, false, true);
             Assert.Equal("CP1", stored.OfType<ControlPointOperation>().Single().OperationData.ControlPoint.Code);
             Assert.Equal("ALI", stored.OfType<BELNETEC.LORVORIX.Model.Operations.MAROperation>().Single().OperationData.MARs.Single().MARStateCode);
+        }
+
+        [Fact]
+        public void EntitiesUpdateCompletesInItsDialog()
+        {
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(folder, "AppData"));
+            try
+            {
+                // An update as the authority sends it, kept by UpdatesManager as the pending update that MainForm applies at its start.
+                var tuna = new FAOSpecie { ID = 901, AlphaCode = "BFT", ISSCAAPGroupID = 36, Name_EN = "Atlantic bluefin tuna", Name_PT = "Atum-rabilho", ScientificName = "Thunnus thynnus" };
+                UpdatesManager.Instance.NewEntitiesDBUpdate(new DBEntitiesUpdateDataMessage(7, 2,
+                    new List<EntityUpdateOperation> { new EntityUpdateOperation(ModificationType.Added, tuna) }).Serialize());
+                Assert.True(UpdatesManager.Instance.NewUpdate);
+                using (var form = new BELNETEC.LORVORIX.Update.DBEntitiesUpdateForm(null))
+                {
+                    form.Show();
+                    WaitUntil(() => Find<Button>(form, "buttonClose").Enabled);
+                    Assert.Equal(100, Find<ProgressBar>(form, "progressBar1").Value);
+                    Assert.Equal("The monitoring software is working with the latest version.", Find<Label>(form, "labelStatus").Text);
+                }
+                Assert.Equal(2, ApplicationUserSettings.EntitiesDBDataVersion);
+                Assert.Equal("Atlantic bluefin tuna", FAOSpeciesMapper.Instance.FindByAlphaCode("BFT").Name_EN);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            }
         }
     }
 }

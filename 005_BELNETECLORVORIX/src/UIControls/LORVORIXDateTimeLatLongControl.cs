@@ -39,7 +39,8 @@ namespace BELNETEC.LORVORIX.UIControls
             this.Controls.Add(labelDateTime);
             this.Controls.Add(dtpDateTime);
             this.Controls.Add(latitudeLongitudeControl);
-            this.Size = new Size(285, 128);
+            this.Size = new Size(343, 128);
+            this.AutoSize = true;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
