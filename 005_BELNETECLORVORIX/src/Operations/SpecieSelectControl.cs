@@ -8,7 +8,8 @@ namespace BELNETEC.LORVORIX.Operations
 {
     /// <summary>
     /// Picks species among those given (the stock on board), each with the weight and number
-    /// taken, which cannot exceed what is on board.
+    /// taken, which cannot exceed what is on board. The species ticked are the ones marked
+    /// (OperationMarker).
     /// </summary>
     public class SpecieSelectControl : SpecieGridControl
     {
@@ -17,6 +18,11 @@ namespace BELNETEC.LORVORIX.Operations
             colNumber.Visible = true;
             AddLink("linkSelectAll", "All", delegate { SetAllSelected(true); });
             AddLink("linkSelectNone", "None", delegate { SetAllSelected(false); });
+            grid.CellValueChanged += delegate(object sender, DataGridViewCellEventArgs e)
+            {
+                if (e.RowIndex >= 0 && e.ColumnIndex == colSelect.Index)
+                    RowSpecie(grid.Rows[e.RowIndex]).OperationMarker = IsRowSelected(grid.Rows[e.RowIndex]);
+            };
         }
 
         [DefaultValue(false)]
