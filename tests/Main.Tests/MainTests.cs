@@ -11,6 +11,8 @@ using BELNETEC.LORVORIX.Operations;
 using BELNETEC.LORVORIX.Operations.UIControls;
 using BELNETEC.LORVORIX.Protocol.Model;
 using BELNETEC.LORVORIX.Reports;
+using BELNETEC.LORVORIX.UIControls;
+using BELNETEC.LORVORIX.Model.GIS;
 using Xunit;
 
 // Mono's X11 driver is not safe for forms shown from several test threads at once.
@@ -79,13 +81,33 @@ namespace Main.Tests
             Find<MaskedTextBox>(longitude, "maskedTextBox2").Text = lonMinutes;
         }
 
+        static Specie Fish(string code, int kg, int number)
+        {
+            return new Specie { FAOSpecie = FAOSpeciesMapper.Instance.FindByAlphaCode(code), WeightOfFishKg = kg, NumberOfFish = number, RelevantArea = new RelevantArea { FROID = 1 } };
+        }
+
+        /// <summary>
+        /// A finished fishing operation of the trip with the species caught, reported (in stock) when reported.
+        /// </summary>
+        static FishingOperation Caught(bool reported, params Specie[] species)
+        {
+            var shot = new FishingGearOperation { LatLongTime = new LatLongTime { TimeUTC = DateTime.UtcNow.AddHours(-2) } };
+            var fishing = new FishingOperation { OperationData = new FishingActivityReport { FishingActivities = new List<FishingActivity> { new FishingActivity { GearShotOperation = shot } } },
+                StateEnum = StockOperationStateEnum.Finished, Reports = reported ? new List<ReportDBData> { new ReportDBData { DataTypeEnum = ReportDataTypeEnum.Data } } : null };
+            fishing.Species = species.ToList();
+            OperationsManager.InsertTempOperations(new List<StockOperation> { fishing });
+            return fishing;
+        }
+
+        static DataGridView Grid(Form form, string speciesControl)
+        {
+            return Find<DataGridView>(Find<Control>(form, speciesControl), "grid");
+        }
+
         [Fact]
         public void DiscardWizardMovesPageByPageAndFinishesOnlyOnceEveryPageIsValid()
         {
-            var fishing = new FishingOperation { OperationData = new FishingActivityReport { FishingActivities = new List<FishingActivity> { new FishingActivity() } },
-                StateEnum = StockOperationStateEnum.Finished, Reports = new List<ReportDBData> { new ReportDBData { DataTypeEnum = ReportDataTypeEnum.Data } } };
-            fishing.Species = new List<Specie> { new Specie { FAOSpecie = FAOSpeciesMapper.Instance.FindByAlphaCode("COD"), WeightOfFishKg = 100, RelevantArea = new RelevantArea { FROID = 1 } } };
-            OperationsManager.InsertTempOperations(new List<StockOperation> { fishing });
+            Caught(true, Fish("COD", 100, 0));
 
             using (var form = new DiscardOperationWizardForm())
             {
@@ -106,7 +128,7 @@ namespace Main.Tests
                 Assert.Equal(0, Click(form, "buttonNext"));
 
                 // Page 3: more cod than is on board.
-                DataGridViewRow cod = Find<DataGridView>(Find<Control>(form, "specieSelectControl1"), "grid").Rows.Cast<DataGridViewRow>().Single();
+                DataGridViewRow cod = Grid(form, "specieSelectControl1").Rows.Cast<DataGridViewRow>().Single();
                 cod.Cells["colSelect"].Value = true;
                 cod.Cells["colWeight"].Value = 150;
                 Assert.Equal(1, Click(form, "buttonNext"));
@@ -126,6 +148,132 @@ namespace Main.Tests
                 Assert.Equal(40, form.Operation.Species.Single().WeightOfFishKg);
                 Assert.Equal(38.5, form.Operation.OperationData.OperationLatLongTime.LatitudeDegrees, 6);
                 Assert.Equal(-9.25, form.Operation.OperationData.OperationLatLongTime.LongitudeDegrees, 6);
+            }
+        }
+
+        /// <summary>
+        /// Goes through a landing's pages with the port and sender given, the species page filled by fill.
+        /// </summary>
+        static LandingOperation Land(LandingOperationWizardForm form, Action<DataGridView> fill)
+        {
+            form.Show();
+            Find<CheckedListBox>(form, "listEntities").SetItemChecked(0, true);
+            Assert.Equal(0, Click(form, "buttonNext"));
+            Find<AreaPortPickerControl>(form, "areaPortPickerControl1").SelectedPort = AreasManager.Instance.GetPort(AreasManager.Instance.GetTopAreasList(AreaType.Port)[0].ID);
+            Find<ComboBox>(form, "cbSenderType").SelectedIndex = 0;
+            Find<DateTimePicker>(form, "dtpLandingEnd").Value = Find<DateTimePicker>(form, "dtpOperation").Value.AddHours(1);
+            Assert.Equal(0, Click(form, "buttonNext"));
+            fill(Grid(form, "specieLandingControl1"));
+            Assert.Equal(0, Click(form, "buttonNext"));
+            Assert.Equal(0, Click(form, "buttonNext"));
+            Find<CheckBox>(form, "ckDontPreview").Checked = true;
+            Assert.Equal(0, Click(form, "buttonFinish"));
+            return form.Operation;
+        }
+
+        [Fact]
+        public void APartialLandingLeavesTheRestInStockAndReopensWithWhatWasLanded()
+        {
+            AreasManager.Instance.Initialize();
+            Caught(true, Fish("HKE", 400, 0));
+            LandingOperation landing;
+            using (var form = new LandingOperationWizardForm(TripManager.CurrentTripID))
+                landing = Land(form, grid =>
+                {
+                    grid.Rows[0].Cells["colSelect"].Value = true;
+                    grid.Rows[0].Cells["colWeight"].Value = 300;
+                });
+            landing.ID = 1; // as stored
+            landing.Reports = new List<ReportDBData> { new ReportDBData { DataTypeEnum = ReportDataTypeEnum.Data } };
+            OperationsManager.InsertTempOperations(new List<StockOperation> { landing });
+
+            Assert.Equal(100, OperationsManager.GetStock().Single().WeightOfFishKg);
+
+            using (var form = new LandingOperationWizardForm(landing))
+                Land(form, grid =>
+                {
+                    DataGridViewRow hke = grid.Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal(true, hke.Cells["colSelect"].Value);
+                    Assert.Equal(300, hke.Cells["colWeight"].Value);
+                });
+            Assert.Equal(300, landing.Species.Single().WeightOfFishKg);
+        }
+
+        [Fact]
+        public void AProductionIsStoredWithTheProcessingPickedInItsGrid()
+        {
+            Assert.True(FishProcessingManager.Initialize());
+            var gutted = new FishProcessing { Name = "Gutted", FishFreshnessType = FishProcessingManager.FishFreshnessTypes[0],
+                FishStateOfPreservationType = FishProcessingManager.FishStateOfPreservationTypes[0],
+                FishPresentationType = FishProcessingManager.FishPresentationTypes[0], FishPackagingType = FishProcessingManager.FishPackagingTypes[0] };
+            Assert.True(FishProcessingManager.InsertFishProcessingUsed(gutted));
+            Caught(true, Fish("HKE", 400, 0));
+            using (var form = new ProductionOperationWizardForm(TripManager.CurrentTripID))
+            {
+                form.Show();
+                Assert.Equal(0, Click(form, "buttonNext"));
+                DataGridViewRow hke = Find<DataGridView>(form, "dataGridViewProduction").Rows[0];
+                hke.Cells[3].Value = gutted.ToString(); // what Mono's combo cell holds once the item is picked
+                hke.Cells[4].Value = 1.5f;
+                hke.Cells[5].Value = 120;
+                Assert.Equal(0, Click(form, "buttonFinish"));
+
+                Specie product = form.Operation.Species.Single();
+                Assert.Same(gutted, product.FishProcessing);
+                Assert.Equal(120, product.WeightOfFishKg);
+            }
+        }
+
+        [Fact]
+        public void ATranshipmentFromAnotherVesselReceivesTheSpeciesAdded()
+        {
+            AreasManager.Instance.Initialize();
+            ReportsManager.Initialize();
+            Assert.True(TripManager.BeginTrip(new Trip { Name = "T", DepartureDate = DateTime.UtcNow, ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 },
+                ArrivalPort = new Port { ID = 2 }, VesselActivity = new VesselActivity { ID = 1 }, RelevantArea = new RelevantArea { FROID = 1 },
+                ReportDestinationEntities = new List<ReportDestinationEntity> { new ReportDestinationEntity { ID = 1 } } }));
+            using (var form = new TranshipmentFromOperationWizardForm())
+            try
+            {
+                form.Show();
+                Find<CheckedListBox>(form, "listEntities").SetItemChecked(0, true);
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Type(Find<Control>(form, "lorvorixDateTimeLatLongControl1"), "38", "30.000", "9", "15.000");
+                Find<ComboBox>(form, "cbOtherVesselCountry").SelectedIndex = 0;
+                Find<TextBox>(form, "txOtherVesselRadioCallSign").Text = "CSXY2";
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Find<RadioButton>(form, "rdInPort").Checked = true;
+                Find<AreaPortPickerControl>(form, "areaPortPickerControl1").SelectedPort = AreasManager.Instance.GetPort(AreasManager.Instance.GetTopAreasList(AreaType.Port)[0].ID);
+                Assert.Equal(0, Click(form, "buttonNext"));
+
+                // The species received are picked as in the other species lists.
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += delegate
+                    {
+                        SpecieFAOTypeSelectForm picker = Application.OpenForms.OfType<SpecieFAOTypeSelectForm>().FirstOrDefault(f => f.Visible);
+                        if (picker == null) return;
+                        timer.Stop();
+                        Find<ComboBox>(picker, "cbSpecie").Text = "cod";
+                        Find<Button>(picker, "btOK").PerformClick();
+                    };
+                    timer.Start();
+                    LinkLabel add = Find<LinkLabel>(form, "linkAdd");
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(add, new object[] { new LinkLabelLinkClickedEventArgs(add.Links[0]) });
+                }
+                Grid(form, "specieLandingControl1").Rows[0].Cells["colWeight"].Value = 250;
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Find<CheckBox>(form, "ckDontPreview").Checked = true;
+                Assert.Equal(0, Click(form, "buttonFinish"));
+
+                Specie received = form.Operation.Species.Single();
+                Assert.Equal("COD", received.FAOSpecie.AlphaCode);
+                Assert.Equal(250, received.WeightOfFishKg);
+            }
+            finally
+            {
+                TripManager.EndCurrentTrip();
             }
         }
 

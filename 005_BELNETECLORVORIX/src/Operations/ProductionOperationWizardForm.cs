@@ -148,7 +148,10 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 Specie product = (Specie)stock.Clone();
-                product.FishProcessing = FishProcessingManager.GetProcessing(Convert.ToInt32(cells[COL_PROCESSING].Value));
+                // Under Mono the combo cell holds the chosen item's text, not its ID.
+                object processing = cells[COL_PROCESSING].Value;
+                product.FishProcessing = processing is int ? FishProcessingManager.GetProcessing((int)processing)
+                    : FishProcessingManager.FishProcessingsUsed.Find(fp => !fp.Deleted && fp.ToString() == (string)processing);
                 product.WeigthConversionFactor = factor;
                 product.WeightOfFishKg = weight;
                 product.NumberOfFish = 0;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using BELNETEC.LORVORIX.Operations.UIControls;
 using BELNETEC.LORVORIX.Protocol.Model;
 
 namespace BELNETEC.LORVORIX.Operations
@@ -9,7 +10,7 @@ namespace BELNETEC.LORVORIX.Operations
     /// <summary>
     /// What SpecieListControl, SpecieSelectControl and SpecieLandingControl share: a grid with one
     /// row per species, a tick column, editable weight and number columns, the species' bait,
-    /// gear, presentation and operation marks, and links under it.
+    /// gear, presentation and operation marks, links under it and the adding of a species.
     /// </summary>
     public abstract class SpecieGridControl : UserControl
     {
@@ -100,6 +101,30 @@ namespace BELNETEC.LORVORIX.Operations
             row.Cells[colGear.Index].Value = specie.FAOGearType != null ? specie.FAOGearType.ToString() : string.Empty;
             row.Cells[colPresentation.Index].Value = specie.FishProcessing != null ? specie.FishProcessing.ToString() : string.Empty;
             return row;
+        }
+
+        /// <summary>
+        /// Adds a row, ticked when selected, for a species of the entities database that the user
+        /// picks and that is not listed yet.
+        /// </summary>
+        protected void AddSpecie(bool selected)
+        {
+            using (SpecieFAOTypeSelectForm form = new SpecieFAOTypeSelectForm(Properties.Resources.MustSelectSpecie))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+
+                foreach (DataGridViewRow row in Rows)
+                    if (RowSpecie(row).FAOSpecie != null && RowSpecie(row).FAOSpecie.AlphaCode == form.SelectedSpecie.AlphaCode)
+                    {
+                        Refuse(Properties.Resources.SelectedSpecieAlreadyExistsInList);
+                        return;
+                    }
+
+                Specie specie = new Specie();
+                specie.FAOSpecie = form.SelectedSpecie;
+                grid.CurrentCell = AddRow(specie, selected, 0, 0).Cells[colWeight.Index];
+            }
         }
 
         protected static Specie RowSpecie(DataGridViewRow row)

@@ -8,12 +8,14 @@ namespace BELNETEC.LORVORIX.Operations
 {
     /// <summary>
     /// The species landed, transhipped or delivered: one row per species given, ticked to hand
-    /// it over, with the weight and number handed over (LandedOrTranshiped*), which cannot exceed
-    /// the stock on board.
+    /// it over, with the weight and number handed over (WeightOfFishKg, NumberOfFish), which
+    /// cannot exceed the stock on board; LandedOrTranshiped* keep the amount on board. Species
+    /// can be added when AllowAddSpecie (species received).
     /// </summary>
     public class SpecieLandingControl : SpecieGridControl
     {
         private CheckBox checkAutoProcess;
+        private LinkLabel linkAdd;
         private List<Specie> mStock = new List<Specie>();
         private bool mNoStock;
         private List<ReportDestinationEntity> mDestinationEntities = new List<ReportDestinationEntity>();
@@ -23,6 +25,15 @@ namespace BELNETEC.LORVORIX.Operations
             colNumber.Visible = true;
             checkAutoProcess = new CheckBox { Name = "checkAutoProcess", Text = "Process automatically", AutoSize = true, Visible = false };
             panelLinks.Controls.Add(checkAutoProcess);
+            linkAdd = AddLink("linkAdd", Resources.Add, delegate { AddSpecie(true); });
+            linkAdd.Visible = false;
+        }
+
+        [DefaultValue(false)]
+        public bool AllowAddSpecie
+        {
+            get { return linkAdd.Visible; }
+            set { linkAdd.Visible = value; }
         }
 
         [Localizable(true)]
@@ -76,13 +87,13 @@ namespace BELNETEC.LORVORIX.Operations
             {
                 bool handedOver = specie.OperationMarker;
                 AddRow(specie, handedOver,
-                    handedOver ? specie.LandedOrTranshipedWeightKg : 0,
-                    handedOver ? specie.LandedOrTranshipedNumberOfFish : 0);
+                    handedOver ? specie.WeightOfFishKg : 0,
+                    handedOver ? specie.NumberOfFish : 0);
             }
         }
 
         /// <summary>
-        /// Copies of the species ticked, with the quantities handed over.
+        /// Copies of the species ticked, marked, with the quantities handed over.
         /// </summary>
         public List<Specie> GetSelectedSpecies()
         {
@@ -114,18 +125,18 @@ namespace BELNETEC.LORVORIX.Operations
                 if (!IsRowSelected(row))
                     continue;
                 Specie item = Read(row);
-                if (item.LandedOrTranshipedWeightKg <= 0 && item.LandedOrTranshipedNumberOfFish <= 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, item, item.WeightOfFishKg, item.LandedOrTranshipedWeightKg));
+                if (item.WeightOfFishKg <= 0 && item.NumberOfFish <= 0)
+                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, RowSpecie(row), item.LandedOrTranshipedWeightKg, item.WeightOfFishKg));
                 if (mNoStock)
                     continue;
 
                 Specie onBoard = mStock.Find(s => Specie.AreTheSameSpecie(s, item));
                 int weightOnBoard = onBoard != null ? onBoard.WeightOfFishKg : 0;
                 int numberOnBoard = onBoard != null ? onBoard.NumberOfFish : 0;
-                if (item.LandedOrTranshipedWeightKg > weightOnBoard)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, item, weightOnBoard, item.LandedOrTranshipedWeightKg));
-                if (item.LandedOrTranshipedNumberOfFish > numberOnBoard && numberOnBoard > 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, item, numberOnBoard, item.LandedOrTranshipedNumberOfFish));
+                if (item.WeightOfFishKg > weightOnBoard)
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, RowSpecie(row), weightOnBoard, item.WeightOfFishKg));
+                if (item.NumberOfFish > numberOnBoard && numberOnBoard > 0)
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, RowSpecie(row), numberOnBoard, item.NumberOfFish));
             }
             return true;
         }
@@ -133,8 +144,14 @@ namespace BELNETEC.LORVORIX.Operations
         private Specie Read(DataGridViewRow row)
         {
             Specie specie = (Specie)RowSpecie(row).Clone();
-            specie.LandedOrTranshipedWeightKg = RowWeight(row);
-            specie.LandedOrTranshipedNumberOfFish = RowNumber(row);
+            if (!specie.OperationMarker)
+            {
+                specie.LandedOrTranshipedWeightKg = specie.WeightOfFishKg;
+                specie.LandedOrTranshipedNumberOfFish = specie.NumberOfFish;
+            }
+            specie.WeightOfFishKg = RowWeight(row);
+            specie.NumberOfFish = RowNumber(row);
+            specie.OperationMarker = IsRowSelected(row);
             return specie;
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BELNETEC.LORVORIX.Operations.UIControls;
 using BELNETEC.LORVORIX.Properties;
 using BELNETEC.LORVORIX.Protocol.Model;
 
@@ -18,7 +17,7 @@ namespace BELNETEC.LORVORIX.Operations
         public SpecieListControl()
         {
             colSelect.Visible = false;
-            linkAdd = AddLink("linkAdd", Resources.Add, delegate { AddSpecie(); });
+            linkAdd = AddLink("linkAdd", Resources.Add, delegate { AddSpecie(false); });
             linkRemove = AddLink("linkRemove", "Remove", delegate { if (grid.CurrentRow != null) grid.Rows.Remove(grid.CurrentRow); });
         }
 
@@ -106,26 +105,6 @@ namespace BELNETEC.LORVORIX.Operations
                     return Refuse(Resources.QuantitiesCannotBeZero);
             }
             return true;
-        }
-
-        private void AddSpecie()
-        {
-            using (SpecieFAOTypeSelectForm form = new SpecieFAOTypeSelectForm(Resources.MustSelectSpecie))
-            {
-                if (form.ShowDialog(this) != DialogResult.OK)
-                    return;
-
-                foreach (DataGridViewRow row in Rows)
-                    if (RowSpecie(row).FAOSpecie != null && RowSpecie(row).FAOSpecie.AlphaCode == form.SelectedSpecie.AlphaCode)
-                    {
-                        Refuse(Resources.SelectedSpecieAlreadyExistsInList);
-                        return;
-                    }
-
-                Specie specie = new Specie();
-                specie.FAOSpecie = form.SelectedSpecie;
-                grid.CurrentCell = AddRow(specie, false, 0, 0).Cells[colWeight.Index];
-            }
         }
     }
 }

@@ -140,6 +140,7 @@ namespace BELNETEC.LORVORIX.Operations
             // specieLandingControl1
             // 
             resources.ApplyResources(this.specieLandingControl1, "specieLandingControl1");
+            this.specieLandingControl1.AllowAddSpecie = true;
             this.specieLandingControl1.ForeColor = System.Drawing.Color.Black;
             this.specieLandingControl1.LandingColumnHeaderText = "Receber";
             this.specieLandingControl1.LinkColor = System.Drawing.Color.White;

@@ -66,6 +66,12 @@ namespace BELNETEC.LORVORIX.Operations
                 // When editing an operation, the report recipients are shown but locked.
                 reportsDestinationEntitiesControl1.Enabled = false;
             }
+            else
+            {
+                // The species received are added in the grid; they are not taken from the stock
+                // on board, so it is not checked.
+                specieLandingControl1.SetSpecies(null, null, true);
+            }
         }
 
         /// <summary>
