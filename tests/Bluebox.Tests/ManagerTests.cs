@@ -23,6 +23,7 @@ using BELNETEC.Mobile.GIS;
 using GALBEVIK.Communication.Logic;
 using GALBEVIK.Communication.Logic.Configurations;
 using GALBEVIK.LORVORIX.Protocol.Messages;
+using BELNETEC.LORVORIX.Operations;
 using Message = GALBEVIK.LORVORIX.Protocol.Messages.Base.Message;
 using MessageTypeEnum = GALBEVIK.LORVORIX.Protocol.Messages.Base.MessageTypeEnum;
 using Xunit;
@@ -184,6 +185,41 @@ namespace Bluebox.Tests
             Assert.Equal(ReportDeliveryStateEnum.Confirmed, stored.DeliveryStateEnum);
             Open(new ReportsManagementForm(TripManager.CurrentTrip), true, f =>
                 Assert.Equal("Yes", Rows(f, "listViewReports").Single(r => r.Text == report.GUIID.ToString()).SubItems[5].Text)); // delivered
+        }
+
+        [Fact]
+        public void AFishingReportMadeInItsWizardCarriesTheCatchAndIsConfirmed()
+        {
+            Assert.True(FishingGearManager.Initialize());
+            var shot = new FishingGearOperation { FishingGear = new FishingGear { Name = "Trawl", Type = FishingGearManager.GearTypes[0] },
+                LatLongTime = new LatLongTime { TimeUTC = DateTime.UtcNow, LatitudeDegrees = 39, LongitudeDegrees = -20 } };
+            var fishing = new FishingOperation { StateEnum = StockOperationStateEnum.Finished,
+                OperationData = new FishingActivityReport { FishingActivities = new List<FishingActivity> { new FishingActivity { GearShotOperation = shot } } } };
+            fishing.Species = new[] { "HKE", "COD" }.Select(code => new Specie { FAOSpecie = FAOSpeciesMapper.Instance.FindByAlphaCode(code), WeightOfFishKg = 100, RelevantArea = new RelevantArea { FROID = 1 } }).ToList();
+            Assert.True(OperationsManager.InsertOperation(fishing, TripManager.CurrentTripID));
+            // As OperationsManagementForm sends it: the report wizard, ticked to the first entity, without preview.
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    Form wizard = Application.OpenForms.OfType<FishingActivityReportWizardForm>().FirstOrDefault(f => f.Visible);
+                    if (wizard == null) return;
+                    timer.Stop();
+                    ((CheckedListBox)wizard.Controls.Find("listEntities", true).Single()).SetItemChecked(0, true);
+                    for (int page = 1; page <= 3; page++)
+                        ((Button)wizard.Controls.Find("buttonNext", true).Single()).PerformClick();
+                    ((CheckBox)wizard.Controls.Find("ckDontPreview", true).Single()).Checked = true;
+                    ((Button)wizard.Controls.Find("buttonFinish", true).Single()).PerformClick();
+                };
+                timer.Start();
+                Assert.True(OperationsManagementForm.SendReport(fishing));
+            }
+            ReportDBData report = ReportsManager.GetOperationReports(fishing.ID).Single();
+
+            StartedProgram.Until(() => p.Recorded(report), "confirmation");
+            Assert.Equal(ReportDeliveryStateEnum.Confirmed, report.DeliveryStateEnum);
+            Assert.Contains(p.Box.Sent, m => m.Vessel?.MessageID == report.MessageID);
+            Assert.Equal(new[] { "HKE", "COD" }, ((FishingActivityReport)report.Report).FishingActivities.Single().Species.Select(s => s.FAOSpecie.AlphaCode));
         }
 
         [Fact]
