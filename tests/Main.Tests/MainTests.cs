@@ -207,20 +207,23 @@ namespace Main.Tests
                 FishStateOfPreservationType = FishProcessingManager.FishStateOfPreservationTypes[0],
                 FishPresentationType = FishProcessingManager.FishPresentationTypes[0], FishPackagingType = FishProcessingManager.FishPackagingTypes[0] };
             Assert.True(FishProcessingManager.InsertFishProcessingUsed(gutted));
-            Caught(true, Fish("HKE", 400, 0));
+            Caught(true, Fish("HKE", 400, 0), Fish("COD", 300, 0));
             using (var form = new ProductionOperationWizardForm(TripManager.CurrentTripID))
             {
                 form.Show();
                 Assert.Equal(0, Click(form, "buttonNext"));
-                DataGridViewRow hke = Find<DataGridView>(form, "dataGridViewProduction").Rows[0];
-                hke.Cells[3].Value = gutted.ToString(); // what Mono's combo cell holds once the item is picked
-                hke.Cells[4].Value = 1.5f;
-                hke.Cells[5].Value = 120;
+                DataGridViewRowCollection rows = Find<DataGridView>(form, "dataGridViewProduction").Rows;
+                // What Mono's combo cells hold once the item is picked: its whole text the first time, then its name.
+                rows[0].Cells[3].Value = gutted.ToString();
+                rows[1].Cells[3].Value = gutted.Name;
+                rows[0].Cells[4].Value = 1.5f;
+                rows[1].Cells[4].Value = 1.2f;
+                rows[0].Cells[5].Value = 120;
+                rows[1].Cells[5].Value = 50;
                 Assert.Equal(0, Click(form, "buttonFinish"));
 
-                Specie product = form.Operation.Species.Single();
-                Assert.Same(gutted, product.FishProcessing);
-                Assert.Equal(120, product.WeightOfFishKg);
+                Assert.Equal(new[] { gutted, gutted }, form.Operation.Species.Select(s => s.FishProcessing));
+                Assert.Equal(new[] { 120, 50 }, form.Operation.Species.Select(s => s.WeightOfFishKg));
             }
         }
 

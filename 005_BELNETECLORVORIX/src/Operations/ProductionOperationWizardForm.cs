@@ -148,10 +148,11 @@ namespace BELNETEC.LORVORIX.Operations
                 }
 
                 Specie product = (Specie)stock.Clone();
-                // Under Mono the combo cell holds the chosen item's text, not its ID.
+                // Under Mono the combo cell holds the chosen item's text (its name, or its whole
+                // text on the first pick), not its ID.
                 object processing = cells[COL_PROCESSING].Value;
                 product.FishProcessing = processing is int ? FishProcessingManager.GetProcessing((int)processing)
-                    : FishProcessingManager.FishProcessingsUsed.Find(fp => !fp.Deleted && fp.ToString() == (string)processing);
+                    : FishProcessingManager.FishProcessingsUsed.Find(fp => !fp.Deleted && (fp.Name == (string)processing || fp.ToString() == (string)processing));
                 product.WeigthConversionFactor = factor;
                 product.WeightOfFishKg = weight;
                 product.NumberOfFish = 0;
