@@ -2074,8 +2074,11 @@ namespace BELNETEC.LORVORIX
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                     {
                         MainForm.terminate = true;
-                        // Application.Exit does not return here. exitApp tells MainForm_Load to
-                        // stop before using a manager that was never started.
+                        // Application.Exit returns here, having disposed the form within its Load. Under
+                        // Mono, Application.Run then reaches a maximized form's handle and fails: a Normal
+                        // one lets Run end. exitApp tells MainForm_Load to stop before using a manager
+                        // that was never started.
+                        this.WindowState = FormWindowState.Normal;
                         Application.Exit();
                         exitApp = true;
                         return;

@@ -20,13 +20,17 @@ namespace Start.Tests
         public readonly string Home = Path.Combine(Path.GetTempPath(), "lorvorix-start-" + Guid.NewGuid().ToString("N"));
         public readonly string[] FirstStart;
 
-        public StartFixture()
+        public StartFixture() : this(true) { }
+
+        /// <param name="firstStart">false: a folder of its own where nothing has run yet.</param>
+        internal StartFixture(bool firstStart)
         {
-            try { FirstStart = Run(null); }
+            try { FirstStart = firstStart ? Run(null) : null; }
             catch { Dispose(); throw; }
         }
 
-        /// <param name="wrongPassword">Typed at the login, which is then cancelled (or Driver.Flag: the PT flag is clicked there); null: the first start.</param>
+        /// <param name="wrongPassword">Typed at the login, which is then cancelled (or Driver.Flag: the PT flag is clicked there;
+        /// Driver.NoConnection: DevicesConfig is closed with no choice and the program is not to go on); null: the first start.</param>
         public string[] Run(string wrongPassword)
         {
             var start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + typeof(Program).Assembly.Location + "\" " + wrongPassword)
@@ -141,6 +145,19 @@ namespace Start.Tests
             }
         }
 
+        /// <summary>A first start where DevicesConfig is closed with no connection type, and No is answered to "configure the
+        /// connection first": the program closes.</summary>
+        [Fact]
+        public void NoToConfiguringTheConnectionClosesTheProgram()
+        {
+            using (var own = new StartFixture(false))
+            {
+                string[] log = own.Run(Driver.NoConnection);
+                Assert.Contains("message MustConfigConnection", log);
+                Assert.DoesNotContain(log, l => l.StartsWith("main "));
+            }
+        }
+
         [Fact]
         public void LoginWithAWrongPasswordIsRefused()
         {
@@ -156,6 +173,7 @@ namespace Start.Tests
     {
         public const string Password = "start-test";
         public const string Flag = "flag:pt-PT";
+        public const string NoConnection = "no-connection";
         readonly List<string> log = new List<string>();
         readonly HashSet<Form> busy = new HashSet<Form>();
         string wrongPassword;
@@ -224,8 +242,8 @@ namespace Start.Tests
             {
                 case "MessageBoxForm":
                     string text = Get<string>(f, "msgbox_text") ?? f.Text;
-                    Write("message " + (new[] { "AskingToRestartApp", "InvalidPassword" }.FirstOrDefault(k => text == Resource(k)) ?? text));
-                    f.DialogResult = DialogResult.OK;
+                    Write("message " + (new[] { "AskingToRestartApp", "InvalidPassword", "MustConfigConnection" }.FirstOrDefault(k => text == Resource(k)) ?? text));
+                    f.DialogResult = text == Resource("MustConfigConnection") ? DialogResult.No : DialogResult.OK;
                     return true;
                 case "UserPropertiesForm":
                     Enter(f, "txLoginName", "admin");
@@ -253,9 +271,9 @@ namespace Start.Tests
                     return true;
                 case "LoginForm":
                     Enter(f, "cbUser", "admin");
-                    Enter(f, "txPassword", wrongPassword ?? Password);
+                    Enter(f, "txPassword", wrongPassword == null || wrongPassword == NoConnection ? Password : wrongPassword);
                     Click(f, "buttonOk");
-                    if (wrongPassword == null)
+                    if (wrongPassword == null || wrongPassword == NoConnection)
                         return true;
                     if (f.Visible && f.DialogResult != DialogResult.OK)
                         Write("login refused");
@@ -356,6 +374,11 @@ namespace Start.Tests
                     if (int.Parse(stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1]) != me || !cmd.Contains("DevicesConfig"))
                         continue;
                     Write("devicesconfig " + cmd);
+                    if (wrongPassword == NoConnection)
+                    {
+                        Process.GetProcessById(pid).Kill(); // closed with no choice
+                        continue;
+                    }
                     Type manager = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("BELNETEC.LORVORIX.Business.CommunicationsManager")).First(t => t != null);
                     object config = manager.GetProperty("Config").GetValue(manager.GetProperty("Instance").GetValue(null));
                     config.GetType().GetProperty("BlueboxConnectionTypeAsInt").SetValue(config, 1);
