@@ -253,6 +253,41 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void OperationsManagementShowsTheWholeNameOfACatchOnEntry()
+        {
+            BeginTrip();
+            Assert.True(OperationsManager.InsertOperation(new CatchOnEntryOperation { StateEnum = StockOperationStateEnum.Finished, OperationData = new CatchOnEntryReport() }, TripManager.CurrentTripID));
+            using (var form = new OperationsManagementForm(TripManager.CurrentTrip))
+            {
+                form.Show();
+                ListView list = Find<ListView>(form, "listViewOperations");
+                string type = list.Items.Cast<ListViewItem>().Last().SubItems[2].Text;
+                Assert.Equal(new CatchOnEntryOperation().TypeAsString, type);
+                // Not cut down to the landing's name in its column.
+                Assert.True(TextRenderer.MeasureText(type, list.Font).Width <= list.Columns[2].Width);
+            }
+        }
+
+        [Fact]
+        public void GearRetrievedAndCatchWizardsOpenOnTheirFields()
+        {
+            BeginTrip();
+            var fishing = new FishingOperation { StateEnum = StockOperationStateEnum.InProcess, OperationData = new FishingActivityReport { FishingActivities = new List<FishingActivity> { new FishingActivity {
+                GearShotOperation = new FishingGearOperation { FishingGear = new FishingGear { Name = "Trawl 1" }, LatLongTime = new LatLongTime { TimeUTC = DateTime.UtcNow.AddMinutes(-30), LatitudeDegrees = 60, LongitudeDegrees = -10 } },
+                Species = new List<Specie>() } } } };
+            using (var form = new FishingOperationGearRetrievedWizardForm(fishing))
+            {
+                form.Show();
+                Assert.True(Find<TextBox>(form, "txFishingDepthMeters").Visible);
+            }
+            using (var form = new FishingOperationCatchWizardForm(fishing))
+            {
+                form.Show();
+                Assert.True(Find<RelevantAreaPickerControl>(form, "fishZonePickerControl1").Visible);
+            }
+        }
+
+        [Fact]
         public void ActivityWithoutFishingRefusesFishingAndAcceptsGuardShip()
         {
             BeginTrip();

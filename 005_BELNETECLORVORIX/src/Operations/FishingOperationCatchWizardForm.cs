@@ -23,12 +23,15 @@ namespace BELNETEC.LORVORIX.Operations
         public FishingOperationCatchWizardForm()
         {
             InitializeComponent();
+            // The first page is the fishing area (tabPage4); the base's empty tabPage1 is not shown.
+            SetTabPageVisibility(tabPage1, false);
         }
 
    
         public FishingOperationCatchWizardForm(FishingOperation operation)
         {
             InitializeComponent();
+            SetTabPageVisibility(tabPage1, false);
            
             mOperation = operation;
            

@@ -33,8 +33,9 @@ namespace BELNETEC.LORVORIX.Operations
 		public FishingOperationGearRetrievedWizardForm()
 		{
 			InitializeComponent();
-			// The loss and recovery pages start hidden. Load shows them again according to the
-			// check boxes.
+			// The first page is tabPage2; the base's empty tabPage1 is not shown. The loss and
+			// recovery pages start hidden. Load shows them again according to the check boxes.
+			SetTabPageVisibility( tabPage1 , false );
 			SetTabPageVisibility( tabPage3 , false );
 			SetTabPageVisibility( tabPage4 , false );
 		}
