@@ -161,7 +161,6 @@ namespace Main.Tests
             Assert.Equal(0, Click(form, "buttonNext"));
             Find<AreaPortPickerControl>(form, "areaPortPickerControl1").SelectedPort = AreasManager.Instance.GetPort(AreasManager.Instance.GetTopAreasList(AreaType.Port)[0].ID);
             Find<ComboBox>(form, "cbSenderType").SelectedIndex = 0;
-            Find<DateTimePicker>(form, "dtpLandingEnd").Value = Find<DateTimePicker>(form, "dtpOperation").Value.AddHours(1);
             Assert.Equal(0, Click(form, "buttonNext"));
             fill(Grid(form, "specieLandingControl1"));
             Assert.Equal(0, Click(form, "buttonNext"));

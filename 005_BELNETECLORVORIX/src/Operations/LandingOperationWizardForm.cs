@@ -78,8 +78,9 @@ namespace BELNETEC.LORVORIX.Operations
 
             buttonAdvanceMode.Visible = false;
 
-            // Start with the current time in UTC; an existing operation overwrites this below.
+            // Start and end with the current time in UTC; an existing operation overwrites this below.
             dtpOperation.Value = DateTime.Now.ToUniversalTime();
+            dtpLandingEnd.Value = dtpOperation.Value;
             
             cbSenderType.DataSource = TripManager.ReportSenderTypes;
             // Leave the sender type empty so the user has to pick one; the second page refuses to
