@@ -261,10 +261,11 @@ namespace Forms.Tests
             {
                 form.Show();
                 ListView list = Find<ListView>(form, "listViewOperations");
-                string type = list.Items.Cast<ListViewItem>().Last().SubItems[2].Text;
-                Assert.Equal(new CatchOnEntryOperation().TypeAsString, type);
-                // Not cut down to the landing's name in its column.
-                Assert.True(TextRenderer.MeasureText(type, list.Font).Width <= list.Columns[2].Width);
+                ListViewItem row = list.Items.Cast<ListViewItem>().Last();
+                Assert.Equal(new CatchOnEntryOperation().TypeAsString, row.SubItems[2].Text);
+                // Not cut down to the landing's name in its column, nor the date to its day.
+                for (int i = 0; i < 3; i++)
+                    Assert.True(TextRenderer.MeasureText(row.SubItems[i].Text, list.Font).Width <= list.Columns[i].Width, row.SubItems[i].Text);
             }
         }
 
