@@ -18,7 +18,7 @@ namespace Forms.Tests
     public class EventsTests : TemplateDatabaseTests
     {
         [Fact]
-        public void TheFirstActiveEventOpensThePanelAndTheGridListsEventsOfEveryKind()
+        public void TheFirstActiveEventOpensThePanelTheGridListsEventsOfEveryKindAndAClosedWarningStaysClosed()
         {
             UserManager.SetTempUser(new User { UserName = "Skipper", LoginName = "skipper", Type = UserType.Administrator });
             using (var main = new Form { ClientSize = new Size(900, 400) })
@@ -45,6 +45,13 @@ namespace Forms.Tests
                     grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
                 Assert.Equal(new[] { "Low fuel", "Call the port" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["descriptionDataGridViewTextBoxColumn"].FormattedValue));
                 Assert.Equal(new[] { "Warning", "User" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["EventTypeString"].FormattedValue));
+
+                // The warning's pop-up closes for good: the manager does not raise it again on its next pass.
+                var popUp = Application.OpenForms.OfType<WarningEventForm>().Single(f => f.Event.Description == "Low fuel");
+                ((Button)popUp.Controls.Find("buttonClose", true).Single()).PerformClick();
+                DateTime nextPass = DateTime.Now.AddSeconds(6);
+                WaitUntil(() => DateTime.Now > nextPass);
+                Assert.DoesNotContain(Application.OpenForms.OfType<WarningEventForm>(), f => f.Event.Description == "Low fuel");
                 EventsManager.Instance.Close();
             }
         }

@@ -414,9 +414,13 @@ namespace BELNETEC.LORVORIX.Events
             evForm.Show();
 
             // Flashes both the owner window and the new window without changing which one is
-            // active.
-            FlashWindow(this.ParentForm.Handle, true);
-            FlashWindow(evForm.Handle, true);
+            // active. user32 is Windows' own: under Mono the call throws, and the manager would
+            // raise the event again on every pass.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                FlashWindow(this.ParentForm.Handle, true);
+                FlashWindow(evForm.Handle, true);
+            }
         }
         private void EventsManager_WarningEvent(object sender, Event activeEvent)
         {
@@ -430,8 +434,11 @@ namespace BELNETEC.LORVORIX.Events
             AddEventAndWarningFormPair(activeEvent, evForm);
             evForm.Show();
 
-            FlashWindow(this.ParentForm.Handle, true);
-            FlashWindow(evForm.Handle, true);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                FlashWindow(this.ParentForm.Handle, true);
+                FlashWindow(evForm.Handle, true);
+            }
         }
 
         /// <summary>
