@@ -313,6 +313,28 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void AFishingShotIsStoredAtItsOwnTimeNotTheSaveTime()
+        {
+            BeginTrip();
+            Assert.True(FishingGearManager.InsertGearOnBoard(new FishingGear { Name = "Trawl 1", Type = FishingGearManager.GearTypes[0] }));
+            DateTime shotTime = DateTime.UtcNow.AddMinutes(-30);
+            shotTime = new DateTime(shotTime.Year, shotTime.Month, shotTime.Day, shotTime.Hour, shotTime.Minute, 0);
+            WithDialog<FishingOperationStepsForm>(() => Assert.True(OperationsManagementForm.StartOperation(StockOperationType.Fishing, TripManager.CurrentTripID)), form =>
+            {
+                LORVORIXDateTimeLatLongControl position = Find<LORVORIXDateTimeLatLongControl>(form, "lorvorixDateTimeLatLongControl1");
+                position.DateTime = shotTime;
+                position.Latitude = 60;
+                position.Longitude = -10;
+                Find<Button>(form, "buttonShot").PerformClick();
+                Find<Button>(form, "btCancel").PerformClick();
+            });
+
+            List<StockOperation> reopened;
+            Assert.True(OperationsManager.LoadOperationsFromDB(TripManager.CurrentTripID, out reopened));
+            Assert.Equal(shotTime, reopened.OfType<FishingOperation>().OrderBy(o => o.ID).Last().GearShotOperation.LatLongTime.TimeUTC);
+        }
+
+        [Fact]
         public void ControlPointAndMarOperationsAreStoredFromTheirWizards()
         {
             BeginTrip();

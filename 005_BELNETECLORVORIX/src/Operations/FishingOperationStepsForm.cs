@@ -97,7 +97,7 @@ namespace BELNETEC.LORVORIX.Operations
                 mOperation.OperationData = new FishingActivityReport();
                 mOperation.OperationData.FishingActivities = new List<FishingActivity> { new FishingActivity() };
                 mOperation.StateEnum = StockOperationStateEnum.InProcess;
-                mOperation.CreationLatLongTime = shot.LatLongTime;
+                mOperation.CreationLatLongTime = new LatLongTime { TimeUTC = shot.LatLongTime.TimeUTC, LatitudeDegrees = shot.LatLongTime.LatitudeDegrees, LongitudeDegrees = shot.LatLongTime.LongitudeDegrees };
             }
             else if (mOperation.GearShotOperation != null)
             {
