@@ -94,10 +94,15 @@ namespace BELNETEC.LORVORIX.UIControls
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// The buttons' texts, read once for every wizard.
+        /// </summary>
+        private static readonly ComponentResourceManager buttonResources = new ComponentResourceManager(typeof(GenericWizardForm));
+
         private void SetButton(Button button, string name, int offset, AnchorStyles side)
         {
             button.Name = name;
-            new ComponentResourceManager(typeof(GenericWizardForm)).ApplyResources(button, name);
+            buttonResources.ApplyResources(button, name);
             button.Size = new Size(80, 27);
             button.Anchor = AnchorStyles.Top | side;
             button.Location = side == AnchorStyles.Left ? new Point(offset, 8) : new Point(this.panelButtons.Width - offset, 8);
