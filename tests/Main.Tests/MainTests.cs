@@ -47,6 +47,9 @@ namespace Main.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>The text of the last message box that Click closed (a field of Mono's message box form).</summary>
+        static string lastMessage;
+
         /// <summary>
         /// Clicks the form's button and closes (answering neither OK nor Yes) the message boxes it opens; returns their count.
         /// </summary>
@@ -60,6 +63,7 @@ namespace Main.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                     {
                         boxes++;
+                        lastMessage = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
                         f.Close();
                     }
                 };
@@ -132,6 +136,7 @@ namespace Main.Tests
                 cod.Cells["colSelect"].Value = true;
                 cod.Cells["colWeight"].Value = 150;
                 Assert.Equal(1, Click(form, "buttonNext"));
+                Assert.Contains("has 100 kg on board and you chose 150 kg", lastMessage);
                 Assert.Equal("tabPage3", tabs.SelectedTab.Name);
                 cod.Cells["colWeight"].Value = 40;
                 Assert.Equal(0, Click(form, "buttonNext"));
@@ -272,6 +277,39 @@ namespace Main.Tests
                 Specie received = form.Operation.Species.Single();
                 Assert.Equal("COD", received.FAOSpecie.AlphaCode);
                 Assert.Equal(250, received.WeightOfFishKg);
+            }
+            finally
+            {
+                TripManager.EndCurrentTrip();
+            }
+        }
+
+        [Fact]
+        public void PriorNotificationOfReturnRefusesToLandMoreThanIsOnBoardNamingBothAmounts()
+        {
+            AreasManager.Instance.Initialize();
+            ReportsManager.Initialize();
+            Assert.True(TripManager.BeginTrip(new Trip { Name = "T", DepartureDate = DateTime.UtcNow.AddHours(-3), ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 },
+                ArrivalPort = new Port { ID = 2 }, VesselActivity = new VesselActivity { ID = 1 }, RelevantArea = new RelevantArea { FROID = 1 },
+                ReportDestinationEntities = new List<ReportDestinationEntity> { new ReportDestinationEntity { ID = 1 } } }));
+            Caught(true, Fish("HKE", 450, 0));
+            using (var form = new PriorNotificationOfReturnOperationWizardForm())
+            try
+            {
+                form.Show();
+                Find<CheckedListBox>(form, "listEntities").SetItemChecked(0, true);
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Type(form, "38", "30.000", "9", "15.000");
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Find<PurposeOfCallControl>(form, "purposeOfCallControl1").SelectedPurposeOfCall = PurposeOfCallType.LAN;
+                Find<AreaPortPickerControl>(form, "areaPortPickerControl1").SelectedPort = AreasManager.Instance.GetPort(AreasManager.Instance.GetTopAreasList(AreaType.Port)[0].ID);
+                Find<DateTimePicker>(form, "dtpArrivalDate").Value = DateTime.UtcNow.AddHours(2);
+                Find<DateTimePicker>(form, "dtpLandingDate").Value = DateTime.UtcNow.AddHours(3);
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Assert.Equal(0, Click(form, "buttonNext"));
+                Grid(form, "specieSelectControl2").Rows[0].Cells["colWeight"].Value = 500;
+                Assert.Equal(1, Click(form, "buttonNext"));
+                Assert.Contains("has 450 kg on board and you chose 500 kg", lastMessage);
             }
             finally
             {

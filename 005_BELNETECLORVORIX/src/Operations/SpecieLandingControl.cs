@@ -126,7 +126,7 @@ namespace BELNETEC.LORVORIX.Operations
                     continue;
                 Specie item = Read(row);
                 if (item.WeightOfFishKg <= 0 && item.NumberOfFish <= 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, RowSpecie(row), item.LandedOrTranshipedWeightKg, item.WeightOfFishKg));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, RowSpecie(row), item.WeightOfFishKg, item.LandedOrTranshipedWeightKg));
                 if (mNoStock)
                     continue;
 
@@ -134,9 +134,9 @@ namespace BELNETEC.LORVORIX.Operations
                 int weightOnBoard = onBoard != null ? onBoard.WeightOfFishKg : 0;
                 int numberOnBoard = onBoard != null ? onBoard.NumberOfFish : 0;
                 if (item.WeightOfFishKg > weightOnBoard)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, RowSpecie(row), weightOnBoard, item.WeightOfFishKg));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, RowSpecie(row), item.WeightOfFishKg, weightOnBoard));
                 if (item.NumberOfFish > numberOnBoard && numberOnBoard > 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, RowSpecie(row), numberOnBoard, item.NumberOfFish));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, RowSpecie(row), item.NumberOfFish, numberOnBoard));
             }
             return true;
         }

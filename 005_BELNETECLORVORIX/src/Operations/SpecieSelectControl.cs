@@ -105,13 +105,13 @@ namespace BELNETEC.LORVORIX.Operations
                     continue;
                 Specie onBoard = RowSpecie(row);
                 if (RowWeight(row) < 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, onBoard, onBoard.WeightOfFishKg, RowWeight(row)));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeWeight, onBoard, RowWeight(row), onBoard.WeightOfFishKg));
                 if (RowNumber(row) < 0)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeQuantity, onBoard, onBoard.NumberOfFish, RowNumber(row)));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithNegativeQuantity, onBoard, RowNumber(row), onBoard.NumberOfFish));
                 if (RowWeight(row) > onBoard.WeightOfFishKg)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, onBoard, onBoard.WeightOfFishKg, RowWeight(row)));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreWeightThatOnboard, onBoard, RowWeight(row), onBoard.WeightOfFishKg));
                 if (RowNumber(row) > onBoard.NumberOfFish)
-                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, onBoard, onBoard.NumberOfFish, RowNumber(row)));
+                    return Refuse(string.Format(Resources.SelectedSpecieWithMoreQuantityThatOnboard, onBoard, RowNumber(row), onBoard.NumberOfFish));
             }
             return true;
         }
