@@ -123,6 +123,14 @@ namespace BELNETEC.LORVORIX.PrintReports
                         PriorNotificationOfTransferReport pnt_report = (PriorNotificationOfTransferReport)report;
                         userControlGenericReportViewer1 = new UserControlRepPriorNotificationOfTransfer(pnt_report);
                         break;
+                    case ReportTypeEnum.MAR:
+                        MARReport mar_report = (MARReport)report;
+                        userControlGenericReportViewer1 = new UserControlRepMAR(mar_report);
+                        break;
+                    case ReportTypeEnum.Production:
+                        ProductionReport prod_report = (ProductionReport)report;
+                        userControlGenericReportViewer1 = new UserControlRepProduction(prod_report);
+                        break;
                     default:
                         // A type with no layout throws; in that case the old viewer has already
                         // been removed from the control.

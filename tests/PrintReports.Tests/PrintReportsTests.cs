@@ -86,6 +86,17 @@ public class PrintReportsTests
     }
 
     [Fact]
+    public void MARAndProductionPreviews_ShowTheirEntriesAndSpecies()
+    {
+        var mar = new MARReport { MARs = new List<BELNETEC.LORVORIX.Protocol.Model.Operations.MAR> { new BELNETEC.LORVORIX.Protocol.Model.Operations.MAR { Code = "MAR-Q7", Quantity = 3 } } };
+        string text = Show(new ViewAndPrintReportsForm(mar, false, true, false));
+        Assert.Contains("Code: MAR-Q7", text.Substring(text.IndexOf("BELNETEC_LORVORIX_Protocol_Model_Operations_MAR")));
+        var production = new ProductionReport { SpeciesLanded = new List<Specie> { new Specie { WeightOfFishKg = 2468 } } };
+        text = Show(new ViewAndPrintReportsForm(production, false, true, false));
+        Assert.Contains("WeightOfFishKg: 2468", text.Substring(text.IndexOf("[SubReportStockOperationSpecies]")));
+    }
+
+    [Fact]
     public void ExportReportToPDF_WritesTheReportOfAFormNeverShown()
     {
         string path = Path.Combine(Path.GetTempPath(), "lorvorix-export-test.pdf");
