@@ -231,14 +231,22 @@ namespace Main.Tests
             }
         }
 
-        [Fact]
-        public void ATranshipmentFromAnotherVesselReceivesTheSpeciesAdded()
+        /// <summary>
+        /// Begins a trip that departed at the time given, with the areas and reports the wizards read; end it with TripManager.EndCurrentTrip.
+        /// </summary>
+        static void BeginTrip(DateTime departure)
         {
             AreasManager.Instance.Initialize();
             ReportsManager.Initialize();
-            Assert.True(TripManager.BeginTrip(new Trip { Name = "T", DepartureDate = DateTime.UtcNow, ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 },
+            Assert.True(TripManager.BeginTrip(new Trip { Name = "T", DepartureDate = departure, ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 },
                 ArrivalPort = new Port { ID = 2 }, VesselActivity = new VesselActivity { ID = 1 }, RelevantArea = new RelevantArea { FROID = 1 },
                 ReportDestinationEntities = new List<ReportDestinationEntity> { new ReportDestinationEntity { ID = 1 } } }));
+        }
+
+        [Fact]
+        public void ATranshipmentFromAnotherVesselReceivesTheSpeciesAdded()
+        {
+            BeginTrip(DateTime.UtcNow);
             using (var form = new TranshipmentFromOperationWizardForm())
             try
             {
@@ -287,11 +295,7 @@ namespace Main.Tests
         [Fact]
         public void PriorNotificationOfReturnRefusesToLandMoreThanIsOnBoardNamingBothAmounts()
         {
-            AreasManager.Instance.Initialize();
-            ReportsManager.Initialize();
-            Assert.True(TripManager.BeginTrip(new Trip { Name = "T", DepartureDate = DateTime.UtcNow.AddHours(-3), ArrivalDate = DateTime.UtcNow, DeparturePort = new Port { ID = 1 },
-                ArrivalPort = new Port { ID = 2 }, VesselActivity = new VesselActivity { ID = 1 }, RelevantArea = new RelevantArea { FROID = 1 },
-                ReportDestinationEntities = new List<ReportDestinationEntity> { new ReportDestinationEntity { ID = 1 } } }));
+            BeginTrip(DateTime.UtcNow.AddHours(-3));
             Caught(true, Fish("HKE", 450, 0));
             using (var form = new PriorNotificationOfReturnOperationWizardForm())
             try
