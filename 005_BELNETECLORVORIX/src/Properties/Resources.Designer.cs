@@ -3346,7 +3346,7 @@ namespace BELNETEC.LORVORIX.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to To close the application and finish the observer trip, you must write all operations..
+        ///   Looks up a localized string similar to There are operations that are not finished. Do you want to end the trip anyway?.
         /// </summary>
         internal static string OpetationsNotFinishedEndTrip {
             get {

@@ -192,7 +192,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DESEMBARQUE ENTRADA.
+        ///   Looks up a localized string similar to CAPTURA ENTRADA.
         /// </summary>
         public static string StockOperationCatchOnEntry {
             get {
@@ -201,7 +201,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DESEMBARQUE SAÍDA.
+        ///   Looks up a localized string similar to CAPTURA SAÍDA.
         /// </summary>
         public static string StockOperationCatchOnExit {
             get {
