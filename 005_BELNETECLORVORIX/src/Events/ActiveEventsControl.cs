@@ -413,9 +413,16 @@ namespace BELNETEC.LORVORIX.Events
             AddEventAndWarningFormPair(activeEvent, evForm);
             evForm.Show();
 
-            // Flashes both the owner window and the new window without changing which one is
-            // active. user32 is Windows' own: under Mono the call throws, and the manager would
-            // raise the event again on every pass.
+            FlashOwnerAndWindow(evForm);
+        }
+
+        /// <summary>
+        /// Flashes both the owner window and the new window without changing which one is
+        /// active. user32 is Windows' own: under Mono the call throws, and the manager would
+        /// raise the event again on every pass.
+        /// </summary>
+        private void FlashOwnerAndWindow(Form evForm)
+        {
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 FlashWindow(this.ParentForm.Handle, true);
@@ -434,11 +441,7 @@ namespace BELNETEC.LORVORIX.Events
             AddEventAndWarningFormPair(activeEvent, evForm);
             evForm.Show();
 
-            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-            {
-                FlashWindow(this.ParentForm.Handle, true);
-                FlashWindow(evForm.Handle, true);
-            }
+            FlashOwnerAndWindow(evForm);
         }
 
         /// <summary>
