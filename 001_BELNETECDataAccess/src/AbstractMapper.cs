@@ -423,6 +423,7 @@ namespace BELNETEC.DataAccess
             {
                 idProp = DomainObjectType.GetProperty(IDObjectName);
                 idType = idProp.PropertyType;
+                isIDSystemObject = IDType.Namespace == "System";  // Also true if is enum
                 SetIDsMapping(IDMappings);
             }
             else if (!domainObject)
@@ -609,6 +610,7 @@ namespace BELNETEC.DataAccess
             dbConnection = dbSettings.DBConnection;
             dbDataAdapter = dbSettings.DBDataAdapter;
             useScopeIdentityToAutoID = dbSettings.IsSQLServer;
+            isSQLClientDBProvider = dbSettings.IsSQLServer;
             providerFactory = dbSettings.ProviderFactory;
         }
 
@@ -1966,16 +1968,22 @@ namespace BELNETEC.DataAccess
         // USAR ESTE!!!
         public void UnsubscribePropertyChangedEventHandlers(object obj)
         {
-            if (obj == null)
+            UnsubscribePropertyChangedEventHandlers(obj, new List<object>());
+        }
+
+        private void UnsubscribePropertyChangedEventHandlers(object obj, List<object> visited)
+        {
+            if (obj == null || visited.Exists(v => ReferenceEquals(v, obj)))
                 return;
             if (obj is IUnsubscribePropertyChangedEvent)
             {
+                visited.Add(obj);
                 (obj as IUnsubscribePropertyChangedEvent).UnsubscribeAllPropertyChangedEventsHandlers();
                 foreach (PropertyInfo pI in obj.GetType().GetProperties()) // Pesado?
                 {
                     object objP = pI.GetValue(obj, null);
                     if (objP != obj) // Evita cyclos...
-                        UnsubscribePropertyChangedEventHandlers(objP);
+                        UnsubscribePropertyChangedEventHandlers(objP, visited);
                 }
             }
         }
