@@ -870,7 +870,7 @@ namespace BELNETEC.DataAccess.DataMappers
                         {
                             DbParameter param = dbCommand.CreateParameter();
                             param.ParameterName = currDBParam.Name;
-                            param.Value = currDBParam.Value;
+                            param.Value = currDBParam.Value ?? DBNull.Value;
                             param.DbType = currDBParam.Type;
 
                             dbCommand.Parameters.Add(param);
@@ -881,12 +881,13 @@ namespace BELNETEC.DataAccess.DataMappers
                     List<DomainObject> qResult = new List<DomainObject>();
 
                     // Execute command
-                    DbDataReader dataReader = dbCommand.ExecuteReader();
-
-                    // Load results
-                    while (dataReader.Read())
+                    using (DbDataReader dataReader = dbCommand.ExecuteReader())
                     {
-                        qResult.Add(this.Load(dataReader));
+                        // Load results
+                        while (dataReader.Read())
+                        {
+                            qResult.Add(this.Load(dataReader));
+                        }
                     }
 
                     return qResult;
