@@ -127,9 +127,8 @@ namespace BELNETEC.DataAccess.DataMappers
 
             colIndex++;
             dbParams[colIndex].Name = "@" + this.TableColumnsNames[colIndex];
-            // Sent as culture-formatted text and parsed back as a DateTime, so it must round-trip
-            // under the current culture.
-            dbParams[colIndex].Value = message.DateTime.ToString();
+            // Sent as a DateTime value, so no culture-dependent text conversion is involved.
+            dbParams[colIndex].Value = message.DateTime;
             dbParams[colIndex].Type = DbType.DateTime;
 
             colIndex++;
