@@ -212,6 +212,8 @@ namespace BELNETEC.DataAccess.DataMappers
                 throw new ConnectionSettingsNotSetException();
             if (alphaCodes == null)
                 throw new ArgumentNullException();
+            if (alphaCodes.Length == 0)
+                return new List<FAOSpecie>();
 
             List<DBParameter> dbParams = new List<DBParameter>();
             string alphaCodesCSV = "";
