@@ -115,14 +115,15 @@ namespace BELNETEC.DataAccess.DataMappers
         }
 
         /// <summary>
-        /// Adds the linked reports to the base find. If no row is found, LoadReports receives null
-        /// and fails on operation.ID.
+        /// Adds the linked reports to the base find. If no row is found, null is returned and no
+        /// reports are loaded.
         /// </summary>
         public new ReportExportOperation Find(int id)
         {
             ReportExportOperation foundOperation = (ReportExportOperation)base.AbstractFind(id);
             
-            LoadReports(foundOperation); 
+            if (foundOperation != null)
+                LoadReports(foundOperation); 
 
             return foundOperation; 
         }
