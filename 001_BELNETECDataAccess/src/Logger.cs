@@ -209,7 +209,14 @@ namespace BELNETEC.Utilities
                 {
                     // WriteError(ex) reaches WriteException, which takes mLock again; this is
                     // allowed because the same thread already holds the lock.
-                    WriteError(ex);
+                    try
+                    {
+                        WriteError(ex);
+                    }
+                    catch (Exception)
+                    {
+                        // the log file cannot be written; the message box below still shows the entry
+                    }
                     // show message data in Message Box
 
                     MessageBox.Show(message, "Erro na escrita do ficheiro de log"
