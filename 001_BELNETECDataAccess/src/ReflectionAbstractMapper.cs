@@ -559,13 +559,13 @@ namespace BELNETEC.DataAccess
       public string DeleteQuery { get; set; }
 
       /// <summary>
-      /// Returns null when the ID is a System value type such as int or Guid, since those get their
-      /// value straight from the reader. Any other ID type gets a new instance so its members can
-      /// be set.
+      /// Returns null when the ID is a string or a System value type such as int or Guid, since those
+      /// get their value straight from the reader. Any other ID type gets a new instance so its
+      /// members can be set.
       /// </summary>
       public object GetNewForeignObjectIDInstance()
       {
-         if( ForeignObjectDataMapper.IDType.Namespace.StartsWith( "System" ) && !ForeignObjectDataMapper.IDType.IsClass )
+         if( ForeignObjectDataMapper.IDType == typeof( string ) || ( ForeignObjectDataMapper.IDType.Namespace.StartsWith( "System" ) && !ForeignObjectDataMapper.IDType.IsClass ) )
             return null;
          return Activator.CreateInstance( ForeignObjectDataMapper.IDType );
       }
@@ -594,7 +594,7 @@ namespace BELNETEC.DataAccess
 
       public object GetNewForeignObjectIDInstance()
       {
-         if( ForeignObjectDataMapper.IDType.Namespace.StartsWith( "System" ) && !ForeignObjectDataMapper.IDType.IsClass )
+         if( ForeignObjectDataMapper.IDType == typeof( string ) || ( ForeignObjectDataMapper.IDType.Namespace.StartsWith( "System" ) && !ForeignObjectDataMapper.IDType.IsClass ) )
             return null;
          return Activator.CreateInstance( ForeignObjectDataMapper.IDType );
       }
