@@ -332,7 +332,7 @@ namespace BELNETEC.DataAccess
 								string colTail = "";
 								for(int j = 0; j < relationshipData.ForeignObjectDataMapper.IDMappings.Length; j++)
 								{
-									if(relationshipData.ForeignObjectDataMapper.IDMappings[j].ObjectPropertyName == relationshipData.TableBKeyColumnsData[i].ObjectProperty.Name)
+									if(relationshipData.ForeignObjectDataMapper.IDMappings[j].ObjectPropertyName == (relationshipData.TableBKeyColumnsData[i].ObjectProperty != null ? relationshipData.TableBKeyColumnsData[i].ObjectProperty.Name : relationshipData.TableBKeyColumnsData[i].ObjectIDProperty.Name))
 										colTail = relationshipData.ForeignObjectDataMapper.IDMappings[j].TableColumnName;
 								}
 								relationshipData.FindQuery += ProcessTableName(relTableName) + "." + ProcessColumnName(col) + " = " + ProcessTableName(foreignTableName) + "." + ProcessColumnName(colTail) + " AND ";
@@ -345,7 +345,7 @@ namespace BELNETEC.DataAccess
 
 						relationshipData.FindQuery += " WHERE ";
 						foreach(ColumnData keyColumn in relationshipData.TableAKeyColumnsData)
-							relationshipData.FindQuery += ProcessTableName(relTableName) + "." + ProcessColumnName(keyColumn.Name) + " = @" + keyColumn.Name + " AND ";
+							relationshipData.FindQuery += ProcessTableName(relTableName) + "." + ProcessColumnName(keyColumn.Name) + " = " + ParamChar + keyColumn.Name + " AND ";
 						relationshipData.FindQuery = relationshipData.FindQuery.Remove(relationshipData.FindQuery.Length - 5);
 
 						// Gives one link row, with the side A columns followed by the side B
@@ -358,9 +358,9 @@ namespace BELNETEC.DataAccess
 						query = query.Remove(query.Length - 1);
 						query += ") VALUES (";
 						foreach(ColumnData keyColumn in relationshipData.TableAKeyColumnsData)
-							query += "@" + keyColumn.Name + ",";
+							query += ParamChar + keyColumn.Name + ",";
 						foreach(ColumnData keyColumn in relationshipData.TableBKeyColumnsData)
-							query += "@" + keyColumn.Name + ",";
+							query += ParamChar + keyColumn.Name + ",";
 						query = query.Remove(query.Length - 1);
 						query += ")";
 						relationshipData.InsertQuery = query;
@@ -369,7 +369,7 @@ namespace BELNETEC.DataAccess
 						// rows are not removed.
 						query = "DELETE FROM " + ProcessTableName(relTableName) + " WHERE ";
 						foreach(ColumnData keyColumn in relationshipData.TableAKeyColumnsData)
-							query += ProcessColumnName(keyColumn.Name) + " = @" + keyColumn.Name + " AND ";
+							query += ProcessColumnName(keyColumn.Name) + " = " + ParamChar + keyColumn.Name + " AND ";
 						query = query.Remove(query.Length - 5);
 						relationshipData.DeleteQuery = query;
 
