@@ -32,7 +32,8 @@ namespace GALBEVIK.Communication.Channel
             {
                 this.rasHandle.Dispose();
             }
-            this.dialer.Dispose();
+            if (this.dialer != null)
+                this.dialer.Dispose();
         }
 
         /// <summary>
