@@ -253,7 +253,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
                 latitude = -1.0;
 
             latitude *= (double)this.RetrieveNumber(msgBits, index + 1, 7);
-            if (latitude > 0)
+            if (msgBits[index])
                 latitude += (double)this.RetrieveNumber(msgBits, index + 8, 14) / 10000;
             else
                 latitude -= (double)this.RetrieveNumber(msgBits, index + 8, 14) / 10000;
@@ -277,7 +277,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
                 longitude = -1.0;
 
             longitude *= (double)this.RetrieveNumber(msgBits, index + 1, 8);
-            if (longitude > 0)
+            if (msgBits[index])
                 longitude += (double)this.RetrieveNumber(msgBits, index + 9, 14) / 10000;
             else
                 longitude -= (double)this.RetrieveNumber(msgBits, index + 9, 14) / 10000;
@@ -725,18 +725,18 @@ namespace GALBEVIK.Communication.Channel.Utilities
                 }
                 else if (left_bits == 2)
                 {
-                    if (ar[ar.Count - 1])
+                    if (ar[ar.Count - 2])
                     {
                         value = 1;
                     }
-                    if (ar[ar.Count - 2])
+                    if (ar[ar.Count - 1])
                     {
                         value += 2;
                     }
                 }
                 else if (left_bits == 3)
                 {
-                    if (ar[ar.Count - 1])
+                    if (ar[ar.Count - 3])
                     {
                         value = 1;
                     }
@@ -744,7 +744,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
                     {
                         value += 2;
                     }
-                    if (ar[ar.Count - 3])
+                    if (ar[ar.Count - 1])
                     {
                         value += 4;
                     }
