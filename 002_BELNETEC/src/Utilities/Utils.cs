@@ -202,7 +202,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
 				bitBuffer.Write((uint)0, 8);
 				return;
 			}
-			bitBuffer.Write((uint)value.Length, 8);
+			bitBuffer.Write((uint)Math.Min(value.Length, length), 8);
 			if (value.Length > length)
 				bitBuffer.Write(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(value.Substring(0, length)));
 			else
