@@ -131,11 +131,18 @@ namespace BELNETEC.Communication.DevicesConfig
 
         private void GetBluetoothDevicesDone(IAsyncResult res)
         {
-            // Cleared before EndInvoke so a failed scan still allows a new one; EndInvoke rethrows
-            // any discovery exception on this pool thread.
+            // Cleared before EndInvoke so a failed scan still allows a new one; a discovery exception
+            // rethrown by EndInvoke is handled here by reporting an empty list.
             searching = false;
             GetBluetoothDevicesAsyncDel del = (GetBluetoothDevicesAsyncDel)res.AsyncState;
-            del.EndInvoke(res);
+            try
+            {
+                del.EndInvoke(res);
+            }
+            catch (Exception)
+            {
+                OnGetBluetoothDevicesAsyncDoneEvent(new List<BluetoothDevice>());
+            }
         }
 
         private void OnGetBluetoothDevicesAsyncDoneEvent(List<BluetoothDevice> devices)
