@@ -75,6 +75,13 @@ namespace BELNETEC.Communication.DevicesConfig
                         oExistingComPort.Description = oExistingComPort.Description + " / " + tmpFriendlyName;
                     }
                 }
+
+                // Ports without a registry entry are listed with an empty description.
+                foreach (String s in oPortName)
+                {
+                    if (comPorts.Find(delegate(COMPort target) { return target.Port == s; }) == null)
+                        comPorts.Add(new COMPort(s, ""));
+                }
             }
             catch
             {
