@@ -185,10 +185,13 @@ namespace BELNETEC.Communication.DevicesConfig
             var dev = new BTDevice(deviceAddress, deviceClass, deviceName, connected);
             lock (this.devices)
             {
-                // Devices are de-duplicated by name, so two devices with the same name keep only
-                // the first one that answered.
-                if (!this.devices.Exists((d) => (d.Name == dev.Name)))
+                // Devices are de-duplicated by address, so a device that answers more than once
+                // keeps only the first entry, and a later answer supplies a missing name.
+                BTDevice existing = this.devices.Find((d) => (d.Address.ToString() == dev.Address.ToString()));
+                if (existing == null)
                     this.devices.Add(dev);
+                else if (string.IsNullOrEmpty(existing.Name) && !string.IsNullOrEmpty(dev.Name))
+                    existing.Name = dev.Name;
             }
         }
 
