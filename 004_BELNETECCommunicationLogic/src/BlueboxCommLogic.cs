@@ -704,6 +704,10 @@ namespace BELNETEC.Communication.Logic
             {
                 if (this.ChannelsConnected || this.closing)
                 {
+                    lock (this.connectionDroppedHanldingLock)
+                    {
+                        this.connectionDroppedHandling = false;
+                    }
                     return;
                 }
             }
@@ -823,7 +827,10 @@ namespace BELNETEC.Communication.Logic
             }
 
             //Calculate difference PC - bluebox time.
-            this.diffPCandBlueboxTime = (DateTime.Now.ToUniversalTime() - currData.UTC);
+            if (currData != null)
+            {
+                this.diffPCandBlueboxTime = (DateTime.Now.ToUniversalTime() - currData.UTC);
+            }
 
             //Return GPS Data.
             return currData;
