@@ -392,9 +392,10 @@ namespace BELNETEC.Communication.Logic.CommFactories
             blueboxM4XLogicCfg.SendMessagesAddrParams = ""; // Auto doesn't use the address params
             blueboxM4XLogicCfg.EnableAutoResetConnection = false;
             AbstractConfig loadedLogicCfg = blueboxM4XLogicCfg;
-            // Unlike the other loads, the result is not read back: blueboxM4XLogicCfg is the
-            // object passed to the logic, so any replacement object LoadData returns is not used.
+            // As with the other loads, the result is read back so any replacement object
+            // LoadData returns is the one passed to the logic.
             AbstractConfig.LoadData(cfgFileName, ref loadedLogicCfg);
+            blueboxM4XLogicCfg = (BlueboxCommLogicConfig)loadedLogicCfg;
 
             BlueboxCommLogic logic = new BlueboxCommLogic(new List<ICommunicationChannel>(new ICommunicationChannel[] {
                 pppChannel, ssl1Channel, ssl2Channel }),
