@@ -2617,7 +2617,7 @@ namespace BELNETEC.LORVORIX
             {
                 IList<LORVORIX.Model.GIS.Area> areaList = NavigationManager.Instance.CurrentAreas;
 
-                if (areaList.Count <= 0) return;
+                if (areaList == null || areaList.Count <= 0) return;
 
                 LORVORIX.Model.GIS.Area area = areaList[0];
 
