@@ -167,6 +167,7 @@ namespace BELNETEC.LORVORIX.Operations
             try
             {
                 //Guardar fotografias no ficheiro da app data
+                int photoSeq = 0;
                 foreach (MAR mARr in mMAROperation.OperationData.MARs)
                 {
                     if (mARr.PhotosNames != null)
@@ -183,11 +184,10 @@ namespace BELNETEC.LORVORIX.Operations
                                 string newImageDirPath = AppDataFolderUtils.GetAppDataPathCP() + @"\MARImages";
                                 //Cria diretorio se não existir   
                                 Directory.CreateDirectory(newImageDirPath);
-                                // The timestamp is local time to the millisecond, so two photos
-                                // copied in the same millisecond get the same name and the
-                                // overwrite flag on the copy lets the later one replace the
-                                // earlier.
-                                string newImagePath = newImageDirPath + @"\Trip" + mOperationSelected.TripID.ToString() + @"FAR" + mMAROperation.OperationData.FishingOperationID.ToString() + @"Seq" + DateTime.Now.ToString(@"dd_MM_yyyy_hh_mm_ss_fff") + ".jpg";
+                                // The timestamp is local time to the millisecond and a running
+                                // index keeps names distinct within one Finish; the overwrite
+                                // flag on the copy lets a file of the same name be replaced.
+                                string newImagePath = newImageDirPath + @"\Trip" + mOperationSelected.TripID.ToString() + @"FAR" + mMAROperation.OperationData.FishingOperationID.ToString() + @"Seq" + DateTime.Now.ToString(@"dd_MM_yyyy_HH_mm_ss_fff") + "_" + (photoSeq++).ToString() + ".jpg";
 
                                 File.Copy(photoFileName, newImagePath, true);
                                 // The list entry is replaced in place, so a Finish that fails
