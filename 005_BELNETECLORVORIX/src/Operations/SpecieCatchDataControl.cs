@@ -37,6 +37,10 @@ namespace BELNETEC.LORVORIX.Operations
             set { sizePanel.Visible = value; }
         }
 
+        // Kept apart from checkBoxDiscard.Visible, which reads false until the form is shown; it
+        // starts true like the checkbox, for hosts that never set ShowDiscardControls.
+        private bool showDiscardControls = true;
+
         /// <summary>
         /// Hiding the checkbox also keeps the discard panel hidden, because the CheckedChanged
         /// handler requires both flags.
@@ -44,8 +48,12 @@ namespace BELNETEC.LORVORIX.Operations
         [DefaultValue(false)]
         public bool ShowDiscardControls
         {
-            get { return checkBoxDiscard.Visible; }
-            set { checkBoxDiscard.Visible = value; }
+            get { return showDiscardControls; }
+            set
+            {
+                showDiscardControls = value;
+                checkBoxDiscard.Visible = value;
+            }
         }
 
         [DefaultValue(false)]
@@ -298,7 +306,7 @@ namespace BELNETEC.LORVORIX.Operations
         {
             // Runs on each toggle, so the panel follows the checkbox while ShowDiscardControls is
             // true.
-            discardPanel.Visible = ShowDiscardControls && checkBoxDiscard.Checked;
+            discardPanel.Visible = showDiscardControls && checkBoxDiscard.Checked;
         }
     }
 }
