@@ -73,6 +73,7 @@ namespace BELNETEC.LORVORIX.Operations
             // The caller's list is kept and edited in place, not copied.
             mSpecies = species;
 
+            if (species != null)
             foreach (Specie specie in species)
             {
                 // Swap each stored processing for the instance held by FishProcessingManager,
