@@ -137,7 +137,7 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
 																				MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 				return false;
 			}
-			if (!allowFishingVesselActivity && ((BELNETEC.LORVORIX.Protocol.Model.VesselActivity)cbVesselActivity.SelectedItem).ID == 5)
+			if (!allowFishingVesselActivity && cbVesselActivity.SelectedItem != null && ((BELNETEC.LORVORIX.Protocol.Model.VesselActivity)cbVesselActivity.SelectedItem).ID == 5)
 			{
 				MessageBox.Show(this, Properties.Resources.InvalidAreaSelectedForReportWithoutFishingActivity, Properties.Resources.AppName,
 																				MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
