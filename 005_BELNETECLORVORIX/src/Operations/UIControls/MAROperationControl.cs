@@ -97,7 +97,7 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
                 return null;
             }
 
-            return mMARStateTypes[this.stateComboBox.SelectedIndex];
+            return mMARStateTypes.Where(st => st.Active).ElementAt(this.stateComboBox.SelectedIndex);
         }
 
         /// <summary>
