@@ -105,7 +105,7 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
             operation.OperationData.OtherVesselCountry = (Protocol.Model.Country)cbOtherVesselCountry.SelectedItem;
             // Trimmed to match the length that Validate checked.
             operation.OperationData.OtherVesselCFR = txOtherVesselCFR.Text.Trim();
-            operation.OperationData.OtherVesselRC = txOtherVesselRadioCallSign.Text;
+            operation.OperationData.OtherVesselRC = txOtherVesselRadioCallSign.Text.Trim();
         }
 
         private void TranshipmentGenericDataControl_Load(object sender, EventArgs e)
@@ -116,12 +116,12 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
 
         private void InitControls()
         {
-            lorvorixDateTimeLatLongControl1.DateTime = DateTime.UtcNow;
-
             // A bound DataSource marks the control as already initialized. The country list and
             // GPS position are therefore filled only once, and a country chosen by SetData
             // survives Load.
             if (cbOtherVesselCountry.DataSource != null) return;
+
+            lorvorixDateTimeLatLongControl1.DateTime = DateTime.UtcNow;
 
             cbOtherVesselCountry.DataSource = AreasManager.Instance.Countries;
             // No country is preselected, so Validate forces the user to choose one.
