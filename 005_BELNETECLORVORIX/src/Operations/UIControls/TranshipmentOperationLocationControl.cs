@@ -63,6 +63,7 @@ namespace BELNETEC.LORVORIX.Operations.UIControls
             // Resets both pickers before the operation is loaded. If the operation has neither a
             // port nor an area, the radio buttons keep the state InitControls left.
             InitControls();
+            fishZonePickerControl1.ClearSelection();
 
             // Define if port or fish zone is being used and set it in the controls
             if (operation.OperationData.Port != null)
