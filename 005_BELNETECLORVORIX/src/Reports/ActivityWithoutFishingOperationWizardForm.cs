@@ -88,13 +88,14 @@ namespace BELNETEC.LORVORIX.Reports
 			// Remove button AdvanceMode
 			this.buttonAdvanceMode.Visible = false;
 
-			// Seeds the picker with the current UTC time; for an edit it is left unchanged,
-			// because the stored date is not loaded back into the picker.
+			// Seeds the picker with the current UTC time; for an edit it is replaced below
+			// by the stored date.
 			dtpEntryDate.Value = DateTime.Now.ToUniversalTime();
 
 			// If we are editing an existing operation
 			if (mOperation != null)
 			{
+				dtpEntryDate.Value = mOperation.OperationData.DateTime;
 				fishZonePickerControl1.SelectArea(mOperation.OperationData.RelevantArea); 
 
 				// Fishing activity controls
