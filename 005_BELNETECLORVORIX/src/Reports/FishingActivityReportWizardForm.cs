@@ -206,9 +206,9 @@ namespace BELNETEC.LORVORIX.Reports
 					}
 					else
 					{
-					    if (op.GearRetrievedOperation?.LatLongTime.TimeUTC.Date != firstGearRetrieveDate.Value.Date)
+					    if (op.GearRetrievedOperation?.LatLongTime?.TimeUTC.Date != firstGearRetrieveDate.Value.Date)
 						{
-							MessageBox.Show(this, String.Format(Properties.Resources.SelectedRegistersMustHaveGearRetrievesInTheSameDay, firstGearRetrieveDate, op.GUIID, op.GearRetrievedOperation?.LatLongTime.TimeUTC), Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+							MessageBox.Show(this, String.Format(Properties.Resources.SelectedRegistersMustHaveGearRetrievesInTheSameDay, firstGearRetrieveDate, op.GUIID, op.GearRetrievedOperation?.LatLongTime?.TimeUTC), Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 							return false;
 						}
 					}
