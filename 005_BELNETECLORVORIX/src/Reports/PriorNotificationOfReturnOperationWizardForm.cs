@@ -274,7 +274,7 @@ namespace BELNETEC.LORVORIX.Reports
 
 			if (mTabControl.SelectedTab == tabPage5)
 			{
-				if (!specieSelectControl1.Validate())
+				if (!specieSelectControl2.Validate())
 				{
 					return false;
 				}
