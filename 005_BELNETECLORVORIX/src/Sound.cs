@@ -12,8 +12,13 @@ namespace BELNETEC.LORVORIX
         /// This is the default file; PlayMySound plays it once and then clears it.
         /// </summary>
         private string m_strSoundFile = "online.wav";
-        [DllImport("winmm.dll")]
-        public static extern long PlaySound(String lpszName, long hModule, long dwFlags);
+        [DllImport("winmm.dll", EntryPoint = "PlaySound")]
+        private static extern bool PlaySoundNative(String lpszName, IntPtr hModule, uint dwFlags);
+
+        public static long PlaySound(String lpszName, long hModule, long dwFlags)
+        {
+            return PlaySoundNative(lpszName, new IntPtr(hModule), (uint)dwFlags) ? 1 : 0;
+        }
 
         public Sound()
         {
@@ -29,7 +34,8 @@ namespace BELNETEC.LORVORIX
             }
 
             m_strSoundFile = "";
-            oThread.Abort();
+            if (oThread != null)
+                oThread.Abort();
 
 
         }
