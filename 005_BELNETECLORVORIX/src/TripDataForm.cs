@@ -210,7 +210,7 @@ namespace BELNETEC.LORVORIX
                         MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
             else
-                mTripBeginOperationHasChanges = formSpecies.HasChanges;
+                mTripBeginOperationHasChanges |= formSpecies.HasChanges;
 
             BELNETEC.LORVORIX.Operations.SpecieCatchControl.FillCatchList(listViewSpecies, mOperation.Species);
         }
