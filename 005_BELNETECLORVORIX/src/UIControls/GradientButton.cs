@@ -16,6 +16,7 @@ namespace BELNETEC.LORVORIX.UIControls
 
         public GradientButton()
         {
+            base.AutoSize = true;
             
         }
 
