@@ -81,6 +81,7 @@ namespace BELNETEC.LORVORIX.UIControls
             // Resets the index that binding set, so the first item is not shown as chosen. The
             // next click always raises SelectedIndexChanged.
             this.listBox1.SelectedIndex = -1;
+            this.SelectedArea = null;
         }
     }
 }
