@@ -400,11 +400,15 @@ namespace BELNETEC.LORVORIX.Business
 							}
 
 							colIndex++;
-							// The lookup result is stored without a null check, unlike the other
+							// "#NULL" means no entity; any other code must exist, like the other
 							// columns.
 							if(lineElements[colIndex] != "#NULL")
 							{
 								fishConversionFactor.ReportDestinationEntity = ReportDestinationEntityMapper.Instance.FindByCode(lineElements[colIndex]);
+								if(fishConversionFactor.ReportDestinationEntity == null)
+								{
+									throw new ApplicationException(msgError + ", não foi possível encontrar o ReportDestinationEntityID na Base de Dados, na linha " + i);
+								}
 							}
 
 							colIndex++;
