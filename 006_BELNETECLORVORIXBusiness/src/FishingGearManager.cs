@@ -30,7 +30,7 @@ namespace BELNETEC.LORVORIX.Business
             {
                 List<FAOGearType> gearTypesOnBoard = new List<FAOGearType>();
 
-                foreach (FishingGear gear in mGearOnBoard)
+                foreach (FishingGear gear in GearOnBoard)
                 {
                     // GetGearOnBoard(int) returns the first entry with that ID, so if two entries
                     // share an ID the type of the first one is used for both.
