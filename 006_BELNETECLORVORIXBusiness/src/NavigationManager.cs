@@ -83,6 +83,7 @@ namespace BELNETEC.LORVORIX.Business
 
             interfaceGIS = gis;
 
+            CommunicationsManager.Instance.GPSReportEvent -= new CommunicationsManager.GPSReportEventHandler(monicapComm_GPSReportEvent);
             CommunicationsManager.Instance.GPSReportEvent += new CommunicationsManager.GPSReportEventHandler(monicapComm_GPSReportEvent);
 
             if (!DataAccessManager.IsDataAccessCreated)
@@ -91,6 +92,8 @@ namespace BELNETEC.LORVORIX.Business
             dataAcess = DataAccessManager.DataAccess;
 
             // The worker polls until Close requests cancellation.
+            if (workCheckGPSRepIncoming.IsBusy)
+                workCheckGPSRepIncoming = CreateWorker();
             workCheckGPSRepIncoming.RunWorkerAsync();
 
 
@@ -140,7 +143,7 @@ namespace BELNETEC.LORVORIX.Business
             get
             {
                 lock (lockArea)
-                    return currAreas.AsReadOnly();
+                    return new List<Area>(currAreas).AsReadOnly();
             }
 
         }
@@ -153,7 +156,7 @@ namespace BELNETEC.LORVORIX.Business
             get
             {
                 lock (lockArea)
-                    return currRelAreas.AsReadOnly();
+                    return new List<Area>(currRelAreas).AsReadOnly();
             }
 
         }
@@ -188,7 +191,8 @@ namespace BELNETEC.LORVORIX.Business
             {
                 // True when at least one current area has NeedsReport set.
                 if (CurrentAreas != null)
-                    return currAreas.Find(x => x.NeedsReport == true) != null;
+                    lock (lockArea)
+                        return currAreas.Find(x => x.NeedsReport == true) != null;
                 else
                     return false;
             }
@@ -215,8 +219,9 @@ namespace BELNETEC.LORVORIX.Business
         private void workCheckGPSRepIncoming_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             bool newGPSRep = false;
+            System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)sender;
 
-            while (!workCheckGPSRepIncoming.CancellationPending)
+            while (!worker.CancellationPending)
             {
                 try
                 {
@@ -235,7 +240,7 @@ namespace BELNETEC.LORVORIX.Business
                     }
 
                     if (newGPSRep)
-                        workCheckGPSRepIncoming.ReportProgress(0);
+                        worker.ReportProgress(0);
                 }
                 catch (Exception ex)
                 {
@@ -493,6 +498,16 @@ namespace BELNETEC.LORVORIX.Business
                 return null;
         }
 
+
+        private System.ComponentModel.BackgroundWorker CreateWorker()
+        {
+            System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
+            worker.DoWork += new System.ComponentModel.DoWorkEventHandler(workCheckGPSRepIncoming_DoWork);
+            worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(workCheckGPSRepIncoming_ProgressChanged);
+            worker.WorkerReportsProgress = true;
+            worker.WorkerSupportsCancellation = true;
+            return worker;
+        }
 
         private void HandleException(System.Exception ex)
         {
