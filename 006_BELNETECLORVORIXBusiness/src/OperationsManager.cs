@@ -1209,7 +1209,7 @@ namespace BELNETEC.LORVORIX.Business
         {
 			// The list is copied but the species objects are shared. Passing a list fixes the
 			// stock for every later stock query.
-			mSpeciesOnBoardTemp = new List<Specie>(species);
+			mSpeciesOnBoardTemp = species == null ? null : new List<Specie>(species);
         }
 
 		/// <summary>
