@@ -872,7 +872,16 @@ namespace BELNETEC.LORVORIX.Business
         public static bool ReloadReports()
         {
             // Without a current trip the cache is not touched and this counts as success.
-            return !TripManager.HasCurrentTrip() || GetReportsFromDB(TripManager.CurrentTrip, out mCurrentTripReports);
+            if (!TripManager.HasCurrentTrip())
+                return true;
+            List<ReportDBData> reports;
+            bool loaded = GetReportsFromDB(TripManager.CurrentTrip, out reports);
+            lock (mCurrentTripReports)
+            {
+                mCurrentTripReports.Clear();
+                mCurrentTripReports.AddRange(reports);
+            }
+            return loaded;
         }
         #region Event Handlers
         
