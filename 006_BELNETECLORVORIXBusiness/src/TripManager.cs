@@ -643,7 +643,7 @@ namespace BELNETEC.LORVORIX.Business
                                     // Only a point within 30 minutes of the previously scanned
                                     // point is accepted. Otherwise the search reports no result
                                     // rather than a distant estimate.
-                                    if (point.DateTime - last.DateTime < TimeSpan.FromMinutes(30))
+                                    if (last.DateTime - point.DateTime < TimeSpan.FromMinutes(30))
                                     {
                                         latitude = lat;
                                         longitude = lon;
@@ -746,7 +746,7 @@ namespace BELNETEC.LORVORIX.Business
                                 if (found == null)
                                 {
                                     // Same 30-minute acceptance rule as the exit search.
-                                    if (point.DateTime - last.DateTime < TimeSpan.FromMinutes(30))
+                                    if (last.DateTime - point.DateTime < TimeSpan.FromMinutes(30))
                                     {
                                         latitude = lat;
                                         longitude = lon;
