@@ -138,10 +138,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             dbParams[count].Type = DbType.String;
             count++;
             dbParams[count].Name = "@" + TableColumnsNames[count];
-            // The date is passed as text in the current culture's format and must be parsed back
-            // by the provider as DbType.DateTime; seconds survive but fractions of a second do
-            // not.
-            dbParams[count].Value = chatTextMessage.DateTime.ToString();
+            // The date is passed as a DateTime value and sent to the provider as DbType.DateTime.
+            dbParams[count].Value = chatTextMessage.DateTime;
             dbParams[count].Type = DbType.DateTime;
             count++;
             dbParams[count].Name = "@" + TableColumnsNames[count];
