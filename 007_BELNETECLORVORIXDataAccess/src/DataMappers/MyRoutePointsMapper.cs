@@ -125,8 +125,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             dbParams[count].Type = DbType.Double;
             count++;
             dbParams[count].Name = "@DateTime";
-            // Sent as culture-formatted text, so sub-second precision is lost.
-            dbParams[count].Value = location.DateTime.ToString();
+            // Sent as a DateTime value, not as text.
+            dbParams[count].Value = location.DateTime;
             dbParams[count].Type = DbType.DateTime;
             count++;
             dbParams[count].Name = "@TripID";
@@ -162,6 +162,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
 
         public List<RoutePoint> FindForTripIDByDateRange(int tripID, DateTime start, DateTime end)
         {
+            // Bounds go as whole-second text: a query parameter is bound as DBTimeStamp, which Jet
+            // refuses with a fraction of a second (inserts are bound as OleDbType.Date).
             DBParameter[] parameters = new DBParameter[3]{
                  new DBParameter("@TripID",tripID,DbType.Int32),
                  new DBParameter("@DateMin",start.ToString(),DbType.DateTime),
