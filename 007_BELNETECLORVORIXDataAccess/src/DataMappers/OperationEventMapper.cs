@@ -103,9 +103,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             dbParams[i].Type = DbType.Int32;
             i++;
             dbParams[i].Name = "@" + TableColumnsNames[i];
-            // The date is sent as text formatted by the current culture, though the type is
-            // declared DateTime, so the provider has to parse it back.
-            dbParams[i].Value = evt.LastMainStateEnter.ToString();
+            // The date is sent as a DateTime value, matching the declared type.
+            dbParams[i].Value = evt.LastMainStateEnter;
             dbParams[i].Type = DbType.DateTime;
             i++;
             dbParams[i].Name = "@" + TableColumnsNames[i];
@@ -115,7 +114,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             dbParams[i].Type = DbType.Boolean;
             i++;
             dbParams[i].Name = "@" + TableColumnsNames[i];
-            dbParams[i].Value = evt.CreatedDate.ToString();
+            dbParams[i].Value = evt.CreatedDate;
             dbParams[i].Type = DbType.DateTime;
         }
 
