@@ -203,9 +203,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             ++i;
 
             dbParams[i].Name = "@" + TableColumnsNames[i];
-            // The date is passed as text from ToString while the declared type is DateTime, so
-            // conversion depends on the current culture's date format.
-            dbParams[i].Value = outboxMsg.DateHour.ToString();
+            // The date is passed as a DateTime value, matching the declared type.
+            dbParams[i].Value = outboxMsg.DateHour;
             dbParams[i].Type = DbType.DateTime;
             ++i;
 
@@ -248,7 +247,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             }
             else
             {
-                dbParams[i].Value = outboxMsg.LastResendDateHour.ToString();
+                dbParams[i].Value = outboxMsg.LastResendDateHour;
             }
             dbParams[i].Type = DbType.DateTime;
         }
