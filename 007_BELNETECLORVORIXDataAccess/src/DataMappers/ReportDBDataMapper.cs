@@ -202,9 +202,9 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
            
             column++;
             dbParams[column].Name = "@" + TableColumnsNames[column];
-            // The date is passed as text from ToString in the current culture and typed DateTime,
-            // so conversion depends on culture settings at both ends.
-            dbParams[column].Value = reportDBData.CreationDateTimeUTC.ToString();
+            // The date is passed as a DateTime value and typed DateTime, so no text conversion
+            // takes place.
+            dbParams[column].Value = reportDBData.CreationDateTimeUTC;
             dbParams[column].Type = System.Data.DbType.DateTime;
             column++;
             dbParams[column].Name = "@" + TableColumnsNames[column];
