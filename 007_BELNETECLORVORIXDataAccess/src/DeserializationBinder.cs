@@ -20,7 +20,8 @@ namespace BELNETEC.LORVORIX.DataAccess
             }
             if (typeName.StartsWith("BELNETEC.LORVORIX.Protocol"))
             {
-                typeName = typeName.Replace("BELNETEC.LORVORIX.Protocol", "GALBEVIK.LORVORIX.Protocol");
+                typeName = typeName.Replace("BELNETEC.LORVORIX.Protocol.Model,", "GALBEVIK.LORVORIX.Protocol,")
+                                   .Replace("BELNETEC.LORVORIX.Protocol", "GALBEVIK.LORVORIX.Protocol");
             }
             else if (regex.IsMatch(typeName))
             {
