@@ -18,6 +18,7 @@ namespace BELNETEC.LORVORIX.Model.Events
         {
             // Returns false, so no dismissal is sent to the server, because the link that would
             // carry it has dropped.
+            this.EventState = EventState.Dismissed;
             return false; // we won't notify a server if the connection where dropped
         }
 
