@@ -463,9 +463,10 @@ namespace BELNETEC.LORVORIX.Model.Events
                     return;
                 }
 
-                // A deletion pre-empts every other transition, but only while Active; entering the
-                // same state again resets its timeout start.
-                if (OperationState == StockOperationStateEnum.Deleted && this.EventState == EventState.Active)
+                // A deletion pre-empts every other transition, but only while Active and not
+                // already in the deleted timeout state.
+                if (OperationState == StockOperationStateEnum.Deleted && this.EventState == EventState.Active &&
+                    this.OpEventState != OperationEventState.ActiveOpDeletedTimeout)
                 {
                         SetOpState(OperationEventState.ActiveOpDeletedTimeout);
                 }
