@@ -353,7 +353,7 @@ namespace BELNETEC.LORVORIX.Model.Events
                 lock (lockVar)
                 {
                     // Only 1 to 31 is checked here, so a day such as 31 with month 2 passes.
-                    // DateTime then throws when the monthly or yearly date is built.
+                    // The monthly or yearly date then falls on that month's last day.
                     if (value > 31 || value < 1)
                         throw new ArgumentException(Resources.DayValueException);
                     this.recDay = value;
@@ -384,10 +384,9 @@ namespace BELNETEC.LORVORIX.Model.Events
                             recDetails += "Todos os meses no dia " + this.RecDay.ToString();
                             break;
                         case RecurrenceType.EveryYear:
-                            // The current year is used only to format day and month. A day that
-                            // does not exist this year, for example 29 February in a non-leap
-                            // year, throws here.
-                            DateTime dateTimeConvertionStructure = new DateTime(DateTime.Now.Year, this.RecMonth, this.RecDay);
+                            // A leap year is used only to format day and month, so 29 February
+                            // can be shown.
+                            DateTime dateTimeConvertionStructure = this.BuildRecurrenceDate(2000, this.RecMonth);
                             recDetails += "Todos os anos em " + dateTimeConvertionStructure.ToString("d MMM");
                             break;
                     }
@@ -581,9 +580,19 @@ namespace BELNETEC.LORVORIX.Model.Events
         }
 
         /// <summary>
+        /// Builds the date with RecDay in the given month, at TriggerDate's time of day, using the
+        /// month's last day when RecDay is past it.
+        /// </summary>
+        private DateTime BuildRecurrenceDate(int year, int month)
+        {
+            int day = Math.Min(this.RecDay, DateTime.DaysInMonth(year, month));
+            return new DateTime(year, month, day, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
+        }
+
+        /// <summary>
         /// Works out the next firing as the first occurrence, at TriggerDate's time of day, that is
-        /// not before the later of TriggerDate and LastDismissDate. A 5-second grace window counts
-        /// a dismissal taken just at the firing time as still belonging to that occurrence.
+        /// not before the later of TriggerDate and LastDismissDate. A 5-second grace window keeps
+        /// an occurrence due when no dismissal has been taken since it.
         /// </summary>
         private DateTime GetNextAlarm()
         {
@@ -603,16 +612,15 @@ namespace BELNETEC.LORVORIX.Model.Events
             switch (this.RecType)
             {
                 case RecurrenceType.EveryDay:
-                    // EveryDay example: trigger at 08:00 and dismissed at 08:00:03 gives today
-                    // 08:00, because 3 s is inside the grace window. Dismissed at 09:00, it gives
-                    // tomorrow 08:00.
+                    // EveryDay example: trigger at 08:00 and dismissed at 08:00:03 or at 09:00
+                    // gives tomorrow 08:00.
                     if (currentDate < this.TriggerDate)
                         openingDate = this.TriggerDate;
                     else
                     {
                         DateTime simpleDate = new DateTime(lastDismiss.Year, lastDismiss.Month, lastDismiss.Day, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
 
-                        if (lastDismiss < simpleDate.AddSeconds( 5 ))
+                        if (lastDismiss < simpleDate.AddSeconds( 5 ) && this.LastDismissDate < simpleDate)
                             openingDate = simpleDate;
                         else
                             openingDate = simpleDate.AddDays(1);
@@ -632,7 +640,7 @@ namespace BELNETEC.LORVORIX.Model.Events
                         DateTime limit = new DateTime(lastDismiss.Year, lastDismiss.Month, lastDismiss.Day, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
 
                         //If it's before or few time above the Valid Limit
-                        if (lastDismiss <= limit.AddSeconds (5) )
+                        if (lastDismiss <= limit.AddSeconds (5) && this.LastDismissDate < limit)
                         {
                             openingDate = limit;
                         }
@@ -662,8 +670,9 @@ namespace BELNETEC.LORVORIX.Model.Events
                 case RecurrenceType.EveryMonth:
                     DateTime dismissDay = new DateTime(lastDismiss.Year, lastDismiss.Month, lastDismiss.Day, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
                     // Uses the dismissal's month with RecDay. A RecDay past that month's length,
-                    // such as 31 in April, makes this constructor throw.
-                    DateTime monthDay = new DateTime(lastDismiss.Year, lastDismiss.Month, this.RecDay, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
+                    // such as 31 in April, falls on the month's last day.
+                    DateTime monthDay = this.BuildRecurrenceDate(lastDismiss.Year, lastDismiss.Month);
+                    DateTime nextMonthDay = this.BuildRecurrenceDate(monthDay.AddMonths(1).Year, monthDay.AddMonths(1).Month);
 
                     // When the dismiss day is not this month's RecDay, dismissDay is never inside
                     // the window. If dismissed after that day, the alarm moves to RecDay of the
@@ -673,12 +682,12 @@ namespace BELNETEC.LORVORIX.Model.Events
                         if (lastDismiss <= dismissDay)
                             openingDate = dismissDay;
                         else
-                            openingDate = dismissDay.AddMonths(1);
+                            openingDate = nextMonthDay;
                     }
                     else if (dismissDay < monthDay)
                         openingDate = monthDay;
                     else if (dismissDay > monthDay.AddSeconds(5))
-                        openingDate = monthDay.AddMonths(1);
+                        openingDate = nextMonthDay;
 
                     break;
                 case RecurrenceType.EveryYear:
@@ -686,19 +695,19 @@ namespace BELNETEC.LORVORIX.Model.Events
                     // Same rule as monthly, using RecMonth and RecDay of the dismissal's year. For
                     // example, RecMonth 3, RecDay 10 and dismissed in April gives 10 March of the
                     // next year.
-                    DateTime yearDay = new DateTime(lastDismiss.Year, this.RecMonth, this.RecDay, this.TriggerDate.Hour, this.TriggerDate.Minute, this.TriggerDate.Second);
+                    DateTime yearDay = this.BuildRecurrenceDate(lastDismiss.Year, this.RecMonth);
 
                     if (yearDismissDay >= yearDay && yearDismissDay <= yearDay.AddSeconds(5))
                     {
                         if (lastDismiss <= yearDismissDay)
                             openingDate = yearDismissDay;
                         else
-                            openingDate = yearDismissDay.AddYears(1);
+                            openingDate = this.BuildRecurrenceDate(lastDismiss.Year + 1, this.RecMonth);
                     }
                     else if (yearDismissDay < yearDay)
                         openingDate = yearDay;
                     else if (yearDismissDay > yearDay.AddSeconds(5))
-                        openingDate = yearDay.AddYears(1);
+                        openingDate = this.BuildRecurrenceDate(lastDismiss.Year + 1, this.RecMonth);
 
                     break;
             }
