@@ -389,8 +389,8 @@ namespace BELNETEC.LORVORIX.Model.GIS
             this.ID = id;
             this.code = code;
             this.nativeName = nativeName;
-            this.namePT = namePT;
-            this.nameEN = nameEN;
+            this.Name_PT = namePT;
+            this.Name_EN = nameEN;
             this.nameFR = nameFR;
             this.parent = parent;
             this.children = children;
