@@ -58,7 +58,7 @@ namespace BELNETEC.Mobile
         {
             // This check runs before any table, so it wins over every main area: a match on either
             // argument gives 0.
-            if (mainArea == "Área não regulamentada" || this.subArea == "Area não regulamentada")
+            if (mainArea == "Área não regulamentada" || this.subArea == "Área não regulamentada" || this.subArea == "Area não regulamentada")
                 return 0;
             if (mainArea == "Gronelândia")
                 switch (this.subArea)
