@@ -106,8 +106,8 @@ namespace BELNETEC.LORVORIX.PrintReports
                 if (fa == null)
                     throw new ApplicationException("Error getting FishingActivity.");
 
-                // If the chosen operation is null the binding source keeps its last value, which
-                // may be the gear of an activity printed earlier.
+                // The binding source is cleared first so that a null operation prints no gear.
+                this.bindingSourceFishingGear.DataSource = null;
                 if (getShotValue)
                 {
                     if (fa.GearShotOperation != null)
