@@ -21,6 +21,9 @@ namespace BELNETEC.LORVORIX.Protocol
 
         private const int CURRENT_DB_ENT_STRUCT_VERSION_BITS = 4; //This is the max number of bits used to the 'DBEntitiesStructVersion' field
         private const int CURRENT_DB_ENT_DATA_VERSION_BITS = 8; //This is the max number of bits used to the 'DBEntitiesDataVersion' field
+
+        private static readonly object serializerLock = new object();
+        private static XmlSerializer cachedSerializer;
         #endregion
 
         #region Properties
@@ -142,7 +145,7 @@ namespace BELNETEC.LORVORIX.Protocol
             XmlAttributeOverrides xmlAttributes = PrepareProtocolModelToXMLSerialization.GetOAttFromProtocolTypesToXmlSerializer();
 
             // Create an XmlSerializer for DBEntitiesUpdateDataMessage type.            
-            XmlSerializer serializer = new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlAttributes, PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), null, null);
+            XmlSerializer serializer = GetSerializer(xmlAttributes);
 
             byte[] serializedData;
 
@@ -166,7 +169,7 @@ namespace BELNETEC.LORVORIX.Protocol
             XmlAttributeOverrides xmlAttributes = PrepareProtocolModelToXMLSerialization.GetOAttFromProtocolTypesToXmlSerializer();
 
             //Create an XmlSerializer for DBEntitiesUpdateDataMessage type.            
-            XmlSerializer serializer = new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlAttributes, PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), null, null);
+            XmlSerializer serializer = GetSerializer(xmlAttributes);
 
             // Create a memory stream from the stream of data.
             using (MemoryStream memStream = new MemoryStream(data))
@@ -175,6 +178,19 @@ namespace BELNETEC.LORVORIX.Protocol
                 {
                     this.EntitiesData = (List<EntityUpdateOperation>)serializer.Deserialize(gZipStream);
                 }
+            }
+        }
+
+        private static XmlSerializer GetSerializer(XmlAttributeOverrides xmlAttributes)
+        {
+            lock (serializerLock)
+            {
+                if (cachedSerializer == null)
+                {
+                    cachedSerializer = new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlAttributes, PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), null, null);
+                }
+
+                return cachedSerializer;
             }
         }
 
