@@ -634,7 +634,7 @@ namespace BELNETEC.LORVORIX.Protocol
             // The Svalbard check uses report.RelevantArea, which the stream carries only in the
             // no-port case. On read, RelevantArea is null whenever a port was sent, so the writer
             // must not depend on an area that sits beside a port.
-            CheckIfIsToWriteSvalbardAuthorization(messageItens, report.RelevantArea, report.SvalbardAuthorization);
+            CheckIfIsToWriteSvalbardAuthorization(messageItens, report.Port != null ? null : report.RelevantArea, report.SvalbardAuthorization);
 
             if (report.IsTranshipmentTo)
             {
