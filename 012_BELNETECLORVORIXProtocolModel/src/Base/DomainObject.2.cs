@@ -46,16 +46,24 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
 
         #region Standard edition code
 
+        [NonSerialized]
+        private bool backupUpdated;
+
+        [NonSerialized]
+        private bool backupTransUpdated;
+
         public virtual void BeginEdit()
         {
             if (!inEdit)
             {
                 backup = (DomainObject)this.Clone();
+                backupUpdated = this.DomainObjectState.Updated;
                 inEdit = true;
             }
             if (!inTransaction)
             {
                 backupTrans = (DomainObject)this.Clone();
+                backupTransUpdated = this.DomainObjectState.Updated;
                 inTransaction = true;
             }
         }
@@ -66,7 +74,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
             {
                 this.CopyFrom(backup);
                 inEdit = false;
-                this.DomainObjectState.Updated = false;
+                this.DomainObjectState.Updated = backupUpdated;
             }
         }
 
@@ -96,7 +104,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
             {
                 this.CopyFrom(backupTrans);
                 inTransaction = false;
-                this.DomainObjectState.Updated = false;
+                this.DomainObjectState.Updated = backupTransUpdated;
             }
         }
 
