@@ -166,7 +166,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
             //searching on each object property to unsubscribe property change events
             foreach (var property in obj.GetType().GetProperties())
             {
-                if (!property.PropertyType.IsPrimitive)
+                if (!property.PropertyType.IsPrimitive && property.GetIndexParameters().Length == 0)
                 {
                     var childObj = property.GetValue(obj, null);
                     if (childObj != null && childObj != obj)
@@ -207,28 +207,32 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
                     else if (fieldInfo.FieldType == typeof(EventHandlerList))
                     {
                         EventHandlerList eventHandlerList = fieldInfo.GetValue(target) as EventHandlerList;
-                        FieldInfo fieldInfoHeadDelegate = eventHandlerList.GetType().GetField("head", BindingFlags.Instance | BindingFlags.NonPublic);
-                        do
+                        if (eventHandlerList == null)
+                            continue;
+                        FieldInfo fieldInfoHeadDelegate = GetListField(eventHandlerList.GetType(), "head");
+                        object eventHandlerListOwner = eventHandlerList;
+                        while (fieldInfoHeadDelegate != null)
                         {
-                            object eventHandlerListEntry = fieldInfoHeadDelegate.GetValue(eventHandlerList);
+                            object eventHandlerListEntry = fieldInfoHeadDelegate.GetValue(eventHandlerListOwner);
+                            if (eventHandlerListEntry == null)
+                                break;
 
                             //lets see if the key for this item is the event we want to retrieve
-                            FieldInfo fieldInfoKeyForEvent = eventHandlerListEntry.GetType().GetField("handler", BindingFlags.Instance | BindingFlags.NonPublic);
+                            FieldInfo fieldInfoKeyForEvent = GetListField(eventHandlerListEntry.GetType(), "handler");
                             if (fieldInfoKeyForEvent != null)
                             {
                                 Delegate del = fieldInfoKeyForEvent.GetValue(eventHandlerListEntry) as Delegate;
-                                if (del.GetType() != eventInfo.EventHandlerType)
+                                if (del == null || eventInfo == null || del.GetType() != eventInfo.EventHandlerType)
                                 {
-                                    fieldInfoHeadDelegate = eventHandlerListEntry.GetType().GetField("next", BindingFlags.Instance | BindingFlags.NonPublic);
-                                    eventHandlerList = eventHandlerListEntry as EventHandlerList;
+                                    fieldInfoHeadDelegate = GetListField(eventHandlerListEntry.GetType(), "next");
+                                    eventHandlerListOwner = eventHandlerListEntry;
                                 }
-                                else if (del != null)
+                                else
                                 {
                                     return del.GetInvocationList();
                                 }
                             }
                         }
-                        while (fieldInfoHeadDelegate != null);
 
                     }
                 }
@@ -238,6 +242,14 @@ namespace BELNETEC.LORVORIX.Protocol.Model.Base
             } while (t != null);
 
             return new Delegate[] { };
+        }
+
+        // EventHandlerList's private fields are head, next and handler on .NET Framework, and
+        // _head, _next and _handler under Mono.
+        private static FieldInfo GetListField(Type t, string name)
+        {
+            return t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) ??
+                   t.GetField("_" + name, BindingFlags.Instance | BindingFlags.NonPublic);
         }
 
         // a better solution would been to have this method as a FindMatch in a ObjectList but not much possible to antecipate a priory requirements
