@@ -80,24 +80,12 @@ namespace BELNETEC.LORVORIX.Protocol.Model
         }
 
         /// <summary>
-        /// The hash uses the text fields, not ID, so two equal countries with different texts hash
-        /// apart; Description already repeats one of the language fields, which cancels it out
-        /// under XOR.
+        /// The hash uses ID only, matching Equals, so two equal countries with different texts
+        /// hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            int hashcode = 0;
-            if (this.Code != null)
-                hashcode ^= this.Code.GetHashCode();
-            if (this.Description_PT != null)
-                hashcode ^= this.Description_PT.GetHashCode();
-            if (this.Description_EN != null)
-                hashcode ^= this.Description_EN.GetHashCode();
-            if (this.Description_FR != null)
-                hashcode ^= this.Description_FR.GetHashCode();
-            if (this.Description != null)
-                hashcode ^= this.Description.GetHashCode();
-            return hashcode;
+            return this.ID.GetHashCode();
         }
 
         public override string ToString()
