@@ -106,7 +106,7 @@ namespace BELNETEC.Utilities.UIControls
         {
             // get null symbol
             string nullSymbol
-                = Thread.CurrentThread.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
+                = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             char nullChar
                 = nullSymbol[ 0 ];
             // if there is "null symbol" in text already
@@ -195,6 +195,7 @@ namespace BELNETEC.Utilities.UIControls
             if ( this.Text.Length == 0 )
             {
                 this.Text = "0";
+                this.SelectAll ( );
             }
             base.OnTextChanged ( e );
         }
