@@ -118,6 +118,7 @@ namespace BELNETEC.Utilities.UIControls
             if ( this.Text.Length == 0 )
             {
                 this.Text = "0";
+                this.SelectAll ( );
             }
             base.OnTextChanged ( e );
         }
