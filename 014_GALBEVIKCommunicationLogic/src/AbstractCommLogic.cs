@@ -649,6 +649,8 @@ namespace GALBEVIK.Communication.Logic
             this.StateDescriptionChangedEvent = commLogic.StateDescriptionChangedEvent;
             this.MessageDeliveredEvent = commLogic.MessageDeliveredEvent;
             this.MessageNotDeliveredEvent = commLogic.MessageNotDeliveredEvent;
+            this.MTXStatusReceivedEvent = commLogic.MTXStatusReceivedEvent;
+            this.AsyncGetMTXStatusDoneEvent = commLogic.AsyncGetMTXStatusDoneEvent;
             this.GPSDataReceivedEvent = commLogic.GPSDataReceivedEvent;
             this.MessageSendStatusUpdatedEvent = commLogic.MessageSendStatusUpdatedEvent;
             this.MessageReceivedEvent = commLogic.MessageReceivedEvent;
@@ -711,6 +713,8 @@ namespace GALBEVIK.Communication.Logic
             this.StateDescriptionChangedEvent = null;
             this.MessageDeliveredEvent = null;
             this.MessageNotDeliveredEvent = null;
+            this.MTXStatusReceivedEvent = null;
+            this.AsyncGetMTXStatusDoneEvent = null;
             this.GPSDataReceivedEvent = null;
             this.MessageSendStatusUpdatedEvent = null;
             this.MessageReceivedEvent = null;
@@ -856,18 +860,20 @@ namespace GALBEVIK.Communication.Logic
         /// </summary>
         public virtual void CancelConnectAsync()
         {
-            // _connParamsLock guards which object _connParams refers to. The inner lock on the
-            // object itself matches the lock(connParams) blocks in Connect, which read the flag
-            // under that same monitor.
+            // _connParamsLock guards which object _connParams refers to. The lock on the object
+            // itself, taken after releasing _connParamsLock, matches the lock(connParams) blocks
+            // in Connect, which read the flag under that same monitor.
+            ConnectionParams currentParams;
             lock (_connParamsLock)
+                currentParams = this._connParams;
             {
                 // _connParams starts as a new instance and is only replaced with non-null
                 // parameters in Connect, so this test protects against an override or subclass
                 // setting it to null.
-                if (this._connParams != null)
+                if (currentParams != null)
                 {
-                    lock (this._connParams)
-                        this._connParams.CancelConnection = true;
+                    lock (currentParams)
+                        currentParams.CancelConnection = true;
                 }
             }
         }
