@@ -193,18 +193,22 @@ namespace GALBEVIK.Communication.Logic
         }
 
         /// <summary>
-        /// Completes with the status from the first MessageSendStatusUpdatedEvent raised after
-        /// subscribing.
+        /// Completes with the status from the first MessageSendStatusUpdatedEvent raised for
+        /// messageID after subscribing.
         /// </summary>
         public async static Task<MessageDeliveryStatus> AsyncGetMessageDeliveryStatusAsync(this AbstractCommLogic subject, Int32 messageID)
         {
             var result = new TaskCompletionSource<MessageDeliveryStatus>();
 
             MessageSendStatusUpdatedEventHandler handler = null;
-            // The msgID argument is received but not read, so the result is whatever status the
-            // event carries.
+            // Updates whose msgID differs from messageID are ignored, so the result is the status
+            // of the requested message.
             handler = (sender, msgID, commandResult) =>
             {
+                if (msgID != messageID)
+                {
+                    return;
+                }
                 result.SetResult(commandResult);
                 subject.MessageSendStatusUpdatedEvent -= handler;
             };
