@@ -78,9 +78,8 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands
             //Tipo de media
             //Si no tiene medios
             strBuilder.Append(".");
-            // The check does not include Iridium SBD. A unit with only SBD gets no "0" and ends
-            // with a bare ".".
-            if (!MediaMiniC && !MediaVHF && !MediaGPRS && !MediaWiFi)
+            // The check includes every medium, so "0" is written only when no flag is set.
+            if (!MediaMiniC && !MediaVHF && !MediaGPRS && !MediaWiFi && !MediaIridiumSBD)
             {
                 strBuilder.Append("0");
             }
