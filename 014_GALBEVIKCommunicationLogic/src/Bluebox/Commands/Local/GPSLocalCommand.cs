@@ -343,9 +343,12 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Local
                 // with no sign allowed, so a negative value fails.
                 gpsData.LatE = float.Parse(latE.Substring(0, latE.Length - 2), NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, CultureInfo.InvariantCulture);
 
-                // As the last field, LonE is searched to the end of text; it still needs a newline
-                // after it or the substring length is negative and parsing fails.
-                string lonE = Convert.ToString(gpsMessage.Substring(gpsMessage.IndexOf("LonE:") + 5, gpsMessage.IndexOf("\n", gpsMessage.IndexOf("LonE:") + 5, gpsMessage.Length - (gpsMessage.IndexOf("LonE:") + 5)) - gpsMessage.IndexOf("LonE:") - 5).Trim());
+                // As the last field, LonE is searched to the end of text; without a newline after
+                // it the value runs to the end of text.
+                int lonEStart = gpsMessage.IndexOf("LonE:") + 5;
+                int lonEEnd = gpsMessage.IndexOf("\n", lonEStart);
+                if (lonEEnd < 0) lonEEnd = gpsMessage.Length;
+                string lonE = Convert.ToString(gpsMessage.Substring(lonEStart, lonEEnd - lonEStart).Trim());
                 gpsData.LonE = float.Parse(lonE.Substring(0, lonE.Length - 2), NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, CultureInfo.InvariantCulture);
 
                 // Time fields that fail to parse are left unset instead of failing the whole
