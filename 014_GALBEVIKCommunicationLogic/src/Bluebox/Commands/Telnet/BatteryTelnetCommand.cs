@@ -114,15 +114,15 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet
                         newBatteryData.Current = floatTemp;
                     }
 
-                    // "Corrente Mé: 0.055" appears only on some firmware lines. Skipping five
-                    // characters drops "dia:" or "é:" plus spacing before the number, and a
-                    // missing field leaves AverageCurrent at 0.
+                    // "Corrente Mé: 0.055" appears only on some firmware lines, at the end of the
+                    // Carga line. The value is the text after the label's ':' up to the line end,
+                    // and a missing field leaves AverageCurrent at 0.
                     strTemp =
-                        StringHelper.GetSubstring(strResult, "Corrente M", " A");
+                        StringHelper.GetSubstring(strResult, "Corrente M", "\r");
                     if (strTemp.Length > 5)
                     {
                         strTemp = strTemp
-                            .Substring(5)
+                            .Substring(strTemp.IndexOf(':') + 1)
                             .Trim().Replace(",", ".");
                     }
 
