@@ -501,7 +501,13 @@ namespace GALBEVIK.Communication.Logic
             {
                 // If the channels are up again or a close has begun, no reconnect is attempted.
                 if (ChannelsConnected || _closing)
+                {
+                    lock (_connectionDroppedHandlingLock)
+                    {
+                        _connectionDroppedHandling = false;
+                    }
                     return;
+                }
             }
 
             string stDescr = string.Format(Properties.Resources.BBConnDropped, CommName);
@@ -575,7 +581,13 @@ namespace GALBEVIK.Communication.Logic
                             lock (closingLock)
                             {
                                 if (_closing)
+                                {
+                                    lock (_connectionDroppedHandlingLock)
+                                    {
+                                        _connectionDroppedHandling = false;
+                                    }
                                     return;
+                                }
                             }
                             Thread.Sleep(100);
                         }
@@ -638,7 +650,7 @@ namespace GALBEVIK.Communication.Logic
             IGPSCommand cmd = new GPSLocalCommand(this);
             StateDescription = Properties.Resources.BBWaitingGPSData;
             GPSData data = cmd.GetPosition();
-            if (data.Valido)
+            if (data != null && data.Valido)
                 _diffPCandBlueboxTime = DateTime.UtcNow - data.UTC;
             return data;
         }
@@ -1124,10 +1136,10 @@ namespace GALBEVIK.Communication.Logic
             //get list of inbox message headers and storageType
             List<BlueboxInboxHeaderMessage> listOfMsgsHeaders = GetInboxHeaderMessages();
             //get and the message headers, filter duplicated messages, messages of other channels-- the messages will be filtered from today and by the ID's
-            if (lastMsgsCheck != DateTime.MinValue)
-                listOfMsgsHeaders.RemoveAll((item) =>
-                    item.MsgDate < lastMsgsCheck ||
-                    _inboxMessages.Contains(item) ||
+            listOfMsgsHeaders.RemoveAll((item) =>
+                    (lastMsgsCheck != DateTime.MinValue &&
+                     (item.MsgDate < lastMsgsCheck ||
+                      _inboxMessages.Contains(item))) ||
                     (item.MsgMedium != CommChannel.Comm3 &&
                      item.MsgMedium != CommChannel.INMCStoreAndForward &&
                      item.MsgMedium != CommChannel.SBD &&
