@@ -191,8 +191,14 @@ namespace GALBEVIK.Communication.Logic
             // The end-invoke will wait until the delegate exits, escalating all remote exceptions.
             RaiseMessageDeliveryStatusUpdateEventDel del = (RaiseMessageDeliveryStatusUpdateEventDel)result.AsyncState;
             // EndInvoke rethrows any exception raised by the event handlers, here on the pool
-            // thread.
-            del.EndInvoke(result);
+            // thread, where it is caught so the process is not terminated.
+            try
+            {
+                del.EndInvoke(result);
+            }
+            catch (Exception)
+            {
+            }
         }
 
         protected override MessageDeliveryStatus DoGetMessageDeliveryStatus(long messageID)
