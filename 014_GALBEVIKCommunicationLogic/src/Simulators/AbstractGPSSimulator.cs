@@ -15,6 +15,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
         private readonly Random rand = new Random((int)DateTime.UtcNow.Ticks);
         private Timer timer;
         private GPSData lastGPSRep;
+        private readonly object syncRoot = new object();
         private double speed;
         private double course;					/* Angle in degrees */
         private double courseRad;				/* Angle in radians */
@@ -57,13 +58,13 @@ namespace GALBEVIK.Communication.Logic.Simulators
         public void SetInitParams(bool enable, int timerIntervalMS, GPSData initGPSData,
             double maxCourseShift, int addMinutesToGPSTime)
         {
-            // lastGPSRep keeps a reference to initGPSData, since GPSData is a reference type as
-            // lock requires. The caller's object therefore gets its UTC overwritten here and is
+            // lastGPSRep keeps a reference to initGPSData, since GPSData is a reference type.
+            // The caller's object therefore gets its UTC overwritten here and is
             // changed by the Latitude and Longitude setters until the first update replaces it.
             randomCourse = true;
             // Last GPS position received
             lastGPSRep = initGPSData;
-            lastGPSRep.UTC = DateTime.UtcNow;
+            lastGPSRep.UTC = DateTime.UtcNow.AddMinutes(addMinutesToGPSTime);
             speed = initGPSData.SOG;
             course = initGPSData.COG;
             courseRad = Math.PI * course / 180;
@@ -89,7 +90,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
             // speedpt = speed × 1860/3600 gives projected units per second. For example, speed 10
             // over 2 s moves 10 × 0.5167 × 2 ≈ 10.3 units along the course.
             const double mmFraction = 1860.0/3600.0;
-            lock (lastGPSRep)
+            lock (syncRoot)
             {
                 DateTime utcSimGPS = DateTime.UtcNow.AddMinutes(addMinutesToGPSTime);
                 double prevX = 0, prevY = 0, theoX, theoY, theoLat = 0, theoLon = 0;
@@ -200,7 +201,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
         /// </remarks>
         public void Left()
         {
-            lock (lastGPSRep)
+            lock (syncRoot)
             {
                 // 0.1 rad is about 5.73° per call.
                 courseRad -= 0.1;
@@ -211,7 +212,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
         /// </remarks>
         public void Right()
         {
-            lock (lastGPSRep)
+            lock (syncRoot)
             {
                 courseRad += 0.1;
             }
@@ -222,7 +223,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
         /// <param name="inc">Incremento da variável da velocidade</param>
         public void SpeedUp(double inc)
         {
-            lock (lastGPSRep)
+            lock (syncRoot)
             {
                 speed += inc;
             }
@@ -233,7 +234,7 @@ namespace GALBEVIK.Communication.Logic.Simulators
         /// <param name="dec">Decremento da variável da velocidade</param>
         public void SpeedDown(double dec)
         {
-            lock (lastGPSRep)
+            lock (syncRoot)
             {
                 speed -= dec;
                 // Speed never drops below 0 through this method.
