@@ -77,8 +77,8 @@ namespace GALBEVIK.Communication.Logic.Utilities
             SetMercatorParameters(
                 a,
                 f,
-                originLatitude,
                 centralMeridian,
+                originLatitude,
                 falseEasting,
                 falseNorthing,
                 ref scaleFactor);
@@ -112,8 +112,6 @@ namespace GALBEVIK.Communication.Logic.Utilities
 
             centralMeridian = centralMeridian * Math.PI / 180.0;
             originLatitude = originLatitude * Math.PI / 180.0;
-            falseEasting = falseEasting * Math.PI / 180.0;
-            falseNorthing = falseNorthing * Math.PI / 180.0;
 
             if (a <= 0.0)
             {
@@ -214,8 +212,6 @@ namespace GALBEVIK.Communication.Logic.Utilities
 
             centralMeridian = centralMeridian * Math.PI / 180.0;
             originLatitude = originLatitude * Math.PI / 180.0;
-            falseEasting = falseEasting * Math.PI / 180.0;
-            falseNorthing = falseNorthing * Math.PI / 180.0;
             if ((originLatitude < -MAX_LAT) || (originLatitude > MAX_LAT))
             {
                 RetErrorString += "MERC_ORIGIN_LAT_ERROR\r\n";
