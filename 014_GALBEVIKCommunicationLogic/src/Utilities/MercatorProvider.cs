@@ -223,8 +223,6 @@ namespace GALBEVIK.Communication.Logic.Utilities
 
             centralMeridianLongitude = centralMeridianLongitude * MY_PI_OVER_180;
             originLatitude = originLatitude * MY_PI_OVER_180;
-            falseEasting = falseEasting * MY_PI_OVER_180;
-            falseNorthing = falseNorthing * MY_PI_OVER_180;
 
             if (axis <= 0.0)
             {
