@@ -153,16 +153,23 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
       return messageData;
     }
 
+    private static readonly Lazy<XmlSerializer> updatePackageSerializer = new Lazy<XmlSerializer>(CreateUpdatePackageSerializer);
+
+    private static XmlSerializer CreateUpdatePackageSerializer()
+    {
+      XmlAttributeOverrides xmlOverrides = PrepareProtocolModelToXMLSerialization.GetOAttFromProtocolTypesToXmlSerializer();
+
+      return new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlOverrides,
+                               PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), (XmlRootAttribute)null, null);
+    }
+
     private byte[] SerializeUpdatePackage()
     {
       byte[] updatePackageBytes;
 
       // The same overrides and known types must be used on both sides, or the XML written here
       // will not deserialize into the same list.
-      XmlAttributeOverrides xmlOverrides = PrepareProtocolModelToXMLSerialization.GetOAttFromProtocolTypesToXmlSerializer();
-
-      XmlSerializer serializer = new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlOverrides,
-                                                  PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), (XmlRootAttribute)null, null);
+      XmlSerializer serializer = updatePackageSerializer.Value;
 
       using (MemoryStream ms = new MemoryStream())
       {
@@ -181,10 +188,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
 
     private void DeserializeUpdatePackage(byte[] data)
     {
-      XmlAttributeOverrides xmlOverrides = PrepareProtocolModelToXMLSerialization.GetOAttFromProtocolTypesToXmlSerializer();
-
-      XmlSerializer serializer = new XmlSerializer(typeof(List<EntityUpdateOperation>), xmlOverrides,
-                                                  PrepareProtocolModelToXMLSerialization.GetAllProtocolModelTypes(), (XmlRootAttribute)null, null);
+      XmlSerializer serializer = updatePackageSerializer.Value;
 
       using (MemoryStream ms = new MemoryStream(data))
       {
