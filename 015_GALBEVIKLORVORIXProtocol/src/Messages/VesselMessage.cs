@@ -231,6 +231,10 @@ namespace GALBEVIK.LORVORIX.Protocol.Messages
         {
             ArrayList messageItems = new ArrayList();
             messageItems = this.AddMessageHeaderElements(messageItems);
+            if (protocolVersion == LORVORIXProtocolVersion.E3)
+            {
+                messageItems[0] = Converter.ConvertNumberToBits(this.mMTM_ID, MTM_ID_BIT_LENGHT_VE3);
+            }
 
             messageItems.Add(this.mPayloadData);
 
