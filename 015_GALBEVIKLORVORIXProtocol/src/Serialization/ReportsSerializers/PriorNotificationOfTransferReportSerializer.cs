@@ -24,9 +24,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 			List<BitArray> messageItems = new List<BitArray>();
 
 			WriteHeader(messageItems, protocolVersion, reportVersion, report);
-			// The triggering position flag depends on report.Version, and the reader uses the same
-			// test, so the header version must agree with it.
-			WriteLatLongTime(messageItems, report.EstimatedOperationLatLongTime, triggeringLatLong : report.Version > 12);
+			// The triggering position flag depends on the header version, which the reader uses
+			// for the same test.
+			WriteLatLongTime(messageItems, report.EstimatedOperationLatLongTime, triggeringLatLong : reportVersion > 12);
 			messageItems.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.TugBoatName, ENCODING_VESSEL_NAME_STRING_LENGTH_BITS, false, false));
 			messageItems.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.TugBoatICCAT, ENCODING_ICCAT_NUMBER_STRING_LENGTH_BITS, false, false));
 			messageItems.Add(Converter.ConvertNumberToBits(report.NumberOfCagesTowed, ENCODING_CAGES_TOWED_BITS));
