@@ -135,8 +135,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             }
 
             // Written last for versions above 12. The reader calls ReadSvalbardAuthorization with
-            // the same RelevantArea to decide whether bits follow.
-            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.RelevantArea, report.SvalbardAuthorization);
+            // the area it read, null when a port was sent, to decide whether bits follow.
+            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.Port != null ? null : report.RelevantArea, report.SvalbardAuthorization);
 
             return MergeMessageItems(serializedDataList);
         }
@@ -538,7 +538,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, 13);
             }
 
-            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.RelevantArea, report.SvalbardAuthorization);
+            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.Port != null ? null : report.RelevantArea, report.SvalbardAuthorization);
 
             return MergeMessageItems(serializedDataList);
         }
@@ -614,7 +614,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 WriteSpecies(serializedDataList, report.SpeciesOnBoard, false, false, false, false, false, reportVersion);
             }
 
-            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.RelevantArea, report.SvalbardAuthorization);
+            CheckIfIsToWriteSvalbardAuthorization(serializedDataList, report.Port != null ? null : report.RelevantArea, report.SvalbardAuthorization);
 
             // For a receipt, the other vessel's port or area destination goes at the very end,
             // after Svalbard data. Nothing is written for handovers.
