@@ -94,9 +94,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             int index = 0;
 
             dbParams[index].Name = "@DateAndTime";
-            // The date is sent as a string formatted with the current culture, and the provider
-            // converts it to DateTime.
-            dbParams[index].Value = operation.Date.ToString();
+            // The date is sent as a DateTime value, matching the declared type.
+            dbParams[index].Value = operation.Date;
             dbParams[index].Type = DbType.DateTime;
             index++;
 

@@ -189,6 +189,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
 
             if (alphaCodes == null)
                 throw new ArgumentNullException();
+            if (alphaCodes.Length == 0)
+                return new List<FAOSpecie>();
 
             string foundAlphaCodes = "";
             DBParameter[] dbParams1 = new DBParameter[alphaCodes.Length];
@@ -206,7 +208,6 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
                 dbParams1[j].Type = DbType.String;
             }
 
-            // An empty array builds "IN ()", which is passed to the database as it stands.
             string sql = "SELECT * FROM " + TableName + " WHERE AlphaCode IN (" + foundAlphaCodes + ")";
 
             List<object> objectsList = this.SQLExecuteQuery(sql, dbParams1);

@@ -98,8 +98,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
             dbParams = new DBParameter[TableColumnsNames.Length];
             int column = 0;
             dbParams[column].Name = "@" + TableColumnsNames[column];
-            // Date passed as culture-formatted text but typed DateTime, as in the report mapper.
-            dbParams[column].Value = reportExportOperation.ExportDate.ToString();
+            // Date passed as a DateTime value and typed DateTime, as in the report mapper.
+            dbParams[column].Value = reportExportOperation.ExportDate;
             dbParams[column].Type = System.Data.DbType.DateTime;
 
             column++;
@@ -119,7 +119,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
         public ReportExportOperation Find(int id)
         {
             ReportExportOperation ReportExportOperation = (ReportExportOperation)AbstractFind(id);
-            LoadReports(ReportExportOperation);
+            if (ReportExportOperation != null)
+                LoadReports(ReportExportOperation);
             return ReportExportOperation;
         }
 

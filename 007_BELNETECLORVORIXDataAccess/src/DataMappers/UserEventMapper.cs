@@ -186,9 +186,8 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
 			dbParams[i].Type = System.Data.DbType.Boolean;
 			i++;
 			dbParams[i].Name = "@" + this.TableColumnsNames[i];
-			// The date is passed as its string form while the parameter type is DateTime, so the
-			// provider has to parse it back under the current culture.
-			dbParams[i].Value = userEvent.CreatedDate.ToString();
+			// The date is passed as a DateTime value, matching the declared type.
+			dbParams[i].Value = userEvent.CreatedDate;
 			dbParams[i].Type = System.Data.DbType.DateTime;
 			i++;
 			dbParams[i].Name = "@" + this.TableColumnsNames[i];
@@ -196,11 +195,11 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
 			dbParams[i].Type = System.Data.DbType.String;
 			i++;
 			dbParams[i].Name = "@" + this.TableColumnsNames[i];
-			dbParams[i].Value = userEvent.TriggerDate.ToString();
+			dbParams[i].Value = userEvent.TriggerDate;
 			dbParams[i].Type = System.Data.DbType.DateTime;
 			i++;
 			dbParams[i].Name = "@" + this.TableColumnsNames[i];
-			dbParams[i].Value = userEvent.LastDismissDate.ToString();
+			dbParams[i].Value = userEvent.LastDismissDate;
 			dbParams[i].Type = System.Data.DbType.DateTime;
 			i++;
 			dbParams[i].Name = "@" + this.TableColumnsNames[i];
