@@ -18,6 +18,7 @@ namespace BELNETEC.LORVORIX.Model.Events
         {
             // Returns false, so no dismissal is sent to the server, since the server notifies only
             // the vessels that missed the update.
+            this.EventState = EventState.Dismissed;
             return false; // we won't notify a server for this event, since only the vessels that didn't receive the message will be notified.
         }
 
