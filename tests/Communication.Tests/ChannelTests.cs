@@ -170,6 +170,26 @@ namespace Communication.Tests
             Assert.Equal(-12.25, conv.RetrieveLatitudeFromBits(conv.ConvertLatitudeToBits(-12.25), 0), 4);
         }
 
+        [Fact]
+        public void ConvertersKeepTheSignBelowOneDegreeAndTrailingHexBitsLowFirst()
+        {
+            var conv = new Converters();
+            Assert.Equal(0.5, conv.RetrieveLatitudeFromBits(conv.ConvertLatitudeToBits(0.5), 0), 4);
+            Assert.Equal(0.25, conv.RetrieveLongitudeFromBits(conv.ConvertLongitudeToBits(0.25), 0), 4);
+            Assert.Equal("01", conv.ConvertBitArrayToHexString(new System.Collections.BitArray(new[] { false, false, false, false, true, false })));
+            Assert.Equal("03", conv.ConvertBitArrayToHexString(new System.Collections.BitArray(new[] { false, false, false, false, true, true, false })));
+        }
+
+        [Fact]
+        public void BuildStringLengthPrefixCountsTheTruncatedBytes()
+        {
+            var bb = new BitBuffer(8, 8);
+            Utils.BuildString("abcdef", 3, bb);
+            byte[] buf = bb.GetBuffer();
+            Assert.Equal(3u, Utils.GetInteger(buf, 0, 8));
+            Assert.Equal(4, buf.Length);
+        }
+
         [System.Runtime.InteropServices.DllImport("liblzo2.so.2")]
         private static extern int lzo1x_1_compress(byte[] src, UIntPtr srcLen, byte[] dst, ref UIntPtr dstLen, byte[] wrkmem);
 
