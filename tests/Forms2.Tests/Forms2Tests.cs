@@ -129,6 +129,23 @@ namespace Forms2.Tests
         }
 
         [Fact]
+        public void EditingAnActivityWithoutFishingShowsItsStoredDate()
+        {
+            AreasManager.Instance.Initialize();
+            Assert.True(TripManager.Initialize());
+            DateTime stored = new DateTime(2024, 5, 6, 7, 8, 0);
+            var operation = new ActivityWithoutFishingOperation { OperationData = new BELNETEC.LORVORIX.Protocol.Model.ActivityWithoutFishingReport {
+                DateTime = stored, RelevantArea = new BELNETEC.LORVORIX.Protocol.Model.RelevantArea { FROID = 2 },
+                VesselActivity = new BELNETEC.LORVORIX.Protocol.Model.VesselActivity { ID = 5 },
+                ReportDestinationEntities = new List<BELNETEC.LORVORIX.Protocol.Model.ReportDestinationEntity>() } };
+            using (var form = new BELNETEC.LORVORIX.Reports.ActivityWithoutFishingOperationWizardForm(operation))
+            {
+                form.Show();
+                Assert.Equal(stored, Find<DateTimePicker>(form, "dtpEntryDate").Value);
+            }
+        }
+
+        [Fact]
         public void OutboxListsAMessageWithItsDeliveryState()
         {
             var msg = new OutboxMessage { MessageID = 41, MsgDesc = "Nº7 - Departure", DateHour = DateTime.UtcNow,
