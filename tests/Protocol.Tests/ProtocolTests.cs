@@ -62,6 +62,17 @@ namespace Protocol.Tests
         }
 
         [Fact]
+        public void AnE3MessageIsReadBackWithItsMtmIdAndMessageId()
+        {
+            byte[] body = new VesselMessage(false, "", 5, 9, MessageTypeEnum.Report, new BitArray(16, true), false, 38.5, -9.25, When)
+                .Serialize(LORVORIXProtocolVersion.E3).Skip(4).ToArray();
+            var back = new VesselMessage(body, LORVORIXProtocolVersion.E3);
+
+            Assert.Equal(5, back.MTM_ID);
+            Assert.Equal(9, back.MessageID);
+        }
+
+        [Fact]
         public void CryptDecryptsWhatItEncrypted()
         {
             byte[] plain = Encoding.ASCII.GetBytes("fishing logbook");
