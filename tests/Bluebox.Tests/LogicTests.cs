@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
@@ -49,23 +50,31 @@ namespace Bluebox.Tests
         private readonly BlockingCollection<GPSData> positions = new BlockingCollection<GPSData>();
         private readonly BlockingCollection<long> delivered = new BlockingCollection<long>();
 
+        private readonly Certificates certs;
+
         public LogicTests(Certificates certs)
         {
+            this.certs = certs;
             box = new BlueboxStandIn(certs.Terminal, new[] { new[] { 38.70, -9.40 }, new[] { 38.75, -9.55 } });
             box.Start();
+            logic = Open(box);
+            logic.MessageReceivedEvent += (s, id, body) => inbox.Add(new CCIMessage(body));
+            logic.GPSDataReceivedEvent += (s, data) => positions.Add(data);
+            logic.MessageDeliveredEvent += (s, id) => delivered.Add(id);
+            logic.Connect();
+        }
+
+        private AbstractCommLogic Open(BlueboxStandIn terminal)
+        {
             string folder = Path.Combine(certs.Dir, Guid.NewGuid().ToString("N"));
-            StandInSetup.WriteChannelConfigs(folder, box.BinaryPort, box.TelnetPort, new BlueboxCommLogicConfig
+            StandInSetup.WriteChannelConfigs(folder, terminal.BinaryPort, terminal.TelnetPort, new BlueboxCommLogicConfig
             {
                 AutoGetGPSDataTimeIntervalMS = 300, AutoCheckNewMessagesTimeIntervalMS = 300,
                 AutoCheckSendMessageStateTimeIntervalMS = 300, AutoConnIfConnDroppedTimeBetweenRetriesMS = 300,
                 AutoGetBlueboxStatus = false, AutoGetBatteryStatus = false, AutoGetMiniCStatus = false,
                 EnableAutoResetConnection = false, DelayBetweenSendAndReceiveDataMS = 10
             });
-            logic = BlueboxEthernetFactory.Instance.CreateCommunicationLogic(folder, certs.ClientPfx, certs.ClientPassword);
-            logic.MessageReceivedEvent += (s, id, body) => inbox.Add(new CCIMessage(body));
-            logic.GPSDataReceivedEvent += (s, data) => positions.Add(data);
-            logic.MessageDeliveredEvent += (s, id) => delivered.Add(id);
-            logic.Connect();
+            return BlueboxEthernetFactory.Instance.CreateCommunicationLogic(folder, certs.ClientPfx, certs.ClientPassword);
         }
 
         public void Dispose()
@@ -122,6 +131,26 @@ namespace Bluebox.Tests
             Assert.Equal(88, logic.GetBatteryStatus().Charge);
             Assert.Equal(box.MtmId, logic.GetMTMID());
             Assert.Equal("SOLROTOR", logic.GetGlobalSoftwareVersion().Organization);
+        }
+
+        [Fact]
+        public void FirstInboxCheckSkipsAMessageOnAMediumItCannotRead()
+        {
+            using (var other = new BlueboxStandIn(certs.Terminal, new[] { new[] { 38.70, -9.40 } }))
+            {
+                // Waiting before the first check after a reset: a VHF message, which rx_show cannot read, then an EGC.
+                typeof(BlueboxStandIn).GetMethod("AddInbox", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(other, new object[] { "VHF", new byte[] { 1 } });
+                other.DeliverEgc("GALE WARNING");
+                other.Start();
+                var egc = new BlockingCollection<string>();
+                AbstractCommLogic first = Open(other);
+                first.EGCMessageReceivedEvent += (s, text) => egc.Add(text);
+                ((BlueboxCommLogic)first).ResetLastCheckForNewMsgsDateTime(); // as CommunicationsManager.Initialize does
+                first.Connect();
+                try { Assert.Contains("GALE WARNING", Next(egc, "EGC message")); }
+                finally { first.Disconnect(); first.Close(); }
+            }
         }
 
         [Fact]

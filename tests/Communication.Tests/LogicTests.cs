@@ -12,6 +12,7 @@ using GALBEVIK.Communication.Logic.Bluebox.Commands;
 using GALBEVIK.Communication.Logic.Bluebox.Commands.Local;
 using GALBEVIK.Communication.Logic.Bluebox.Commands.Telnet;
 using GALBEVIK.Communication.Logic.Configurations;
+using GALBEVIK.Communication.Logic.Utilities;
 using Xunit;
 
 namespace Communication.Tests
@@ -63,7 +64,7 @@ namespace Communication.Tests
 
         private const string BatteryReport =
             "\r\nNúmero de Série:   00151\r\nData de Fabrico:   2021-03-01\r\nTensão:            12.5 V\r\nCorrente:          0.2 A\r\n" +
-            "Carga:             50 %\r\nCapacidade Actual: 1.5 Ah\r\nCapacidade Total:  2.0 Ah\r\nCapacid. Fabrico:  2.5 Ah\r\nCiclos de Carga:   10\r\n";
+            "Carga:             50 %     Corrente Mé: 0.055\r\nCapacidade Actual: 1.5 Ah\r\nCapacidade Total:  2.0 Ah\r\nCapacid. Fabrico:  2.5 Ah\r\nCiclos de Carga:   10\r\n";
 
         /// <summary>
         /// The Bluebox stand-in's shell: the login the logic starts once the channel is up, then one
@@ -112,6 +113,7 @@ namespace Communication.Tests
             BatteryData battery = new BatteryTelnetCommand(logic).GetBatteryData();
             Assert.Equal("00151", battery.SerialNumber);
             Assert.Equal(50, battery.Charge);
+            Assert.Equal(0.055f, battery.AverageCurrent); // ends the Carga line
             Assert.Equal(2.5f, battery.MakeCapacity);
             Assert.Equal(HardwareStatus.OK, battery.Status); // 2.0 / 2.5 of the make capacity is left
 
@@ -122,6 +124,20 @@ namespace Communication.Tests
             binL.Stop();
             telL.Stop();
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void MercatorTakesTheOriginAndFalseOffsetsInMetres()
+        {
+            double k = 0, e = 0, n = 0;
+            new Mercator(6378137, 1 / 298.257223563, 0, -9, 500000, 100000, ref k).ConvertGeodeticToMercator(0, -9, ref e, ref n);
+            Assert.Equal(1, k, 9); // origin latitude 0
+            Assert.Equal(500000, e, 3);
+            Assert.Equal(100000, n, 3);
+            var m = new Mercator();
+            m.SetMercatorParameters(-9, 39, 200000, 0);
+            m.ConvertGeodeticToMercator(39, -9, ref e, ref n);
+            Assert.Equal(200000, e, 3);
         }
 
         [Fact]
