@@ -10,6 +10,7 @@ using BELNETEC.LORVORIX.DataAccess;
 using BELNETEC.LORVORIX.DataAccess.DataMappers;
 using BELNETEC.LORVORIX.Model;
 using BELNETEC.LORVORIX.Model.GIS;
+using BELNETEC.LORVORIX.Model.Messages;
 using BELNETEC.LORVORIX.Model.Reports;
 using BELNETEC.LORVORIX.Protocol.Model;
 using Mono.Data.Sqlite;
@@ -154,6 +155,34 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { "out" }, AuditOperationMapper.Instance.Find(new DateTime(2024, 1, 1), new DateTime(2024, 12, 1), AuditOperationCode.UserLogout, 1).Select(o => o.Description));
             AuditOperationMapper.Instance.DeleteAuditOperations(new DateTime(2024, 2, 1));
             Assert.Equal(new[] { "out" }, AuditOperationMapper.Instance.LoadAll().Select(o => o.Description));
+        }
+
+        [Fact]
+        public void MessageAndRouteTimesKeepTheirFractionOfASecond()
+        {
+            bool recover;
+            var da = Open(folder, out recover);
+            ChatTextMessageMapper.Instance.SetDBConnectionSettings(Settings(da.UserDBConnectionString));
+            OutboxMessageMapper.Instance.SetDBConnectionSettings(Settings(da.UserDBConnectionString));
+            MyRoutePointsMapper.Instance.SetDBConnectionSettings(Settings(da.UserDBConnectionString));
+            var when = new DateTime(2024, 3, 5, 10, 30, 15, 250);
+
+            var chat = new ChatTextMessage { Text = "hello", DateTime = when };
+            ChatTextMessageMapper.Instance.Insert(chat);
+            var outbox = new OutboxMessage { DateHour = when, LastResendDateHour = when.AddMilliseconds(500) };
+            OutboxMessageMapper.Instance.Insert(outbox);
+            var point = new RoutePoint(47.5, -44.2, when, 3);
+            MyRoutePointsMapper.Instance.Insert(point);
+            ChatTextMessageMapper.Instance.CleanLoadedMap();
+            OutboxMessageMapper.Instance.CleanLoadedMap();
+            MyRoutePointsMapper.Instance.CleanLoadedMap();
+
+            Assert.Equal(when, ChatTextMessageMapper.Instance.Find(chat.ID).DateTime);
+            OutboxMessage outboxBack = OutboxMessageMapper.Instance.Find(outbox.ID);
+            Assert.Equal(new[] { when, when.AddMilliseconds(500) }, new[] { outboxBack.DateHour, outboxBack.LastResendDateHour });
+            Assert.Equal(when, MyRoutePointsMapper.Instance.FindAllForTripID(3).Single().DateTime);
+            // The range query still finds it.
+            Assert.Single(MyRoutePointsMapper.Instance.FindForTripIDByDateRange(3, when.AddSeconds(-1), when.AddSeconds(1)));
         }
 
         [Fact]
