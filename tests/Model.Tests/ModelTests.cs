@@ -103,4 +103,43 @@ public class EventStateTests
         op.StateEnum = StockOperationStateEnum.Deleted;
         Assert.Equal(OpState.ActiveOpDeletedTimeout, new OperationEvent(op).OpEventState);
     }
+
+    [Fact]
+    public void DroppedConnectionAndDeletedOperationEventsEnd()
+    {
+        var dropped = new ConnectionDroppedEvent();
+        Assert.False(dropped.Dismiss());
+        Assert.Equal(EventState.Dismissed, dropped.EventState);
+
+        var op = new DepartureOperation { OperationData = new DepartureReport(), StateEnum = StockOperationStateEnum.Deleted };
+        var ev = new OperationEvent(op) { TimeOut = TimeSpan.Zero };
+        Thread.Sleep(20);
+        ev.UpdateEventState(null);
+        Assert.Equal(EventState.Dismissed, ev.EventState);
+    }
+
+    [Fact]
+    public void RecurringUserEventMovesToItsNextOccurrence()
+    {
+        DateTime t = DateTime.Now.AddSeconds(-2);
+        var daily = new UserEvent { Recurrence = true, RecType = UserEvent.RecurrenceType.EveryDay,
+            TriggerDate = new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second).AddDays(-1) };
+        daily.LastDismissDate = daily.TriggerDate;
+        daily.UpdateEventState(null);
+        Assert.Equal(EventState.Active, daily.EventState);
+        Assert.True(daily.Dismiss());
+        daily.UpdateEventState(null);
+        Assert.Equal(EventState.Pending, daily.EventState);
+
+        var monthly = new UserEvent { Recurrence = true, RecType = UserEvent.RecurrenceType.EveryMonth, RecDay = 31,
+            TriggerDate = new DateTime(2025, 1, 31, 8, 0, 0), LastDismissDate = new DateTime(2025, 4, 30, 9, 0, 0) };
+        Assert.Equal(new DateTime(2025, 5, 31, 8, 0, 0), monthly.NextTriggerDate);
+        monthly.LastDismissDate = new DateTime(2025, 2, 28, 9, 0, 0);
+        Assert.Equal(new DateTime(2025, 3, 31, 8, 0, 0), monthly.NextTriggerDate);
+
+        var yearly = new UserEvent { Recurrence = true, RecType = UserEvent.RecurrenceType.EveryYear, RecMonth = 2, RecDay = 29,
+            TriggerDate = new DateTime(2024, 2, 29, 8, 0, 0), LastDismissDate = new DateTime(2025, 3, 1) };
+        Assert.Equal(new DateTime(2026, 2, 28, 8, 0, 0), yearly.NextTriggerDate);
+        Assert.StartsWith("Todos os anos em 29 ", yearly.RecurrenceDetails);
+    }
 }
