@@ -251,6 +251,40 @@ namespace Business.Tests
         }
 
         [Fact]
+        public void AnAreaCrossingIsEstimatedOnlyAcrossAGapOfLessThanHalfAnHour()
+        {
+            int trip = Program.OpenTrip().ID;
+            var zone = new RelevantArea { EconomicalZoneID = 1 };
+            DateTime t = DateTime.UtcNow.AddHours(-5);
+            Action<double, int, int> add = (lat, from, count) => { for (int i = 0; i < count; i++) MyRoutePointsMapper.Instance.Insert(new RoutePoint(lat, -10, t.AddMinutes(from + i), trip)); };
+            // Outside the Portuguese zone, then 60 points inside it two hours later: no entry point is given.
+            add(45, 0, 1);
+            add(38, 120, 60);
+            double lat1, lon1;
+            DateTime date;
+            Assert.False(TripManager.GetAreaEntryCoordinates(zone, out lat1, out lon1, out date));
+            // Outside again one minute after the last point inside: that last point is the exit.
+            add(45, 180, 61);
+            Assert.True(TripManager.GetAreaExitCoordinates(zone, out lat1, out lon1, out date));
+            Assert.Equal(38, lat1);
+        }
+
+        [Fact]
+        public void ConversionFactorsWithAnUnknownEntityAreNotImported()
+        {
+            string file = Path.Combine(Program.Folder, "factors.txt");
+            File.WriteAllText(file, "header\nEU\tNOSUCH\tCOD\tGUT\tFRO\t2\n");
+            Assert.Throws<ApplicationException>(() => FishProcessingManager.ImportConvertionFactorsFromFile(file));
+        }
+
+        [Fact]
+        public void NavigationStartsAgainAfterAClose()
+        {
+            // Off xunit's synchronization context, which would wait for the endless worker to end.
+            System.Threading.Tasks.Task.Run(() => { NavigationManager.Instance.Close(); NavigationManager.Instance.Initialize(Program.Map); }).Wait();
+        }
+
+        [Fact]
         public void ATripBeginsAndEndsAndASecondCannotBeginWhileOneIsOpen()
         {
             Trip trip = Program.OpenTrip();
