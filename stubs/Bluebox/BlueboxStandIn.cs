@@ -133,7 +133,8 @@ namespace Bluebox
             {
                 foreach (TcpClient c in clients)
                 {
-                    c.LingerState = new LingerOption(true, 0); // reset, so the program's next write fails
+                    if (c.Client != null && c.Client.Connected)
+                        c.LingerState = new LingerOption(true, 0); // reset, so the program's next write fails
                     c.Close();
                 }
                 clients.Clear();
