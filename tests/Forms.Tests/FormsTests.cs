@@ -42,7 +42,7 @@ namespace Forms.Tests
     }
 
     /// <summary>
-    /// The forms of start, users and stock (issue 11). Run under Xvfb with MONO_IOMAP=all.
+    /// The forms of start, users and stock. Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
     public class FormsTests : TemplateDatabaseTests
     {

@@ -21,7 +21,7 @@ using Xunit;
 namespace Main.Tests
 {
     /// <summary>
-    /// The wizard base, the position controls and the species picker (issue 10), as the first-commit forms of 005 use
+    /// The wizard base, the position controls and the species picker, as the program's forms use
     /// them, on working copies of the template databases (DataBase/*.mdb, from 007). Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
     public class MainTests : IDisposable
