@@ -1,815 +1,309 @@
 using System;
 using System.Collections.Generic;
 using BELNETEC.Communication.Channel;
-using BELNETEC.Communication.Logic.Properties;
-using BELNETEC.Utilities;
 
 namespace BELNETEC.Communication.Logic
 {
-    public interface ICommunicationLogic
+    // the ICommunicationLogic events' handlers
+    public delegate void StateChangedEventHandler(object sender, CommLogicState state);
+    /// <summary>
+    /// Raised with the text that goes with a state, as exposed by StateDescription.
+    /// </summary>
+    public delegate void StateDescriptionChangedEventHandler(object sender, string stateDescription);
+    /// <summary>
+    /// Carries the state the logic was in when the exception happened, so handlers can tell which
+    /// operation failed.
+    /// </summary>
+    public delegate void ExceptionEventHandler(object sender, CommLogicState state, Exception ex);
+
+    public delegate void GPSDataReceivedEventHandler(object sender, GPSData gpsData);
+
+    /// <summary>
+    /// msgID is the value returned by SendMessage for the outgoing message.
+    /// </summary>
+    public delegate void MessageSendStatusUpdatedEventHandler(object sender, long msgID, MessageDeliveryStatus status);
+    public delegate void MessageEventHandler(object sender, long msgID);
+    public delegate void MessageNotDeliveredEventHandler(object sender, long msgID, MessageNotDeliveredReason notDelReason);
+    /// <summary>
+    /// Incoming messages use an int ID, while outgoing ones use the long ID from SendMessage.
+    /// </summary>
+    public delegate void MessageReceivedEventHandler(object sender, int messageID, byte[] message);
+    /// <summary>
+    /// Used for EGCMessageReceivedEvent, which delivers text rather than bytes.
+    /// </summary>
+    public delegate void TextMessageReceivedEventHandler(object sender, string message);
+
+    /// <summary>
+    /// CommLogic states
+    /// </summary>
+    public enum CommLogicState
     {
-        event MessageSendStatusUpdatedEventHandler MessageSendStatusUpdatedEvent;
-        event MessageReceivedEventHandler MessageReceivedEvent;
-        event TextMessageReceivedEventHandler EGCMessageReceivedEvent;
-        event StateChangedEventHandler StateChangedEvent;
-        event StateDescriptionChangedEventHandler StateDescriptionChangedEvent;
-        event EventHandler ConnectionDroppedEvent;
-        event EventHandler ConnectionDoneEvent;
-        event EventHandler AsyncConnectionDoneEvent;
-        event GPSDataReceivedEventHandler AsyncGetGPSDataDoneEvent;
-        event MessageEventHandler AsyncSendMessageDoneEvent;
-        
-        CommLogicConfig Config { get; }
-
-        bool ChannelsConnected { get; }
-        CommLogicState State { get; }
-        string StateToString(CommLogicState state);
-        string StateAsString { get; }
-        string StateDescription { get; }
-
         /// <summary>
-        /// Communication Commands
+        /// Each value other than Idle, Connected and Disconnected names an operation in progress
+        /// and matches one of the interface methods.
         /// </summary>
-        void Connect();
-        void Disconnect();
-        GPSData GetGPSData();
-        long SendMessage(byte[] message);
-        MessageDeliveryStatus GetMessageDeliveryStatus(long messageID);
-        void AsyncConnect();
-        void AsyncGetGPSData();
-        void AsyncSendMessage(byte[] message);
-        void AsyncGetMessageDeliveryStatus(int messageID);
-        int GetMTMID();
-        bool CancelPostMessage(long messageID);
-        bool DeleteInboxMessage(long messageID);
+        Idle,
+        Connected,
+        Disconnected,
+        Connecting,
+        Disconnecting,
+        GettingGPSData,
+        SendingMessage,
+        GettingMessageDeliveryStatus,
+        GettingMessagesDeliveryStatus,
+        CheckingNewMessages,
+        GettingNewMessage,
+        GettingMTMID,
+        CancelingPostMessage,
+        DeletingInboxMessage,
     }
 
     /// <summary>
-    /// Base for all communication logics. Public commands check capabilities, take
-    /// asyncOperationLock, set State and StateDescription while they run, and wrap any error in a
-    /// CommLogicException.
+    /// CommLogic's capabilities
     /// </summary>
-    public abstract class AbstractCommLogic : ICommunicationLogic
+    public struct CommLogicCapabilities
     {
-        private CommLogicState state;
-        private string stateDesc = "";
-
         /// <summary>
-        /// Serialises every command, so a sync call and an async call never reach the unit at the
-        /// same time.
+        /// Lets callers check which optional methods a given logic supports before calling them.
         /// </summary>
-        protected object asyncOperationLock = new object();
-        protected object closingLock = new object();
+        public bool ReceiveGPSData;
+        public bool SendReceiveMessages;
+        public bool GetMessageDeliveryStatus;
+        public bool GetMTMID;
+        public bool CancelPostMessage;
+        public bool DeleteInboxMessage;
+    }
+
+    /// <summary>
+    /// Single-precision latitude and longitude pair.
+    /// </summary>
+    public struct Coordinate
+    {
+        public float Latitude;
+        public float Longitude;
+    }
+
+    /// <summary>
+    /// CommLogic's Message delivery status
+    /// Note: this is a pure logic status
+    /// </summary>
+    public enum MessageDeliveryStatus
+    {
         /// <summary>
-        /// Set by Close under closingLock so a command already waiting on asyncOperationLock fails
-        /// in CheckIfIsConnected rather than running after the close.
+        /// The name is spelled Unknowm; keep it as is, since callers refer to the member by that
+        /// name.
         /// </summary>
-        protected bool closing = false;
-
-        public abstract string CommName { get; }
-        public abstract IList<ICommunicationChannel> CommChannels { get; }
-        public abstract CommLogicConfig Config { get; }
-        public abstract CommLogicCapabilities CommCapabilities { get; }
-
-        #region ICommuncationLogic's events
+        Unknowm = 0,            // could not get delivery date, message might have been deleted
+        Waiting = 1,            // message wainting in queue
+        Issued = 2,             // message issued over the air
+        Delivered = 3,          // message delivered
+        NotDelivered = 4,       // message not delivered
         /// <summary>
-        /// Ocurred when one of communication logic methods throws an exception
+        /// Values are fixed explicitly (0 to 5) and may be stored or compared as numbers, so do not
+        /// renumber them.
         /// </summary>
-        public event ExceptionEventHandler ExceptionEvent;
+        NotDeliveredTimeout = 5,// not delivered due to timeout
+    }
 
+    /// <summary>
+    /// Message not delivered reasons
+    /// </summary>
+    public enum MessageNotDeliveredReason
+    {
+        Unknown = 0,        // Unknown reason
         /// <summary>
-        /// Ocurred when the communication logic changes its state
+        /// The values follow on from Unknown = 0 in declaration order, so inserting a member in the
+        /// middle changes the numbers of the ones after it.
         /// </summary>
-        public event StateChangedEventHandler StateChangedEvent;
+        TransmitionError,   // low level transmition problem
+        Timeout,            // message deliver timeout
+    }
 
-        /// <summary>
-        /// Ocurred when the communication logic changes its state description
-        /// </summary>
-        public event StateDescriptionChangedEventHandler StateDescriptionChangedEvent;
+    // Interface that each CommLogic should implement
+    public interface ICommunicationLogic
+    {
+        #region Events
 
-        /// <summary>
-        /// Ocurred when the communication logic indicates that a message was delivered
-        /// </summary>
-        public event MessageEventHandler MessageDeliveredEvent;
+        // events fired by the comm logic for each translated state of the terminal
+        event ExceptionEventHandler ExceptionEvent;
 
-        /// <summary>
-        /// Ocurred when the communication logic indicates that a message was not delivered
-        /// </summary>
-        public event MessageNotDeliveredEventHandler MessageNotDeliveredEvent;
+        #region State events
 
-        /// <summary>
-        /// Ocurred when the communication logic gets GPS data from the commmunication module
-        /// </summary>
-        public event GPSDataReceivedEventHandler GPSDataReceivedEvent;
-
-        /// <summary>
-        /// Ocurred when a message SEND status is updated
-        /// </summary>
-        public event MessageSendStatusUpdatedEventHandler MessageSendStatusUpdatedEvent;
-
-        /// <summary>
-        /// Ocurred when a message was received
-        /// </summary>
-        public event MessageReceivedEventHandler MessageReceivedEvent;
-
-        public event TextMessageReceivedEventHandler EGCMessageReceivedEvent;
-
-        public event EventHandler ConnectionDroppedEvent;
-
-        public event EventHandler ConnectionDoneEvent;
-
-        /// <summary>
-        /// Ocurred when the Async Connection operation is done
-        /// </summary>
-        public event EventHandler AsyncConnectionDoneEvent;
-
-        /// <summary>
-        /// Ocurred when the Async GetGPSData operation is done
-        /// </summary>
-        public event GPSDataReceivedEventHandler AsyncGetGPSDataDoneEvent;
-
-        /// <summary>
-        /// Ocurred when the Async SendMessage operation is done (NOT the message was delivered)
-        /// </summary>
-        public event MessageEventHandler AsyncSendMessageDoneEvent;
-        #endregion
-
-        #region ICommunicationLogic binded raise events logic
-        /// <summary>
-        /// All events are raised through EventsUtils.RaiseEventOnUIThread, so handlers run on that
-        /// thread and not on the worker or pool thread that raised them.
-        /// </summary>
-        protected void OnExceptionEvent(object sender, CommLogicState state, Exception ex)
-        {
-            EventsUtils.RaiseEventOnUIThread(ExceptionEvent, sender, state, ex);
-        }
-
-        protected void OnStateChangedEvent(object sender, CommLogicState state)
-        {
-            EventsUtils.RaiseEventOnUIThread(StateChangedEvent, sender, state);
-        }
-
-        protected void OnStateDescriptionChangedEvent(object sender, string stateDescription)
-        {
-            EventsUtils.RaiseEventOnUIThread(StateDescriptionChangedEvent, sender, stateDescription);
-        }
-
-        protected void OnMessageSendStatusUpdatedEvent(object sender, long msgID, MessageDeliveryStatus status)
-        {
-            EventsUtils.RaiseEventOnUIThread(MessageSendStatusUpdatedEvent, sender, msgID, status);
-        }
-
-        protected void OnAsyncSendMessageDoneEvent(object sender, long msgID)
-        {
-            EventsUtils.RaiseEventOnUIThread(AsyncSendMessageDoneEvent, sender, msgID);
-        }
-
-        protected void OnMessageReceivedEvent(object sender, int messageID, byte[] message)
-        {
-            EventsUtils.RaiseEventOnUIThread(MessageReceivedEvent, sender, messageID, message);
-        }
-
-        protected void OnAsyncGetGPSDataDoneEvent(object sender, GPSData gpsData)
-        {
-            EventsUtils.RaiseEventOnUIThread(AsyncGetGPSDataDoneEvent, sender, gpsData);
-        }
-
-        protected void OnGPSDataReceivedEvent(object sender, GPSData gpsData)
-        {
-            EventsUtils.RaiseEventOnUIThread(GPSDataReceivedEvent, sender, gpsData);
-        }
-
-        protected void OnEGCMessageReceivedEvent(object sender, string message)
-        {
-            EventsUtils.RaiseEventOnUIThread(EGCMessageReceivedEvent, sender, message);
-        }
-
-        protected void OnAsyncConnectionDoneEvent(object sender, EventArgs args)
-        {
-            EventsUtils.RaiseEventOnUIThread(AsyncConnectionDoneEvent, sender, args);
-        }
-
-        protected void OnConnectionDoneEvent(object sender, EventArgs args)
-        {
-            EventsUtils.RaiseEventOnUIThread(ConnectionDoneEvent, sender, args);
-        }
-
-        protected void OnConnectionDropped(object sender, EventArgs args)
-        {
-            EventsUtils.RaiseEventOnUIThread(ConnectionDroppedEvent, sender, args);
-        }
-
-        protected void OnMessageDelivered(object sender, long msgID)
-        {
-            EventsUtils.RaiseEventOnUIThread(MessageDeliveredEvent, sender, msgID);
-        }
-
-        protected void OnMessageNotDelivered(object sender, long msgID, MessageNotDeliveredReason notDelReason)
-        {
-            EventsUtils.RaiseEventOnUIThread(MessageNotDeliveredEvent, sender, msgID, notDelReason);
-        }
-        #endregion
-
-        /// <summary>
-        /// Takes over every subscriber list of another logic, replacing this one's. The argument
-        /// must be an AbstractCommLogic or the cast throws.
-        /// </summary>
-        public void CopyEventsHandlers(ICommunicationLogic commLogic)
-        {
-            if (commLogic == null)
-                throw new ArgumentNullException("commLogic");
-
-            AbstractCommLogic aux = (AbstractCommLogic) commLogic;
-
-            ExceptionEvent = aux.ExceptionEvent;
-            StateChangedEvent = aux.StateChangedEvent;
-            StateDescriptionChangedEvent = aux.StateDescriptionChangedEvent;
-            MessageDeliveredEvent = aux.MessageDeliveredEvent;
-            MessageNotDeliveredEvent = aux.MessageNotDeliveredEvent;
-            GPSDataReceivedEvent = aux.GPSDataReceivedEvent;
-            MessageSendStatusUpdatedEvent = aux.MessageSendStatusUpdatedEvent;
-            MessageReceivedEvent = aux.MessageReceivedEvent;
-            EGCMessageReceivedEvent = aux.EGCMessageReceivedEvent;
-            ConnectionDroppedEvent = aux.ConnectionDroppedEvent;
-            ConnectionDoneEvent = aux.ConnectionDoneEvent;
-            AsyncConnectionDoneEvent = aux.AsyncConnectionDoneEvent;
-            AsyncGetGPSDataDoneEvent = aux.AsyncGetGPSDataDoneEvent;
-            AsyncSendMessageDoneEvent = aux.AsyncSendMessageDoneEvent;
-        }
-
-        /// <summary>
-        /// True only when every channel is connected; with no channels it is true.
-        /// </summary>
-        public virtual bool ChannelsConnected
-        {
-            get
-            {
-                foreach (ICommunicationChannel chan in CommChannels)
-                {
-                    if (!chan.Connected) return false;
-                }
-                return true;
-            }
-        }
-
-        public virtual CommLogicState State
-        {
-            get
-            {
-                return state;
-            }
-
-            protected set
-            {
-                // The event fires only on a real change, so setting the same state twice raises
-                // nothing.
-                if (value != state)
-                {
-                    state = value;
-                    OnStateChangedEvent(this, value);
-                }
-            }
-        }
-
-        public string StateAsString
-        {
-            get
-            {
-                return StateToString(State);
-            }
-        }
-
-       public virtual string StateDescription
-        {
-            get
-            {
-                return stateDesc;
-            }
-            protected set
-            {
-                // As with State, an equal text raises no event.
-                if (value != stateDesc)
-                {
-                    stateDesc = value;
-                    OnStateDescriptionChangedEvent(this, value);
-                }
-            }
-        }
-
-        public string StateToString(CommLogicState state)
-        {
-            switch (state)
-            {
-                case CommLogicState.CheckingNewMessages:
-                    return Resources.StateCheckingNewMessages;
-                case CommLogicState.Connected:
-                    return Resources.StateConnected;
-                case CommLogicState.Connecting:
-                    return Resources.StateConnecting;
-                case CommLogicState.Disconnected:
-                    return Resources.StateDisconnected;
-                case CommLogicState.Disconnecting:
-                    return Resources.StateDisconnecting;
-                case CommLogicState.GettingGPSData:
-                    return Resources.StateGettingGPSData;
-                case CommLogicState.GettingMessageDeliveryStatus:
-                    return Resources.StateGettingMessageDeliveryStatus;
-                case CommLogicState.GettingMessagesDeliveryStatus:
-                    return Resources.StateGettingMessagesDeliveryStatus;
-                case CommLogicState.GettingMTMID:
-                    return Resources.StateGettingMTMID;
-                case CommLogicState.GettingNewMessage:
-                    return Resources.StateGettingNewMessage;
-                case CommLogicState.SendingMessage:
-                    return Resources.StateSendingMessage;
-                case CommLogicState.DeletingInboxMessage:
-                    return Resources.StateDeletingMessage;
-                // States with no text here, such as CancelingPostMessage, give an empty string.
-                default:
-                    return "";
-            }
-        }
-
-        #region Comunication commands
-
-        #region Connect
-        protected abstract void DoConnect();
-        public virtual void Connect()
-        {
-            lock (asyncOperationLock)
-            {
-                // Connecting again while connected does nothing and raises no ConnectionDoneEvent.
-                if (this.ChannelsConnected)
-                    return;
-
-                lock (closingLock)
-                {
-                    // Clearing the flag lets commands run again after an earlier Close.
-                    closing = false;
-                }
-
-                try
-                {
-                    State = CommLogicState.Connecting;
-                    StateDescription = string.Format(Resources.BBInitComm, CommName);
-                    DoConnect();
-                    StateDescription = string.Format(Resources.BBInitCommOk, CommName);
-                    State = CommLogicState.Connected;
-                    OnConnectionDoneEvent(this, EventArgs.Empty);
-                }
-                catch (Exception e)
-                {
-                    // A failed connect disconnects first so channels that did open are closed
-                    // again. If that disconnect also throws, its error is the one the caller sees.
-                    Disconnect();
-                    ThrowCommLogicException(string.Format(Resources.BBErroInitCommLogic, CommName), e);
-                }
-                finally
-                {
-                    // The description is cleared even after an error, so the error text set by
-                    // ThrowCommLogicException lasts only until here.
-                    StateDescription = "";
-                }
-            }
-        }
-        #endregion
-
-        #region Disconnect
-        protected abstract void DoDisconnect();
-        public virtual void Disconnect()
-        {
-            lock (asyncOperationLock)
-            {
-                try
-                {
-                    // Runs even when already disconnected, so each call runs the driver's
-                    // disconnect again and raises state changes.
-                    State = CommLogicState.Disconnecting;
-                    StateDescription = string.Format(Resources.BBEndComm, CommName);
-                    DoDisconnect();
-                    State = CommLogicState.Disconnected;
-                    StateDescription = string.Format(Resources.BBEndCommOk, CommName);
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(string.Format(Resources.BBEndCommError, CommName), e);
-                }
-            }        
-        }
-        #endregion
-
-        public virtual void Close()
-        {
-            // The flag is set before waiting for asyncOperationLock, so a command already queued
-            // on that lock is refused once it gets it.
-            lock (closingLock)
-            {
-                closing = true;
-            }
-            lock (asyncOperationLock)
-            {
-                Disconnect();
-            }
-        }
-
-        #region GetGPSData
-        protected abstract GPSData DoGetGPSData();
-        public virtual GPSData GetGPSData()
-        {
-            GPSData gpsData = null;
-
-            if (!CommCapabilities.ReceiveGPSData)
-                throw new NotSupportedException("GetGPSData no supported in this Communication Logic Module.");
-
-            lock (asyncOperationLock)
-            {
-                // The old state is taken before the connection check and put back in finally, so
-                // on success or failure the command leaves State as it found it.
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.GettingGPSData;
-                    StateDescription = Resources.BBGettingGPSData;
-                    gpsData = DoGetGPSData();
-                    StateDescription = Resources.BBGettingGPSDataOk;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBGettingGPSDataErro, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return gpsData;
-        }
-
-        protected delegate GPSData GetGPSDataDelegate();
-        public void AsyncGetGPSData()
-        {
-            GetGPSDataDelegate gpsDataDel = new GetGPSDataDelegate(GetGPSData);
-            AsyncCallback callback = new AsyncCallback(GetGPSDataDone);
-            // The delegate is passed as the async state so the callback can call EndInvoke on it
-            // and get the result or exception.
-            gpsDataDel.BeginInvoke(callback, gpsDataDel);
-        }
-
-        /// <summary>
-        /// Runs on a pool thread; an error from the call is raised as ExceptionEvent, because
-        /// nothing would catch it here.
-        /// </summary>
-        private void GetGPSDataDone(IAsyncResult res)
-        {
-            try
-            {
-                GetGPSDataDelegate gpsDataDel = (GetGPSDataDelegate) res.AsyncState;
-                GPSData gpsData = gpsDataDel.EndInvoke(res);
-                OnAsyncGetGPSDataDoneEvent(this, gpsData);
-            }
-            catch (Exception e)
-            {
-                OnExceptionEvent(this, CommLogicState.GettingGPSData, e);
-            }
-        }
-        #endregion
-
-        #region SendMessage
-        protected abstract long DoSendMessage(byte[] message);
-
-        public virtual long SendMessage(byte[] message)
-        {
-            long sentMessageID = -1;
-
-            if (!CommCapabilities.SendReceiveMessages)
-                throw new NotSupportedException("SendMessage no supported in this Communication Logic Module.");
-
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    // An empty array is refused with the same ArgumentNullException as null, and
-                    // it is wrapped like every other error.
-                    if (message == null || message.Length == 0)
-                        throw new ArgumentNullException("message");
-
-                    State = CommLogicState.SendingMessage;
-                    StateDescription = Resources.BBSendingMsg;
-                    sentMessageID = DoSendMessage(message);
-                    StateDescription = Resources.BBMsgSended;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBSendingMsgError, e);
-                }
-                finally
-                {
-                    // State goes back even when DoSendMessage throws, and the error is still
-                    // thrown to the caller.
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return sentMessageID;
-        }
-
-        protected delegate long SendMessageDelegate(byte[] message);
-        public void AsyncSendMessage(byte[] message)
-        {
-            SendMessageDelegate sndMsgDel = new SendMessageDelegate(SendMessage);
-            AsyncCallback callback = new AsyncCallback(SendMessageDone);
-            sndMsgDel.BeginInvoke(message, callback, sndMsgDel);
-        }
-
-        private void SendMessageDone(IAsyncResult res)
-        {
-            try
-            {
-                SendMessageDelegate sndMsgDel = (SendMessageDelegate)res.AsyncState;
-                long msgID = sndMsgDel.EndInvoke(res);
-                OnAsyncSendMessageDoneEvent(this, msgID);
-            }
-            catch (Exception e)
-            {
-                OnExceptionEvent(this, CommLogicState.SendingMessage, e);
-            }
-        }
-        #endregion  
-
-        #region GetMessageDeliveryStatus
-        protected abstract MessageDeliveryStatus DoGetMessageDeliveryStatus(long messageID);
-
-        public virtual MessageDeliveryStatus GetMessageDeliveryStatus(long messageID)
-        {
-            MessageDeliveryStatus msgDelStatus = MessageDeliveryStatus.Unknowm;
-
-            if (!CommCapabilities.GetMessageDeliveryStatus)
-                throw new NotSupportedException("GetMessageDeliveryStatus no supported in this Communication Logic Module.");
-
-            lock (asyncOperationLock)
-            {
-                // Here the connection check runs before the old state is read, unlike the other
-                // commands; the result is the same since a failed check changes nothing.
-                CheckIfIsConnected();
-
-                CommLogicState oldState = State;
-                try
-                {
-                    State = CommLogicState.GettingMessageDeliveryStatus;
-                    StateDescription = Resources.BBGettingMsgDeliveryStatus;
-                    msgDelStatus = DoGetMessageDeliveryStatus(messageID);
-                    StateDescription = Resources.BBGetMsgDeliveryStatusOk;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBGetMsgDeliveryStatusError, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return msgDelStatus;
-        }
-
-        /// <summary>
-        /// AsyncGetMessageDeliveryStatus and its callback have empty bodies: the call returns at
-        /// once and raises no event.
-        /// </summary>
-        protected delegate MessageDeliveryStatus GetMessageDeliveryStatusDelegate(long messageID);
-        public void AsyncGetMessageDeliveryStatus(int messageID)
-        {
-        }
-
-        private void GetMessageDeliveryStatusDone(IAsyncResult res)
-        {
-        }
-        #endregion
-
-        #region UpdateSentMessagesState
-        protected abstract void DoUpdateSentMessagesState();
-        protected virtual void UpdateSentMessagesState()
-        {
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.GettingMessagesDeliveryStatus;
-                    StateDescription = Resources.BBGettingMsgsDeliveryStatus;
-                    DoUpdateSentMessagesState();
-                    StateDescription = Resources.BBGettingMsgsDeliveryStatusDone;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBGettingMsgsDeliveryStatusError, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-        }
-        #endregion
-
-        #region CheckForNewMessages
-        protected abstract void DoCheckForNewMessages();
-        /// <summary>
-        /// Protected so only subclasses run the poll; any error still goes out as a
-        /// CommLogicException.
-        /// </summary>
-        protected virtual void CheckForNewMessages()
-        {
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.CheckingNewMessages;
-                    StateDescription = Resources.BBCheckingNewMessages;
-                    DoCheckForNewMessages();
-                    StateDescription = Resources.BBCheckingNewMessagesDone;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBCheckingNewMessagesError, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-        }
-        #endregion
-
-        protected abstract int DoGetMTMID();
-        public virtual int GetMTMID()
-        {
-            if (!CommCapabilities.GetMTMID)
-                throw new NotSupportedException("GetMTMID not supported in this Communication Logic Module.");
-
-            // Stays -1 only when the call throws, and in that case it is never returned.
-            int mtmid = -1;
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.GettingMTMID;
-                    StateDescription = string.Format(Resources.BBGettingMTMID, CommName);
-                    mtmid = DoGetMTMID();
-                    StateDescription = string.Format(Resources.BBGettingMTMIDDone, mtmid, CommName);
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(string.Format(Resources.BBGettingMTMIDError, CommName), e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return mtmid;
-        }
-
-        protected abstract bool DoCancelPostMessage(long messageID);
-        public virtual bool CancelPostMessage(long messageID)
-        {
-            if (!CommCapabilities.CancelPostMessage)
-                throw new NotSupportedException("CancelPostMessage not supported in this Communication Logic Module.");
-
-            bool result = false;
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.CancelingPostMessage;
-                    StateDescription = string.Format(Resources.BBCancelingMessage, messageID);
-                    result = DoCancelPostMessage(messageID);
-                    StateDescription = Resources.BBMessageCanceled;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBErrorCancelingMessage, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return result;
-        }
-
-        protected abstract bool DoDeleteInboxMessage(long messageID);
-        public virtual bool DeleteInboxMessage(long messageID)
-        {
-            if (!CommCapabilities.DeleteInboxMessage)
-                throw new NotSupportedException("DeleteInboxMessage not supported in this Communication Logic Module.");
-
-            bool result = false;
-            lock (asyncOperationLock)
-            {
-                CommLogicState oldState = State;
-                CheckIfIsConnected();
-                try
-                {
-                    State = CommLogicState.DeletingInboxMessage;
-                    StateDescription = string.Format(Resources.BBDeletingMessage, messageID);
-                    result = DoDeleteInboxMessage(messageID);
-                    StateDescription = Resources.BBDeletingMessageDone;
-                }
-                catch (Exception e)
-                {
-                    ThrowCommLogicException(Resources.BBErrorDeletingMessage, e);
-                }
-                finally
-                {
-                    State = oldState;
-                    StateDescription = "";
-                }
-            }
-            return result;
-        }
+        event StateChangedEventHandler StateChangedEvent;
+        event StateDescriptionChangedEventHandler StateDescriptionChangedEvent;
 
         #endregion
 
-        #region Async Comunication commands
-        protected delegate void ConnectChannelsDelegate();
-        public void AsyncConnect()
-        {
-            ConnectChannelsDelegate connDel = new ConnectChannelsDelegate(this.Connect);
-            AsyncCallback callback = new AsyncCallback(ConnectionDone);
-            connDel.BeginInvoke(callback, connDel);
-        }
+        #region GPS events
 
-        private void ConnectionDone(IAsyncResult res)
-        {
-            try
-            {
-                ConnectChannelsDelegate connDel = (ConnectChannelsDelegate)res.AsyncState;
-                connDel.EndInvoke(res);
-                OnAsyncConnectionDoneEvent(this, EventArgs.Empty);
-            }
-            catch (Exception e)
-            {
-                OnExceptionEvent(this, CommLogicState.Connecting, e);
-            }
-        }
+        event GPSDataReceivedEventHandler GPSDataReceivedEvent;
+
         #endregion
 
-        #region API aux methods
-        protected void CheckIfIsConnected()
-        {
-            // Taken under closingLock so the check sees a closing flag that Close has set.
-            lock (closingLock)
-            {
-                // The stored state and the live channels are both checked, so a channel that
-                // dropped without a state change is still caught.
-                if (State == CommLogicState.Disconnected || !this.ChannelsConnected ||
-                    closing)
-                {
-                    throw new InvalidOpCommDisconnectedException(
-                        string.Format(Resources.BBDisconnectedInvalidOperation, CommName));
-                }
-            }        
-        }
+        #region Message events
 
-        protected void ThrowCommLogicException(string msg)
-        {
-            ThrowCommLogicException(msg, null);
-        }
+        // events fired when a outgoing message status is updated
+        event MessageSendStatusUpdatedEventHandler MessageSendStatusUpdatedEvent;
+        event MessageEventHandler MessageDeliveredEvent;
+        event MessageNotDeliveredEventHandler MessageNotDeliveredEvent;
 
-        protected void ThrowCommLogicException(string message, Exception innerException)
-        {
-            string newMsg = message;
-            if (innerException != null)
-            {
-                Exception tmp = innerException;
-                // Only the innermost message is added to the description, e.g. "Error sending
-                // [Port closed]".
-                while (tmp.InnerException != null)
-                    tmp = tmp.InnerException;
-                newMsg += string.Format(" [{0}]", tmp.Message);
-            }
-            StateDescription = newMsg;
-            // The thrown exception keeps the plain message; only StateDescription has the inner
-            // text added.
-            throw new CommLogicException(message, innerException);
-        }
+        // events fired when a incoming message is received
+        event MessageReceivedEventHandler MessageReceivedEvent;
+        /// <summary>
+        /// EGC messages arrive as text, separately from binary messages that carry an ID.
+        /// </summary>
+        event TextMessageReceivedEventHandler EGCMessageReceivedEvent;
+
+        #endregion
+
+        #region Async events
+
+        /// <summary>
+        /// ConnectionDoneEvent and ConnectionDroppedEvent report changes in the link, whereas the
+        /// Async events report that an Async call has completed.
+        /// </summary>
+        event EventHandler ConnectionDoneEvent;
+        event EventHandler ConnectionDroppedEvent;
+        event EventHandler AsyncConnectionDoneEvent;
+        /// <summary>
+        /// Carries the ID the sent message was given, the same ID used for later status updates.
+        /// </summary>
+        event MessageEventHandler AsyncSendMessageDoneEvent;
+        event GPSDataReceivedEventHandler AsyncGetGPSDataDoneEvent;
+
+        #endregion
+
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// CommLogic description
+        /// </summary>
+        string CommName { get; }
+
+        /// <summary>
+        /// CommLogic channels
+        /// </summary>
+        IList<ICommunicationChannel> CommChannels { get; }
+
+        /// <summary>
+        /// CommLogic configurations
+        /// </summary>
+        CommLogicConfig Config { get; }
+
+        /// <summary>
+        /// CommLogic capabilities
+        /// </summary>
+        CommLogicCapabilities CommCapabilities { get; }
+
+        /// <summary>
+        /// The connection state
+        /// </summary>
+        bool ChannelsConnected { get; }
+
+        /// <summary>
+        /// The CommLogic current state
+        /// </summary>
+        CommLogicState State { get; }
+
+        /// <summary>
+        /// The CommLogic current state String representation
+        /// </summary>
+        string StateAsString { get; }
+
+        /// <summary>
+        /// The CommLogic current state description
+        /// </summary>
+        string StateDescription { get; }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Returns a String representation of a state
+        /// </summary>
+        /// <param name="state">State to convert</param>
+        /// <returns>String representation</returns>
+        string StateToString(CommLogicState state);
+
+        /// <summary>
+        /// Copy the evets handlers to another comm logic
+        /// </summary>
+        /// <param name="commLogic">commLogic to copy the events to</param>
+        void CopyEventsHandlers(ICommunicationLogic commLogic);
+
+        /// <summary>
+        /// Close connection
+        /// </summary>
+        void Close();
+
+        /// <summary>
+        /// Try to connect the terminal
+        /// </summary>
+        void Connect();
+
+        /// <summary>
+        /// Try to disconnect the terminal
+        /// </summary>
+        void Disconnect();
+
+        /// <summary>
+        /// Get the GPS data
+        /// </summary>
+        /// <returns>GPSData read from the terminal</returns>
+        GPSData GetGPSData();
+
+        /// <summary>
+        /// Send a message
+        /// </summary>
+        /// <param name="message">byte array containing the message to send</param>
+        /// <returns>unique message ID if the message was accepted, -1 otherwise</returns>
+        long SendMessage(byte[] message);
+
+        /// <summary>
+        /// Get the message delivery status of an outgoing message
+        /// </summary>
+        /// <param name="messageID">message ID of the outgoing message</param>
+        /// <returns>MessageDeliveryStatus of the outgoing message</returns>
+        MessageDeliveryStatus GetMessageDeliveryStatus(long messageID);
+
+        /// <summary>
+        /// Cancel a message being posted
+        /// </summary>
+        /// <param name="messageID">unique message id to cancel</param>
+        /// <returns>true if the message was canceled, false otherwise</returns>
+        bool CancelPostMessage(long messageID);
+
+        /// <summary>
+        /// Delete an inbox message
+        /// </summary>
+        /// <param name="messageID">unique message id to delete</param>
+        /// <returns>true if the message was deleted, false otherwise</returns>
+        bool DeleteInboxMessage(long messageID);
+
+        /// <summary>
+        /// Get my terminal Mobile to Mobile ID
+        /// </summary>
+        /// <returns>Mobile to Mobile ID of the asset, -1 if it could not retrive the M2M ID</returns>
+        int GetMTMID();
+
+        #endregion
+
+        #region Asynchronous methods
+
+        /// <summary>
+        /// Async counterparts of the blocking methods; their results arrive through the Async
+        /// events above and not as return values.
+        /// </summary>
+        void AsyncConnect();
+        void AsyncGetGPSData();
+        void AsyncSendMessage(byte[] message);
+        /// <summary>
+        /// Takes an int ID, while GetMessageDeliveryStatus and SendMessage use long.
+        /// </summary>
+        void AsyncGetMessageDeliveryStatus(int messageID);
 
         #endregion
     }
