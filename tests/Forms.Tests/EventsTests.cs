@@ -13,7 +13,7 @@ namespace Forms.Tests
 {
     /// <summary>
     /// The Active events panel, joined to EventsManager as MainForm joins them. The manager is started once per process,
-    /// so its one test lives here, apart from Forms2.Tests' own start of it. Run under Xvfb with MONO_IOMAP=all.
+    /// so its one test lives here, apart from HistoryAndSettings.Tests' own start of it. Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
     public class EventsTests : TemplateDatabaseTests
     {

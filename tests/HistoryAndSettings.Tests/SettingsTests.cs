@@ -12,7 +12,7 @@ using BELNETEC.LORVORIX.UIControls;
 using BELNETEC.Utilities;
 using Xunit;
 
-namespace Forms2.Tests
+namespace HistoryAndSettings.Tests
 {
     /// <summary>The settings forms as MainForm opens them. Run under Xvfb with MONO_IOMAP=all.</summary>
     public class SettingsTests

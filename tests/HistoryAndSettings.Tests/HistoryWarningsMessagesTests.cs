@@ -16,19 +16,19 @@ using BELNETEC.LORVORIX.Model.Messages;
 using BELNETEC.Mobile.GIS;
 using Xunit;
 
-namespace Forms2.Tests
+namespace HistoryAndSettings.Tests
 {
     /// <summary>
     /// The forms of history, warnings and messages, on working copies of the template databases (DataBase/*.mdb).
     /// Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
-    public class Forms2Tests : IDisposable
+    public class HistoryWarningsMessagesTests : IDisposable
     {
         static readonly string Templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase");
         readonly string folder = Path.Combine(Path.GetTempPath(), "lorvorix-f2-" + Guid.NewGuid().ToString("N"));
         readonly User user = new User { UserName = "Skipper", LoginName = "skipper", PasswordEncrypted = "x", Type = UserType.Administrator };
 
-        public Forms2Tests()
+        public HistoryWarningsMessagesTests()
         {
             bool readOnly, recover;
             DataAccessManager.CreateDataAccess(Templates, folder, false, "AB 1", out readOnly, out recover);
