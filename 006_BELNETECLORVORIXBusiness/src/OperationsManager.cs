@@ -850,10 +850,9 @@ namespace BELNETEC.LORVORIX.Business
 
             List<StockOperation> coe = mOperations.FindAll(x => {
                 // A catch on entry counts as following the last catch on exit if both its activity
-                // time and its creation time are no more than 30 minutes earlier than those of
-                // that exit, or any time later. This window matches
-                // MAX_TIME_BETWEEN_COX_COE_PAIR_MIN but is written out here.
-                return x.ActivityDateTimeUTC >= cox.ActivityDateTimeUTC.AddMinutes(-30) && x.CreationLatLongTime?.TimeUTC >= cox.CreationLatLongTime?.TimeUTC.AddMinutes(-30) &&
+                // time and its creation time are no more than MAX_TIME_BETWEEN_COX_COE_PAIR_MIN
+                // (30) minutes earlier than those of that exit, or any time later.
+                return x.ActivityDateTimeUTC >= cox.ActivityDateTimeUTC.AddMinutes(-MAX_TIME_BETWEEN_COX_COE_PAIR_MIN) && x.CreationLatLongTime?.TimeUTC >= cox.CreationLatLongTime?.TimeUTC.AddMinutes(-MAX_TIME_BETWEEN_COX_COE_PAIR_MIN) &&
                 x.Type == StockOperationType.CatchOnEntry && x.StateEnum != StockOperationStateEnum.Deleted;
             });
             
