@@ -125,7 +125,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
 
 				try
 				{
-					LZOReturn retVal = (LZOReturn)0;
+					LZOReturn retVal = LZOReturn.LZO_E_OK;
 					while (true)
 					{
 						if (compressionType == LZOCompressionType.LZO1F)
