@@ -81,7 +81,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 
 			ReportDataSource datasource = new ReportDataSource();
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_FishRelocationReport";
-			datasource.Value = (object)this.bindingSourceRelocation;
+			datasource.Value = this.bindingSourceRelocation;
 
 			// The data source name must match the dataset name declared in the main report
 			// definition, or the report has no data.

@@ -45,7 +45,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			ReportDataSource datasource = new ReportDataSource();
 			// The name must match the dataset in ReportInspection.rdlc.
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_InspectionReport";
-			datasource.Value = (object)this.bindingSourceInspection;
+			datasource.Value = this.bindingSourceInspection;
 
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 

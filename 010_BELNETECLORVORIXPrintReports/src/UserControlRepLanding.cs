@@ -41,7 +41,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			{
 				ReportDataSource datasource = new ReportDataSource();
 				datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_Specie";
-				datasource.Value = (object)this.bindingSourceStockOperationSpecie;
+				datasource.Value = this.bindingSourceStockOperationSpecie;
 				e.DataSources.Add(datasource);
 			}
 		}
@@ -56,7 +56,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			ReportDataSource datasource = new ReportDataSource();
 			// Must match the dataset name in ReportLanding.rdlc.
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_LandingReport";
-			datasource.Value = (object)this.bindingSourceLanding;
+			datasource.Value = this.bindingSourceLanding;
 
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 

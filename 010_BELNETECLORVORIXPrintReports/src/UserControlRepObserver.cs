@@ -71,7 +71,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 				// This sub-report expects a dataset named "FAOSpecie", unlike the model-style
 				// names used elsewhere.
 				datasource.Name = "FAOSpecie";
-				datasource.Value = (object)this.bindingSourceDirectedSpecies;
+				datasource.Value = this.bindingSourceDirectedSpecies;
 				e.DataSources.Add(datasource);
 			}
 
@@ -79,7 +79,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			{
 				ReportDataSource datasource = new ReportDataSource();
 				datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_FishingGear";
-				datasource.Value = (object)this.bindingSourceFishingGear;
+				datasource.Value = this.bindingSourceFishingGear;
 				e.DataSources.Add(datasource);
 			}
 		}
@@ -97,7 +97,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 
 			ReportDataSource datasource = new ReportDataSource();
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_ObserverReport";
-			datasource.Value = (object)this.bindingSourceObserverRep;
+			datasource.Value = this.bindingSourceObserverRep;
 			
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 

@@ -47,11 +47,11 @@ namespace BELNETEC.LORVORIX.PrintReports
 				// landed.
 				if(onBoard)
 				{
-					datasource.Value = (object)this.bindingSourceSpeciesOnBoard;
+					datasource.Value = this.bindingSourceSpeciesOnBoard;
 				}
 				else
 				{
-					datasource.Value = (object)this.bindingSourceSpeciesForLanding;
+					datasource.Value = this.bindingSourceSpeciesForLanding;
 				}
                 e.DataSources.Add(datasource);
 			}
@@ -68,7 +68,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			ReportDataSource datasource = new ReportDataSource();
 			// Must match the dataset name in ReportPriorNotificationOfReturn.rdlc.
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_PriorNotificationOfReturnReport";
-			datasource.Value = (object)this.bindingSourcePriorNotificationOfReturn;
+			datasource.Value = this.bindingSourcePriorNotificationOfReturn;
 			
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 

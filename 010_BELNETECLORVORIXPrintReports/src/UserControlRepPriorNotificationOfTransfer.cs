@@ -41,7 +41,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			{
 				ReportDataSource datasource = new ReportDataSource();
 				datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_Specie";
-				datasource.Value = (object)this.bindingSourceSpecies;
+				datasource.Value = this.bindingSourceSpecies;
 				e.DataSources.Add(datasource);
 			}
 		}
@@ -56,7 +56,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			ReportDataSource datasource = new ReportDataSource();
 			// Must match the dataset name in ReportPriorNotificationOfTransfer.rdlc.
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_PriorNotificationOfTransferReport";
-			datasource.Value = (object)this.bindingSourceReport;
+			datasource.Value = this.bindingSourceReport;
 			
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 

@@ -44,7 +44,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			{
 				ReportDataSource datasource = new ReportDataSource();
 				datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_FishingGear";
-				datasource.Value = (object)this.bindingSourceFishingGear;
+				datasource.Value = this.bindingSourceFishingGear;
 				e.DataSources.Add(datasource);
 			}
 		}
@@ -67,7 +67,7 @@ namespace BELNETEC.LORVORIX.PrintReports
 			ReportDataSource datasource = new ReportDataSource();
 			// Must match the dataset name in ReportReturnToPort.rdlc.
 			datasource.Name = "BELNETEC_LORVORIX_Protocol_Model_ReturnToPortReport";
-			datasource.Value = (object)this.bindingSourceReturnToPort;
+			datasource.Value = this.bindingSourceReturnToPort;
 			
 			this.reportViewer1.LocalReport.DataSources.Add(datasource);
 
