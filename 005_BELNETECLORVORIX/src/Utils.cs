@@ -452,7 +452,7 @@ namespace BELNETEC.LORVORIX
                 int g = p >> 8 & 0x000000FF;
                 int b = p & 0x000000FF;
                 // Alpha is always 255, so the returned color is fully opaque.
-                return Color.FromArgb((int)(255), (int)(b), (int)(g), (int)(r));
+                return Color.FromArgb(255, b, g, r);
             }
 
             /// <summary>

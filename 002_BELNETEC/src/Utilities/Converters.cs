@@ -20,9 +20,9 @@ namespace GALBEVIK.Communication.Channel.Utilities
 
             double mins;
             if (d < 0)
-                mins = ((d * -1.0) - (int)deg) * 60;
+                mins = ((d * -1.0) - deg) * 60;
             else
-                mins = (d - (int)deg) * 60;                                 
+                mins = (d - deg) * 60;                                 
 
             string str = deg.ToString("D2") + "º " + mins.ToString("00.00") + "'";
 
@@ -91,7 +91,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
                 || str.Length == 0)
                 return null;
 
-            byte[] buff = Encoding.ASCII.GetBytes((string)str);
+            byte[] buff = Encoding.ASCII.GetBytes(str);
 			BitArray ret = new BitArray(buff);
 			
 			return ret;

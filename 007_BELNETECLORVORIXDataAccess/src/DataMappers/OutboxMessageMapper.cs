@@ -87,7 +87,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
         {
             OutboxMessage outboxMessage = new OutboxMessage();
 
-            int columnPos = (int)1;
+            int columnPos = 1;
 
             if (dataReader.IsDBNull(columnPos) == false)
                 outboxMessage.MTM_ID = dataReader.GetInt32(columnPos);
