@@ -1046,16 +1046,16 @@ namespace BELNETEC.Mobile.GIS
         }
 
         /// <summary>
-        /// Great-circle distance in nautical miles. Because PI holds 2π, factor is π/180, the
+        /// Great-circle distance in nautical miles. Because twoPi holds 2π, factor is π/180, the
         /// degrees-to-radians ratio. atan(d/sqrt(1-d²)) equals asin(d), giving the central angle;
-        /// nmifactor is the kilometres per degree on a 6371 km sphere, about 111.19.
+        /// kmPerDegree is the kilometres per degree on a 6371 km sphere, about 111.19.
         /// </summary>
         public double GetDistanceBetweenPoints(double lat1, double lon1, double lat2, double lon2)
         {
-            double PI = Math.PI * 2.0;
+            double twoPi = Math.PI * 2.0;
             double earthRadius = 6371;
-            double nmifactor = 2 * Math.PI * earthRadius / 360;
-            double factor = PI / 360;
+            double kmPerDegree = 2 * Math.PI * earthRadius / 360;
+            double factor = twoPi / 360;
             double lon1factor = lon1 * factor;
             double lat1factor = lat1 * factor;
             double lon2factor = lon2 * factor;
@@ -1073,7 +1073,7 @@ namespace BELNETEC.Mobile.GIS
             // Example: 1° of latitude gives tmpS = 1, about 111.19 km, and 111.19 / 1.8522 ≈ 60.03
             // is returned.
             double tmpS = tmpT * 360 / (Math.PI * 2);
-            double distanceKM = tmpS * nmifactor;
+            double distanceKM = tmpS * kmPerDegree;
             double distanceNM = distanceKM / 1.8522;
 
             return distanceNM;
@@ -1711,7 +1711,7 @@ namespace BELNETEC.Mobile.GIS
 
         /// <summary>
         /// Builds a circle around the point with radius speed × hours in nautical miles; bearing is
-        /// not used. Because PI holds 2π, i*PI/360 is i degrees in radians, so i from 0 to 342 in
+        /// not used. Because twoPi holds 2π, i*twoPi/360 is i degrees in radians, so i from 0 to 342 in
         /// steps of 18 gives 20 vertices.
         /// </summary>
         TGIS_ShapePolygon CreateBoatBearingShape(TGIS_Point point, double bearing, double speed, double hours)
@@ -1722,7 +1722,7 @@ namespace BELNETEC.Mobile.GIS
             TGIS_Point tempPoint = new TGIS_Point();
             largeShape.AddPart();
 
-            double PI = Math.PI * 2.0;
+            double twoPi = Math.PI * 2.0;
             Mercator mer = new Mercator();
             for (int i = 0; i < 360; i += 18)
             {
@@ -1733,8 +1733,8 @@ namespace BELNETEC.Mobile.GIS
                 // One nautical mile is 1/60 of a degree of latitude. Longitude degrees shrink by
                 // cos(latitude), so the east offset is divided by it: at 60° N a 60 nm radius
                 // spans 2° of longitude.
-                tempPoint.X = lon + (dist) * Math.Cos(i * PI / 360) * (1 / 60.0) * (1 / (Math.Cos(lat * DEG2RAD)));
-                tempPoint.Y = lat + (dist) * Math.Sin(i * PI / 360) * (1 / 60.0);
+                tempPoint.X = lon + (dist) * Math.Cos(i * twoPi / 360) * (1 / 60.0) * (1 / (Math.Cos(lat * DEG2RAD)));
+                tempPoint.Y = lat + (dist) * Math.Sin(i * twoPi / 360) * (1 / 60.0);
 
                 double X = 0;
                 double Y = 0;
