@@ -468,11 +468,11 @@ namespace BELNETEC.LORVORIX
                 // bitIndex 4 and length 8, they are bytes 0 and 1.
                 int index1 = bitIndex / 8;
                 int index2 = (bitIndex + length - 1) / 8;
-                int bestrbits = bitIndex - (index1 * 8);
+                int bitsToDrop = bitIndex - (index1 * 8);
                 // The Byte cast discards bits shifted past bit 7. Shifting back then leaves only
                 // the field's bits in the first byte. For 0xAB with 4 leading bits, this gives
                 // 0x0B.
-                result = (UInt32)((Byte)(buffer[index1] << bestrbits) >> bestrbits);
+                result = (UInt32)((Byte)(buffer[index1] << bitsToDrop) >> bitsToDrop);
 
                 // Bytes strictly between the first and last byte are appended whole, 8 bits at a
                 // time.
@@ -481,22 +481,22 @@ namespace BELNETEC.LORVORIX
                     result <<= 8;
                     result += buffer[i];
                 }
-                // bestrbits is now the number of trailing bits in the last byte that belong to
+                // bitsToDrop is now the number of trailing bits in the last byte that belong to
                 // whatever follows the field.
-                bestrbits = ((index2 + 1) * 8) - (bitIndex + length);
+                bitsToDrop = ((index2 + 1) * 8) - (bitIndex + length);
                 // When the field lies inside one byte, result already holds that byte with its
                 // leading bits cleared. Only the trailing bits are dropped. For example, 0xAB with
                 // bitIndex 2 and length 3 gives 0x2B >> 3 = 5.
                 if (index1 == index2)
                 {
-                    result = (UInt32)(((Byte)result) >> bestrbits);
+                    result = (UInt32)(((Byte)result) >> bitsToDrop);
                 }
                 else
                 {
-                    // Makes room for the 8 - bestrbits field bits taken from the top of the last
+                    // Makes room for the 8 - bitsToDrop field bits taken from the top of the last
                     // byte.
-                    result <<= (8 - (bestrbits));
-                    result += (Byte)(buffer[index2] >> bestrbits);
+                    result <<= (8 - (bitsToDrop));
+                    result += (Byte)(buffer[index2] >> bitsToDrop);
                 }
 
                 return result;
