@@ -18,8 +18,7 @@ namespace BELNETEC.LORVORIX.Business
 
 		public static Boolean LoadData()
 		{
-			Boolean ret = true;
-			return ret;
+			return true;
 		}
 	}
 }

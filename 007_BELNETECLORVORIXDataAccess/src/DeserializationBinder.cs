@@ -31,8 +31,7 @@ namespace BELNETEC.LORVORIX.DataAccess
                                       .Replace("BELNETEC.LORVORIX.Protocol", "GALBEVIK.LORVORIX.Protocol");
                 });
             }
-            Type someObjectType = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
-            return someObjectType;
+            return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
         }
     }
 

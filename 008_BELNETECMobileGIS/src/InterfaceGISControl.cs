@@ -503,9 +503,7 @@ namespace BELNETEC.Mobile.GIS
                 // PointOrder was stored from an int in SetMyCurrentRoute and SetMyCurrentPosition,
                 // so the cast to Int32 depends on those writers.
                 int pointID = (System.Int32)tempShape.GetField("PointOrder");
-                GISSelectedObject ftm = new GISSelectedObject(GISSelectedObject.selectedObjectType.Point, pointID);
-
-                return ftm;
+                return new GISSelectedObject(GISSelectedObject.selectedObjectType.Point, pointID);
             }
 
             tempShape = marksLayer.Locate(pMap, 20.0 / this.GisMapViewer.Zoom, true);

@@ -333,8 +333,7 @@ namespace BELNETEC.LORVORIX.PrintReports
             }
 
            
-            var localizedReport = new StringReader(reportDefinition.DocumentElement.OuterXml);
-            return localizedReport;
+            return new StringReader(reportDefinition.DocumentElement.OuterXml);
         }
 
         /// <summary>

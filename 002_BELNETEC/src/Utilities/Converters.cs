@@ -92,9 +92,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
                 return null;
 
             byte[] buff = Encoding.ASCII.GetBytes(str);
-			BitArray ret = new BitArray(buff);
-			
-			return ret;
+			return new BitArray(buff);
 		}
 
         /// <summary>
@@ -293,8 +291,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
         public BitArray ConvertLatitudeTo18Bits(double lat)
         {
             int iLat = (int)(lat * 60 * 20) + 108000;
-            BitArray bits = this.ConvertNumberToBits(iLat, 18);
-            return bits;
+            return this.ConvertNumberToBits(iLat, 18);
         }//ucConvertLatitudeTo18Bits
 
         /// <summary>
@@ -305,8 +302,7 @@ namespace GALBEVIK.Communication.Channel.Utilities
         public BitArray ConvertLongitudeTo19Bits(double lon)
         {
             int iLon = (int)(lon * 60 * 20) + 216000;
-            BitArray bits = this.ConvertNumberToBits(iLon, 19);
-            return bits;
+            return this.ConvertNumberToBits(iLon, 19);
         }//ucConvertLongitudTo19Bits
 
         /// <summary>

@@ -62,8 +62,7 @@ namespace BELNETEC.LORVORIX.DataAccess.DataMappers
         /// </summary>
         protected override object DoLoadObject(object id, DbDataReader dataReader, ConnTransaction connTransaction = null)
         {
-            var obj = new MostUsedSpecie();
-            return obj;
+            return new MostUsedSpecie();
         }
 
         protected override void DoInsertOrUpdate(object subject, out DBParameter[] dbParams, ConnTransaction connTransaction)

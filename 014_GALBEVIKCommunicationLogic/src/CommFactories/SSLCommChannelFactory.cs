@@ -16,8 +16,7 @@ namespace GALBEVIK.Communication.Logic.CommFactories
         {
             // The pfx path and password are passed on unchanged; SSLChannel decides how the
             // certificate is opened.
-            ICommunicationChannel commChannel = new SSLChannel(config, pfxFilePath, pfxPassword);
-            return commChannel;
+            return new SSLChannel(config, pfxFilePath, pfxPassword);
         }
     }
 }

@@ -33,9 +33,7 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands.Local
             if (resp == null)
                 throw new ArgumentNullException("data");
             BlueboxBinMessage response = BlueboxBinMessage.Deserialize(resp);
-            string ret = response.messageStr;
-
-            return ret;
+            return response.messageStr;
         }
     }
 
