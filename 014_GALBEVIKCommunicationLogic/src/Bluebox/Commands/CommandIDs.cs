@@ -2,7 +2,7 @@ namespace GALBEVIK.Communication.Logic.Bluebox.Commands
 {
     /// <summary>
     /// Command byte of a binary (Local) frame. GET_POSITION (8), SEND_MESSAGE (11) and
-    /// SYSTEM_INFORMATION (19) are the numbers the older logic (part 004) and the message and
+    /// SYSTEM_INFORMATION (19) are the numbers the older communication logic and the message and
     /// system-information frames use; the others follow on from them.
     /// </summary>
     public enum CommandID : byte
