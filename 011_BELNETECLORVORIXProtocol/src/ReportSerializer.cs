@@ -356,7 +356,7 @@ namespace BELNETEC.LORVORIX.Protocol
 
             CheckIfIsToWriteSvalbardAuthorization(messageItens, relevantAreas, report.SvalbardAuthorization);
 
-            bool containsTurbotCod = false;
+            bool containsRedfish = false;
 
             // Serializar somente cantarilho
             foreach (Specie specie in species)
@@ -365,12 +365,12 @@ namespace BELNETEC.LORVORIX.Protocol
                 // destination is present. specie.FAOSpecie must not be null here.
                 if (specie.FAOSpecie.ID == 362)
                 {
-                    containsTurbotCod = true;
+                    containsRedfish = true;
                     break;
                 }
             }
 
-            if (containsTurbotCod)
+            if (containsRedfish)
             {
                 if (report.ContainsReportDestinationEntity((int)ReportDestinationEntityTypeEnum.Composition) ||
                     report.ContainsReportDestinationEntity((int)ReportDestinationEntityTypeEnum.Law))
@@ -2147,18 +2147,18 @@ namespace BELNETEC.LORVORIX.Protocol
 
                 report.SvalbardAuthorization = ReadSvalbardAuthorization(serializedData, ref curIndex, relevantAreas);
 
-                bool containsTurbotCod = false;
+                bool containsRedfish = false;
 
                 foreach (Specie specie in species)
                 {
                     if (specie.FAOSpecie.ID == 362)
                     {
-                        containsTurbotCod = true;
+                        containsRedfish = true;
                         break;
                     }
                 }
 
-                if (containsTurbotCod)
+                if (containsRedfish)
                 {
                     if (report.ContainsReportDestinationEntity((int)ReportDestinationEntityTypeEnum.Composition) ||
                         report.ContainsReportDestinationEntity((int)ReportDestinationEntityTypeEnum.Law))

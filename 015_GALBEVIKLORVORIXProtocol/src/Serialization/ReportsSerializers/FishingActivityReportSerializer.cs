@@ -145,7 +145,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			// rebuilds both lists the same way, in activity order, so the collection rules here
 			// and in Deserialize must stay the same.
 			List<RelevantArea> relevantAreas = new List<RelevantArea>();
-			List<Specie> all = new List<Specie>();
+			List<Specie> species = new List<Specie>();
 			if (report.FishingActivities != null)
 			{
 				foreach (FishingActivity fishingActivity in report.FishingActivities)
@@ -156,7 +156,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					}
 					if (fishingActivity.Species != null)
 					{
-						all.AddRange(fishingActivity.Species);
+						species.AddRange(fishingActivity.Species);
 					}
 				}
 			}
@@ -164,18 +164,18 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			// The licence field is present only when some activity's species has FAO id 362 and
 			// the report goes to entity 31 or 32. The reader rebuilds the same test from the
 			// decoded activities, so the activities must be written before this point.
-			bool flag = false;
-			foreach (Specie specie in all)
+			bool containsRedfish = false;
+			foreach (Specie specie in species)
 			{
 				// FAOSpecie is dereferenced with no null check, so every species in an activity
 				// must have it set.
 				if (specie.FAOSpecie.ID == 362)
 				{
-					flag = true;
+					containsRedfish = true;
 					break;
 				}
 			}
-			if (flag)
+			if (containsRedfish)
 			{
 				if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
 				{
@@ -328,7 +328,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					}
 				}
 				List<RelevantArea> relevantAreas = new List<RelevantArea>();
-				List<Specie> all = new List<Specie>();
+				List<Specie> species = new List<Specie>();
 				if (report.FishingActivities != null)
 				{
 					foreach (FishingActivity fishingActivity in report.FishingActivities)
@@ -339,21 +339,21 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 						}
 						if (fishingActivity.Species != null)
 						{
-							all.AddRange(fishingActivity.Species);
+							species.AddRange(fishingActivity.Species);
 						}
 					}
 				}
 				report.SvalbardAuthorization = ReadSvalbardAuthorization(serializedData, ref curIndex, relevantAreas);
-				bool flag = false;
-				foreach (Specie specie in all)
+				bool containsRedfish = false;
+				foreach (Specie specie in species)
 				{
 					if (specie.FAOSpecie.ID == 362)
 					{
-						flag = true;
+						containsRedfish = true;
 						break;
 					}
 				}
-				if (flag)
+				if (containsRedfish)
 				{
 					if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
 					{
@@ -733,7 +733,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				WriteSpecies(items, report.SpeciesDiscarded, false, false, false, false, false, reportVersion);
 			}
 			List<RelevantArea> relevantAreas = new List<RelevantArea>();
-			List<Specie> all = new List<Specie>();
+			List<Specie> species = new List<Specie>();
 			if (report.FishingActivities != null)
 			{
 				foreach (FishingActivity fishingActivity in report.FishingActivities)
@@ -744,23 +744,23 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					}
 					if (fishingActivity.Species != null)
 					{
-						all.AddRange(fishingActivity.Species);
+						species.AddRange(fishingActivity.Species);
 					}
 				}
 			}
 			// The Svalbard field is written after discards and before the licence. Deserialize
 			// reads it against the same list of relevant areas.
 			CheckIfIsToWriteSvalbardAuthorization(items, relevantAreas, report.SvalbardAuthorization);
-			bool flag = false;
-			foreach (Specie specie in all)
+			bool containsRedfish = false;
+			foreach (Specie specie in species)
 			{
 				if (specie.FAOSpecie.ID == 362)
 				{
-					flag = true;
+					containsRedfish = true;
 					break;
 				}
 			}
-			if (flag)
+			if (containsRedfish)
 			{
 				if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
 				{
