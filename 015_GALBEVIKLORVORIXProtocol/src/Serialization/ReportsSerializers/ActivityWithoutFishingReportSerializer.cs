@@ -117,9 +117,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             report.VesselActivity = new VesselActivity();
             report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
 
-            // Only version 1 reports sent to destination entity 21 carry the call-sign flag; when
+            // Only version 1 reports sent to the NORWAY destination carry the call-sign flag; when
             // that condition is false, no bit is consumed, matching SerializeV1.
-            if (report.ContainsReportDestinationEntity(21) && report.Version < 2 && Converter.RetrieveBoolean(serializedData, ref curIndex))
+            if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY) && report.Version < 2 && Converter.RetrieveBoolean(serializedData, ref curIndex))
             {
                 report.PartnerVesselRadioCallSign = Converter.RetrieveStringWithEmbeddedSize(serializedData, ref curIndex,
                     ENCODING_RADIO_CALL_SIGN_STRING_LENGTH_BITS, false);
@@ -140,7 +140,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
         
         /// <summary>
         /// Writes the version 1 layout, in which the partner is identified only by a radio call
-        /// sign and only for destination entity 21.
+        /// sign and only for the NORWAY destination.
         /// </summary>
         private BitArray SerializeV1(ActivityWithoutFishingReport report)
         {
@@ -152,7 +152,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             messageItems.Add(new BitArray(1, report.InspectionMarker));
             messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
 
-            if (report.ContainsReportDestinationEntity(21))
+            if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
             {
                 // A null or empty call sign is sent as a false flag, so the reader sees it as
                 // absent and leaves the property unset.

@@ -55,7 +55,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				if (reportVersion == 1 || reportVersion == 2)
 				{
@@ -124,10 +124,10 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			// Discarded species are written only for entity 31 and have no presence bit of their
+			// Discarded species are written only for NAFO and have no presence bit of their
 			// own, so the reader relies on the same destination test to know whether this block is
 			// there.
-			if (report.ContainsReportDestinationEntity(31))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO))
 			{
 				WriteSpecies(items, report.SpeciesDiscarded, false, false, false, false, false, reportVersion);
 			}
@@ -162,7 +162,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			}
 			CheckIfIsToWriteSvalbardAuthorization(items, relevantAreas, report.SvalbardAuthorization);
 			// The licence field is present only when some activity's species has FAO id 362 and
-			// the report goes to entity 31 or 32. The reader rebuilds the same test from the
+			// the report goes to NAFO or NEAFC. The reader rebuilds the same test from the
 			// decoded activities, so the activities must be written before this point.
 			bool containsRedfish = false;
 			foreach (Specie specie in species)
@@ -177,7 +177,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			}
 			if (containsRedfish)
 			{
-				if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
+				if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO) || report.ContainsReportDestinationEntity(ReportDestinationEntity.NEAFC))
 				{
 					// Null and empty licences both write a single false bit. Otherwise the
 					// string's length goes in a 5-bit size field ahead of it.
@@ -226,7 +226,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				report.VesselActivity = new VesselActivity();
 				report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				// For versions 1 and 2 the stock type is a bare 2-bit number with no presence bit.
 				// It is read and thrown away, so NorwegianStockType stays null for those versions.
@@ -240,7 +240,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					report.NorwegianStockType.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 2);
 				}
 				// Before version 6 a partner vessel was only a radio call sign, kept inside the
-				// entity-21 block. From version 6 on it is a separate partner-vessel record that
+				// NORWAY block. From version 6 on it is a separate partner-vessel record that
 				// does not depend on the destination.
 				if (report.Version < 6 && Converter.RetrieveBoolean(serializedData, ref curIndex))
 				{
@@ -314,7 +314,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			// above 12. Catch on board is read only from 14 on.
 			if (report.Version > 12)
 			{
-				if (report.ContainsReportDestinationEntity(31))
+				if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO))
 				{
 					report.SpeciesDiscarded = new List<Specie>();
 					ReadSpecies(serializedData, report.SpeciesDiscarded, ref curIndex, false, false, false, false, false, report.Version);
@@ -355,7 +355,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				}
 				if (containsRedfish)
 				{
-					if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
+					if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO) || report.ContainsReportDestinationEntity(ReportDestinationEntity.NEAFC))
 					{
 						if (Converter.RetrieveBoolean(serializedData, ref curIndex))
 						{
@@ -377,7 +377,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 		}
 
 		/// <summary>
-		/// Version 4 layout. The partner call sign is written inside the entity-21 block, there is
+		/// Version 4 layout. The partner call sign is written inside the NORWAY block, there is
 		/// no partner-vessel record, and the gear-loss count takes 5 bits.
 		/// </summary>
 		private BitArray SerializeV4(FishingActivityReport report)
@@ -395,7 +395,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				float v = 4;
 				if (v == 1 || v == 2)
@@ -482,7 +482,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				float v = 10;
 				if (v == 1 || v == 2)
@@ -568,7 +568,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				float v = 11;
 				if (v == 1 || v == 2)
@@ -654,7 +654,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(21))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
 				if (report.NorwegianStockType != null)
 				{
@@ -728,7 +728,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				items.Add(Converter.ConvertBooleanToBits(false));
 			}
-			if (report.ContainsReportDestinationEntity(31))
+			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO))
 			{
 				WriteSpecies(items, report.SpeciesDiscarded, false, false, false, false, false, reportVersion);
 			}
@@ -762,7 +762,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			}
 			if (containsRedfish)
 			{
-				if (report.ContainsReportDestinationEntity(31) || report.ContainsReportDestinationEntity(32))
+				if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NAFO) || report.ContainsReportDestinationEntity(ReportDestinationEntity.NEAFC))
 				{
 					if (string.IsNullOrEmpty(report.CantarilhoLicense))
 					{
