@@ -253,11 +253,11 @@ namespace BELNETEC.LORVORIX.Protocol.Model
             {
                 if(this.LastFishingActivity?.GearRetrievedOperation?.LatLongTime?.TimeUTC != null)
                 {
-                    return (DateTime)this.LastFishingActivity.GearRetrievedOperation.LatLongTime.TimeUTC;
+                    return this.LastFishingActivity.GearRetrievedOperation.LatLongTime.TimeUTC;
                 }
                 else if(this.LastFishingActivity?.GearShotOperation?.LatLongTime?.TimeUTC != null)
                 {
-                    return (DateTime)this.LastFishingActivity.GearShotOperation.LatLongTime.TimeUTC;
+                    return this.LastFishingActivity.GearShotOperation.LatLongTime.TimeUTC;
                 }
                 else
                 {

@@ -163,9 +163,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             // method wrote them, or every later field shifts.
             report.DepartureDateTime = Converter.RetrieveDateTime(serializedData, ref curIndex);
             report.DeparturePort = new Port();
-            report.DeparturePort.ID = (int)Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+            report.DeparturePort.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
             report.VesselActivity = new VesselActivity();
-            report.VesselActivity.ID = (int)Converter.RetrieveNumber(serializedData, ref curIndex, 4);
+            report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
 
             report.FishingGearOnBoard = new List<FishingGear>();
             ReadFishingGearProperties(serializedData, report.FishingGearOnBoard, report.Version, ref curIndex);

@@ -22,7 +22,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
 		public override BitArray Serialize(Report reportToSerialize, LORVORIXProtocolVersion protocolVersion, float reportVersion)
 		{
-			if ((object)reportToSerialize == null)
+			if (reportToSerialize == null)
 				throw new ArgumentNullException("reportToSerialize");
 			if (!(reportToSerialize is FishingActivityReport report))
 				throw new ArgumentException("Report type invalid", "reportToSerialize");

@@ -39,7 +39,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 			}
 			// The species-to-be-landed list is present on the wire only when this destination
 			// entity is listed on the report. The reader checks the same condition.
-			if ( report.ContainsReportDestinationEntity( (int)ReportDestinationEntity.NORWAY ) ) {
+			if ( report.ContainsReportDestinationEntity( ReportDestinationEntity.NORWAY ) ) {
 				WriteSpecies(messageItems, report.SpeciesToBeLanded, reportVersion: reportVersion);
 			}
 
@@ -93,7 +93,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 			} else {
 				ReadSpecies( serializedData, report.SpeciesOnBoard, ref curIndex, reportVersion: report.Version );
 			}
-			if ( report.ContainsReportDestinationEntity( (int)ReportDestinationEntity.NORWAY ) ) {
+			if ( report.ContainsReportDestinationEntity( ReportDestinationEntity.NORWAY ) ) {
 				report.SpeciesToBeLanded = new List<Specie>();
 				ReadSpecies( serializedData, report.SpeciesToBeLanded, ref curIndex, reportVersion: report.Version );
 			}
