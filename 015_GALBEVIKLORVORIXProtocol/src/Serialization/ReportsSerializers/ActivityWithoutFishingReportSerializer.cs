@@ -67,7 +67,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             messageItems.Add(new BitArray(1, report.LastReportMarker));
             messageItems.Add(new BitArray(1, report.InspectionMarker));
             // The activity ID takes 4 bits, so only values 0 to 15 can round-trip.
-            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             // A one-bit presence flag precedes the partner block, so a null partner costs a single
             // bit on the wire.
@@ -115,7 +115,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             report.InspectionMarker = Converter.RetrieveBoolean(serializedData, ref curIndex);
             
             report.VesselActivity = new VesselActivity();
-            report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
+            report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_VESSEL_ACTIVITY_BITS);
 
             // Only version 1 reports sent to the NORWAY destination carry the call-sign flag; when
             // that condition is false, no bit is consumed, matching SerializeV1.
@@ -150,7 +150,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             messageItems.Add(new BitArray(1, report.LastReportMarker));
             messageItems.Add(new BitArray(1, report.InspectionMarker));
-            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
             {
@@ -186,7 +186,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             
             messageItems.Add(new BitArray(1, report.LastReportMarker));
             messageItems.Add(new BitArray(1, report.InspectionMarker));
-            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            messageItems.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             if (report.PartnerVessel != null)
             {

@@ -120,7 +120,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 foreach (FAOSpecie faoSpecie in report.TargetFAOSpecies)
                 {
                     // Each FAO species ID takes 14 bits, which allows values 0 to 16383.
-                    messageItems.Add(Converter.ConvertNumberToBits(faoSpecie.ID, 14));
+                    messageItems.Add(Converter.ConvertNumberToBits(faoSpecie.ID, ENCODING_SPECIES_ID_BITS));
                 }
             }
             else
@@ -205,7 +205,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 for (int i = 0; i < numberOfTargetedSpecies; i++)
                 {
                     FAOSpecie faoSpecie = new FAOSpecie();
-                    faoSpecie.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 14);
+                    faoSpecie.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_SPECIES_ID_BITS);
                     report.TargetFAOSpecies.Add(faoSpecie);
                 }
             }

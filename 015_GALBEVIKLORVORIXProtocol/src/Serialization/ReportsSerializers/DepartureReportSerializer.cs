@@ -92,8 +92,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
             // The port ID takes 15 bits, so only IDs 0 to 32767 fit; the vessel activity ID takes
             // 4 bits, so 0 to 15.
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, reportVersion);
             // Non-bait and bait species are written as two separate lists; Deserialize reads them
@@ -163,9 +163,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             // method wrote them, or every later field shifts.
             report.DepartureDateTime = Converter.RetrieveDateTime(serializedData, ref curIndex);
             report.DeparturePort = new Port();
-            report.DeparturePort.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+            report.DeparturePort.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
             report.VesselActivity = new VesselActivity();
-            report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
+            report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_VESSEL_ACTIVITY_BITS);
 
             report.FishingGearOnBoard = new List<FishingGear>();
             ReadFishingGearProperties(serializedData, report.FishingGearOnBoard, report.Version, ref curIndex);
@@ -255,8 +255,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             WriteHeader(bitArraysToMerge, 4, report);
 
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, 4f);
             // Version 4 writes a single species list without splitting out bait, matching the
@@ -299,8 +299,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             WriteHeader(bitArraysToMerge, 10, report);
 
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, 10f);
             // Versions 10 to 12 differ only in the version number passed on; the field layout is
@@ -342,8 +342,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             WriteHeader(bitArraysToMerge, 11, report);
 
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, 11f);
             WriteSpecies(bitArraysToMerge, report.InitialSpeciesWithoutBait, true, false, true, false, false, 11f);
@@ -383,8 +383,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             WriteHeader(bitArraysToMerge, 12, report);
 
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, 12f);
             WriteSpecies(bitArraysToMerge, report.InitialSpeciesWithoutBait, true, false, true, false, false, 12f);
@@ -424,8 +424,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             WriteHeader(bitArraysToMerge, protocolVersion, version, report);
 
             bitArraysToMerge.Add(Converter.ConvertDateTimeToBits(report.DepartureDateTime));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, 15));
-            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.DeparturePort.ID, ENCODING_PORT_ID_BITS));
+            bitArraysToMerge.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 
             WriteFishingGearProperties(bitArraysToMerge, report.FishingGearOnBoard, version);
             WriteSpecies(bitArraysToMerge, report.InitialSpeciesWithoutBait, true, false, true, false, false, version);

@@ -49,7 +49,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (report.VesselActivity != null)
 			{
 				items.Add(Converter.ConvertBooleanToBits(true));
-				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 			}
 			else
 			{
@@ -59,12 +59,12 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			{
 				if (reportVersion == 1 || reportVersion == 2)
 				{
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else if (report.NorwegianStockType != null)
 				{
 					items.Add(Converter.ConvertBooleanToBits(true));
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else
 				{
@@ -188,7 +188,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					else
 					{
 						items.Add(Converter.ConvertBooleanToBits(true));
-						items.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.CantarilhoLicense, 5, false, false));
+						items.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.CantarilhoLicense, ENCODING_CANTARILHO_LICENSE_STRING_LENGTH, false, false));
 					}
 				}
 			}
@@ -224,7 +224,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (Converter.RetrieveBoolean(serializedData, ref curIndex))
 			{
 				report.VesselActivity = new VesselActivity();
-				report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
+				report.VesselActivity.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_VESSEL_ACTIVITY_BITS);
 			}
 			if (report.ContainsReportDestinationEntity(ReportDestinationEntity.NORWAY))
 			{
@@ -237,7 +237,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				else if (Converter.RetrieveBoolean(serializedData, ref curIndex))
 				{
 					report.NorwegianStockType = new NorwegianStockSpecification();
-					report.NorwegianStockType.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 2);
+					report.NorwegianStockType.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_NORWEGIAN_STOCK_TYPE_BITS);
 				}
 				// Before version 6 a partner vessel was only a radio call sign, kept inside the
 				// NORWAY block. From version 6 on it is a separate partner-vessel record that
@@ -359,7 +359,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					{
 						if (Converter.RetrieveBoolean(serializedData, ref curIndex))
 						{
-							report.CantarilhoLicense = Converter.RetrieveStringWithEmbeddedSize(serializedData, ref curIndex, 5, false);
+							report.CantarilhoLicense = Converter.RetrieveStringWithEmbeddedSize(serializedData, ref curIndex, ENCODING_CANTARILHO_LICENSE_STRING_LENGTH, false);
 						}
 					}
 				}
@@ -389,7 +389,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (report.VesselActivity != null)
 			{
 				items.Add(Converter.ConvertBooleanToBits(true));
-				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 			}
 			else
 			{
@@ -400,12 +400,12 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				float v = 4;
 				if (v == 1 || v == 2)
 				{
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else if (report.NorwegianStockType != null)
 				{
 					items.Add(Converter.ConvertBooleanToBits(true));
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else
 				{
@@ -476,7 +476,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (report.VesselActivity != null)
 			{
 				items.Add(Converter.ConvertBooleanToBits(true));
-				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 			}
 			else
 			{
@@ -487,12 +487,12 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				float v = 10;
 				if (v == 1 || v == 2)
 				{
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else if (report.NorwegianStockType != null)
 				{
 					items.Add(Converter.ConvertBooleanToBits(true));
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else
 				{
@@ -562,7 +562,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (report.VesselActivity != null)
 			{
 				items.Add(Converter.ConvertBooleanToBits(true));
-				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 			}
 			else
 			{
@@ -573,12 +573,12 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				float v = 11;
 				if (v == 1 || v == 2)
 				{
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else if (report.NorwegianStockType != null)
 				{
 					items.Add(Converter.ConvertBooleanToBits(true));
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else
 				{
@@ -648,7 +648,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 			if (report.VesselActivity != null)
 			{
 				items.Add(Converter.ConvertBooleanToBits(true));
-				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, 4));
+				items.Add(Converter.ConvertNumberToBits(report.VesselActivity.ID, ENCODING_VESSEL_ACTIVITY_BITS));
 			}
 			else
 			{
@@ -659,7 +659,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 				if (report.NorwegianStockType != null)
 				{
 					items.Add(Converter.ConvertBooleanToBits(true));
-					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, 2));
+					items.Add(Converter.ConvertNumberToBits(report.NorwegianStockType.ID, ENCODING_NORWEGIAN_STOCK_TYPE_BITS));
 				}
 				else
 				{
@@ -771,7 +771,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 					else
 					{
 						items.Add(Converter.ConvertBooleanToBits(true));
-						items.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.CantarilhoLicense, 5, false, false));
+						items.Add(Converter.ConvertStringWithEmbeddedSizeToBits(report.CantarilhoLicense, ENCODING_CANTARILHO_LICENSE_STRING_LENGTH, false, false));
 					}
 				}
 			}

@@ -79,7 +79,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.InspectionWasInPort)
             {
                 // Only the port ID is sent, in 15 bits.
-                bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.InspectionPort.ID, 15));
+                bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.InspectionPort.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -130,7 +130,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             {
                 Port port = new Port();
                 // The port is rebuilt with only its 15-bit ID set.
-                port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+                port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
                 inspectionReport.InspectionPort = port;
             }
             else

@@ -70,8 +70,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingDate));
             // Port and sender type are sent only as IDs, in 15 and 2 bits, so the sender type ID
             // must fit in 0 to 3.
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, reportVersion);
             // From version 14 on, no end date is written after LandingDate; the reader only
             // expects one for versions 13.3 up to 14.
@@ -139,9 +139,9 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 landingReport.LandingEndDate = Converter.RetrieveDateTime(serializedData, ref curIndex);
             }
             landingReport.Port = new Port();
-            landingReport.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+            landingReport.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
             landingReport.ReportSenderType = new ReportSenderType();
-            landingReport.ReportSenderType.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 2);
+            landingReport.ReportSenderType.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_REPORT_SENDER_TYPE_ID_BITS);
             // SpeciesLanded is always replaced with a new list before reading, so any earlier
             // entries are dropped.
             landingReport.SpeciesLanded = new List<Specie>();
@@ -192,8 +192,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             //ReportData
             bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingDate));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, 3.0f);
 
             return MergeMessageItems(bitArrayListMessage);
@@ -213,8 +213,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             //ReportData
             bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingDate));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, 10.0f);
             if (report.Transport == null)
             {
@@ -243,8 +243,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             //ReportData
             bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingDate));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, 11.0f);
             if (report.Transport == null)
             {
@@ -274,8 +274,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
 
             //ReportData
             bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingDate));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, 12.0f);
             if (report.Transport == null)
             {
@@ -314,8 +314,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
                 bitArrayListMessage.Add(Converter.ConvertDateTimeToBits(report.LandingEndDate));
             }
 
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
-            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, 2));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
+            bitArrayListMessage.Add(Converter.ConvertNumberToBits(report.ReportSenderType.ID, ENCODING_REPORT_SENDER_TYPE_ID_BITS));
             WriteSpecies(bitArrayListMessage, report.SpeciesLanded, true, true, false, true, true, version);
             if (report.Transport == null)
             {

@@ -25,7 +25,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 
 			WriteHeader(messageItems, protocolVersion, reportVersion, report);
 			messageItems.Add(Converter.ConvertDateTimeToBits(report.PredictedDateTimeOfArrivalToPort));
-			messageItems.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+			messageItems.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
 			WriteRelevantArea(messageItems, report.RelevantArea, reportVersion);
 			messageItems.Add(Converter.ConvertDateTimeToBits(report.PredictedDateTimeOfLanding));
 			// Versions below 7 send plain species, version 7 adds landed or transhipped
@@ -67,7 +67,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 
 			report.PredictedDateTimeOfArrivalToPort = Converter.RetrieveDateTime(serializedData, ref curIndex);
 			report.Port = new Port();
-			report.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+			report.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
 			report.RelevantArea = ReadRelevantArea(serializedData, ref curIndex, report.Version);
 			report.PredictedDateTimeOfLanding = Converter.RetrieveDateTime(serializedData, ref curIndex);
 			report.SpeciesOnBoard = new List<Specie>();

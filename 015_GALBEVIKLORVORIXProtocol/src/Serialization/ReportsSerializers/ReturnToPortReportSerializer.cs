@@ -26,7 +26,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 
 			WriteHeader(messageItems, protocolVersion, reportVersion, report);
 			messageItems.Add(Converter.ConvertDateTimeToBits(report.ReturnToPortDateTime));
-			messageItems.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+			messageItems.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
 			// The reason ID takes 4 bits, which allows values 0 to 15.
 			messageItems.Add(Converter.ConvertNumberToBits(report.ReturnToPortReason.ID, 4));
 			WriteFishingGearProperties( messageItems, report.FishingGearOnBoard, reportVersion: reportVersion );
@@ -45,7 +45,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 
 			report.ReturnToPortDateTime = Converter.RetrieveDateTime(serializedData, ref curIndex);
 			report.Port = new Port();
-			report.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+			report.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
 			report.ReturnToPortReason = new BELNETEC.LORVORIX.Protocol.Model.ReturnToPortReason();
 			report.ReturnToPortReason.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 4);
 			report.FishingGearOnBoard = new List<FishingGear>();

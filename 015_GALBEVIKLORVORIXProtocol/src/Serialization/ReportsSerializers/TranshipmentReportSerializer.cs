@@ -93,7 +93,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -184,7 +184,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             {
                 reportBase.Port = new Port();
                 // Extract the port code
-                reportBase.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, 15);
+                reportBase.Port.ID = Converter.RetrieveNumber(serializedData, ref curIndex, ENCODING_PORT_ID_BITS);
 
             }
             else
@@ -282,7 +282,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -339,7 +339,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -395,7 +395,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -452,7 +452,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -509,7 +509,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits(report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
@@ -578,7 +578,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers
             if (report.Port != null)
             {
                 serializedDataList.Add(Converter.ConvertBooleanToBits(true));
-                serializedDataList.Add(Converter.ConvertNumberToBits((ulong)report.Port.ID, 15));
+                serializedDataList.Add(Converter.ConvertNumberToBits((ulong)report.Port.ID, ENCODING_PORT_ID_BITS));
             }
             else
             {
