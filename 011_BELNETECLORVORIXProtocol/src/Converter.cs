@@ -96,8 +96,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Utilities
             {
                 return null;
             }
-            BitArray resultArray = new BitArray(Encoding.ASCII.GetBytes(str));
-            return resultArray;
+            return new BitArray(Encoding.ASCII.GetBytes(str));
         }
 
         /// <summary>

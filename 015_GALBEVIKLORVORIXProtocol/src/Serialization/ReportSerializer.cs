@@ -1924,9 +1924,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization
                 throw new ApplicationException("Report type not found - " + reportInstanceTypeName);
             }
 
-            Report report = Activator.CreateInstance(type) as Report;
-
-            return report;
+            return Activator.CreateInstance(type) as Report;
         }
 
         protected BitArray Serialize(Report reportToSerialize)
