@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace BELNETEC.LORVORIX.Protocol.Model
 {
     /// <summary>
-    /// TICKET 29339: Basic area on which a receipient entity is based on.
+    /// Basic area on which a receipient entity is based on.
     /// 
     /// Report destinations are based on a <see cref="ReportDestinationEntity"/> which is based on a 
     /// <see cref="RelevantArea"/>
@@ -21,7 +21,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model
         /// </summary>
         public const int NullValue = -1;
 
-        // TICKET 29339: boolean flags about whether each concept is set or not
+        // boolean flags about whether each concept is set or not
         private bool hasFRO = false;
 
         private bool hasEFZ = false;
@@ -30,7 +30,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model
 
         private bool hasECZ = false;
 
-        // TICKET 28339: extra overall side data container
+        // extra overall side data container
         private int idFRO = -1;
 
         private int idEFZ = -1;
@@ -39,7 +39,7 @@ namespace BELNETEC.LORVORIX.Protocol.Model
 
         private int idECZ = -1;
 
-        // TICKET 29339: flags whether some entity area was defined
+        // flags whether some entity area was defined
         [XmlIgnore]
         public bool HasFRO
         {
