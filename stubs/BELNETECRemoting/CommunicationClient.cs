@@ -1,5 +1,5 @@
 // Stand-in for BELNETEC's Remoting client library (BELNETEC.Remoting, BELNETEC.Communication.Remoting),
-// with only the members that 002's RPCChannel calls. The CCI remoting server is not part of this
+// with only the members that GALBEVIK.Communication.Channel's RPCChannel calls. The CCI remoting server is not part of this
 // tree, so Connect fails with a clear message and nothing is ever sent or received.
 using System;
 

@@ -1,8 +1,8 @@
-// A stand-in for the vessel's terminal, the Bluebox (MTX), listening on 127.0.0.1 only. It speaks what 014's
+// A stand-in for the vessel's terminal, the Bluebox (MTX), listening on 127.0.0.1 only. It speaks what GALBEVIK.Communication.Logic's
 // BlueboxCommLogic sends: the binary "Local" frames on one SSL port (software version, GPS position, message
 // sending and delivery state) and the Telnet shell on another (log-in, MTM ID, status, battery, inbox listing,
 // reading and deletion). A report, communication test or operability test sent through it reaches the "authority",
-// whose CCI response (made with 015's message classes) is put in its inbox; chat and EGC texts given to it are put there too.
+// whose CCI response (made with GALBEVIK.LORVORIX.Protocol's message classes) is put in its inbox; chat and EGC texts given to it are put there too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,7 +44,7 @@ namespace Bluebox
         }
 
         private static readonly Encoding Latin1 = Encoding.GetEncoding("iso-8859-1");
-        /// <summary>The key that 015's CCIMessage(byte[]) decrypts the authority's messages with.</summary>
+        /// <summary>The key that GALBEVIK.LORVORIX.Protocol's CCIMessage(byte[]) decrypts the authority's messages with.</summary>
         private const string CCIMessageKey = "ENCRYPTION_KEY_PLACEHOLDER";
 
         private readonly X509Certificate2 certificate;
@@ -171,7 +171,7 @@ namespace Bluebox
             }
         }
 
-        /// <summary>The program's message: [protocol tag][size][encrypted body], read with 015's VesselMessage.</summary>
+        /// <summary>The program's message: [protocol tag][size][encrypted body], read with GALBEVIK.LORVORIX.Protocol's VesselMessage.</summary>
         private void Forward(SentMessage sent)
         {
             try

@@ -1,5 +1,5 @@
 // Stand-in for BELNETEC.Communication.DialUpModem's RegisterModem, which installs Windows' generic
-// modem driver (Setup API) on a COM port, with only the members that 003's Modem calls. Under Mono a
+// modem driver (Setup API) on a COM port, with only the members that GALBEVIK.Communication.DevicesConfig's Modem calls. Under Mono a
 // serial port needs no driver: a port exists when Mono lists it or its device file is there, and the
 // "install" succeeds for such a port.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the DotRas dial-up (RAS) library, with only the members that 002's PPPChannel and
+// Stand-in for the DotRas dial-up (RAS) library, with only the members that GALBEVIK.Communication.Channel's PPPChannel and
 // PPPChannelConfig call. It is a plain device stand-in: the serial PPP link to the terminal is this
 // machine's own network, so there is one "modem" whose dial always comes up; PPPChannel then checks
 // the terminal's host with a ping (so the fixed 10.0.0.1 still fails, the Bluebox stand-in on 127.0.0.1 answers).

@@ -1,5 +1,5 @@
 // Stand-in for InTheHand.Net (32feet.NET), the wrapper of the Microsoft Bluetooth stack, with only the
-// members that 003's MicrosoftBluetooth calls. It is a plain device stand-in: this machine has no
+// members that GALBEVIK.Communication.DevicesConfig's MicrosoftBluetooth calls. It is a plain device stand-in: this machine has no
 // Bluetooth radio, so PrimaryRadio is null and discovery finds no device.
 using System;
 

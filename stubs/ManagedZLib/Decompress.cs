@@ -1,4 +1,4 @@
-// Stand-in for ManagedZLib's Decompress reader, with only what 002's Monicap2CompressionProvider
+// Stand-in for ManagedZLib's Decompress reader, with only what GALBEVIK.Communication.Channel's Monicap2CompressionProvider
 // calls: it reads a zlib stream (2-byte header, deflate data) and hands the inflating on to
 // System.IO.Compression.DeflateStream.
 using System.IO;

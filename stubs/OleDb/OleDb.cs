@@ -1,5 +1,5 @@
 // Stand-in for System.Data.OleDb with the Jet 4.0 provider (MS Access .mdb files), which Mono lacks.
-// Only the classes and members that 001's AbstractMapper and 007's DataAccess call. The work is handed on to
+// Only the classes and members that BELNETEC.DataAccess's AbstractMapper and BELNETEC.LORVORIX.DataAccess's DataAccess call. The work is handed on to
 // SQLite through Mono.Data.Sqlite (ships with Mono): the "Data Source" of the Jet connection string names an
 // SQLite file. Compiled as source into each assembly that uses OleDb (the source types win over System.Data's,
 // warning CS0436), with DbProviderFactories.GetFactory for the provider name (see there). JetSql lists the Jet

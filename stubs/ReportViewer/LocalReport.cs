@@ -1,5 +1,5 @@
 // A stand-in for Microsoft ReportViewer for WinForms (Microsoft.Reporting.WinForms), with only the members that
-// 010 (BELNETEC.LORVORIX.PrintReports) calls. No .rdlc layout is read: a report is rendered as plain text, its
+// BELNETEC.LORVORIX.PrintReports (BELNETEC.LORVORIX.PrintReports) calls. No .rdlc layout is read: a report is rendered as plain text, its
 // parameters, then the rows of its data sources, then each loaded sub-report with the data sources that the
 // SubreportProcessing handlers give it. Sub-reports get no parameters (those come from the layouts), so a handler
 // that needs them fails and that sub-report is noted as not shown, as ReportViewer notes a failing sub-report.

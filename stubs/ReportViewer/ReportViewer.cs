@@ -1,5 +1,5 @@
 // A stand-in for Microsoft ReportViewer for WinForms (Microsoft.Reporting.WinForms.ReportViewer), with only the
-// members that 010 calls: it shows the LocalReport as plain text (see LocalReport.cs), which its Print button
+// members that BELNETEC.LORVORIX.PrintReports calls: it shows the LocalReport as plain text (see LocalReport.cs), which its Print button
 // prints and its Export button saves as PDF or text.
 using System;
 using System.Drawing;

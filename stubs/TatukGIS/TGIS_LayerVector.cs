@@ -1,5 +1,5 @@
 // Stand-in for TatukGIS.NDK's in-memory vector layer and its shapes (points, arcs, polygons), with only the members that
-// 008's InterfaceGISControl calls. Shapes keep their parts and fields; Locate, LocateEx and Intersect are answered from
+// BELNETEC.Mobile.GIS's InterfaceGISControl calls. Shapes keep their parts and fields; Locate, LocateEx and Intersect are answered from
 // that geometry in map units. As in TatukGIS, Delete only marks a shape: marked shapes leave Items when the layer is
 // unlocked or the viewer updates.
 using System;
@@ -60,8 +60,8 @@ namespace TatukGIS.NDK
         }
 
         /// <summary>
-        /// Float fields hold doubles and number fields ints, whatever was written (008 writes ints into float fields and
-        /// reads doubles back). String fields keep the value as written, since 008 reads back the ints it stored there.
+        /// Float fields hold doubles and number fields ints, whatever was written (BELNETEC.Mobile.GIS writes ints into float fields and
+        /// reads doubles back). String fields keep the value as written, since BELNETEC.Mobile.GIS reads back the ints it stored there.
         /// A field never written reads 0 for float and number fields and null otherwise.
         /// </summary>
         public void SetField(string name, object value)

@@ -1,6 +1,6 @@
 // Stand-in for the TatukGIS Developer Kernel for .NET (namespace TatukGIS.NDK), a commercial map renderer that no
 // registry serves. This file: points, extents, the enums, layer and shape parameters, symbols and TGIS_Utils, with only
-// the members that 008's InterfaceGISControl calls.
+// the members that BELNETEC.Mobile.GIS's InterfaceGISControl calls.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in for TatukGIS.NDK's map viewer control (TGIS_Viewer, TGIS_ViewerWnd), with only the members that 008's
+// Stand-in for TatukGIS.NDK's map viewer control (TGIS_Viewer, TGIS_ViewerWnd), with only the members that BELNETEC.Mobile.GIS's
 // InterfaceGISControl calls. It keeps the layers in order, maps screen to map units with a centre and a zoom (pixels per
 // map unit), draws the shapes plainly with System.Drawing, pans and zooms with the mouse, and reads the view extent from
 // the map project file (a plain "Extent=xmin,ymin,xmax,ymax" line in map units).

@@ -1,5 +1,5 @@
 // Stand-in for CG.Wrappers.Widcomm, the managed wrapper of the Widcomm Bluetooth stack, with only the
-// members that 003's WidcommBluetooth and BTService call. It is a plain device stand-in: no Widcomm
+// members that GALBEVIK.Communication.DevicesConfig's WidcommBluetooth and BTService call. It is a plain device stand-in: no Widcomm
 // stack is present here, so IsDllPresent() is false and the stack is never used.
 using System;
 

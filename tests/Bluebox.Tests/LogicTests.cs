@@ -38,7 +38,7 @@ namespace Bluebox.Tests
     }
 
     /// <summary>
-    /// BlueboxCommLogic, as 014's Ethernet factory builds it from the channel files in the communications folder,
+    /// BlueboxCommLogic, as GALBEVIK.Communication.Logic's Ethernet factory builds it from the channel files in the communications folder,
     /// against the stand-in on 127.0.0.1.
     /// </summary>
     public class LogicTests : IClassFixture<Certificates>, IDisposable

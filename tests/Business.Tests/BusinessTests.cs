@@ -39,7 +39,7 @@ namespace Business.Tests
 
     /// <summary>
     /// The managers are static singletons, so every test shares one start, in MainForm's order: working copies of the
-    /// shipped templates (DataBase/*.mdb, from 007), AppData under a temporary folder, the map in a shown form with the
+    /// shipped templates (DataBase/*.mdb, from BELNETEC.LORVORIX.DataAccess), AppData under a temporary folder, the map in a shown form with the
     /// economic zones, an admin logged in. Run with MONO_IOMAP=all (the code joins paths with backslashes) and a display.
     /// </summary>
     static class Program

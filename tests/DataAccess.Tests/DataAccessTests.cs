@@ -19,7 +19,7 @@ using Xunit;
 namespace DataAccess.Tests
 {
     /// <summary>
-    /// The program's DataAccess and mappers on working copies of the shipped templates (DataBase/*.mdb, built from 007's SQL).
+    /// The program's DataAccess and mappers on working copies of the shipped templates (DataBase/*.mdb, built from BELNETEC.LORVORIX.DataAccess's SQL).
     /// Run with MONO_IOMAP=all: the code joins paths with backslashes.
     /// </summary>
     public class DataAccessTests : IDisposable

@@ -17,7 +17,7 @@ using Xunit;
 namespace Forms.Tests
 {
     /// <summary>
-    /// Working copies of the template databases (DataBase/*.mdb, from 007) for each test, with the data access set on them.
+    /// Working copies of the template databases (DataBase/*.mdb, from BELNETEC.LORVORIX.DataAccess) for each test, with the data access set on them.
     /// </summary>
     public abstract class TemplateDatabaseTests : IDisposable
     {

@@ -22,7 +22,7 @@ namespace Main.Tests
 {
     /// <summary>
     /// The wizard base, the position controls and the species picker, as the program's forms use
-    /// them, on working copies of the template databases (DataBase/*.mdb, from 007). Run under Xvfb with MONO_IOMAP=all.
+    /// them, on working copies of the template databases (DataBase/*.mdb, from BELNETEC.LORVORIX.DataAccess). Run under Xvfb with MONO_IOMAP=all.
     /// </summary>
     public class MainTests : IDisposable
     {

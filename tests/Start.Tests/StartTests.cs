@@ -16,7 +16,7 @@ namespace Start.Tests
     /// </summary>
     public class StartFixture : IDisposable
     {
-        public static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../005_BELNETECLORVORIX/bin/Debug"));
+        public static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../BELNETEC.LORVORIX/bin/Debug"));
         public readonly string Home = Path.Combine(Path.GetTempPath(), "lorvorix-start-" + Guid.NewGuid().ToString("N"));
         public readonly string[] FirstStart;
 
