@@ -56,11 +56,7 @@ namespace BELNETEC.LORVORIX.Business
         /// </summary>
         protected NavigationManager()
         {
-            workCheckGPSRepIncoming = new System.ComponentModel.BackgroundWorker();
-            workCheckGPSRepIncoming.DoWork += new System.ComponentModel.DoWorkEventHandler(workCheckGPSRepIncoming_DoWork);
-            workCheckGPSRepIncoming.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(workCheckGPSRepIncoming_ProgressChanged);
-            workCheckGPSRepIncoming.WorkerReportsProgress = true;
-            workCheckGPSRepIncoming.WorkerSupportsCancellation = true;
+            workCheckGPSRepIncoming = CreateWorker();
 
             lockGpsReport = new object();
             lockArea = new object();
