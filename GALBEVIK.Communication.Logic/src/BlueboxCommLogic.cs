@@ -502,10 +502,7 @@ namespace GALBEVIK.Communication.Logic
                 // If the channels are up again or a close has begun, no reconnect is attempted.
                 if (ChannelsConnected || _closing)
                 {
-                    lock (_connectionDroppedHandlingLock)
-                    {
-                        _connectionDroppedHandling = false;
-                    }
+                    EndConnectionDroppedHandling();
                     return;
                 }
             }
@@ -582,10 +579,7 @@ namespace GALBEVIK.Communication.Logic
                             {
                                 if (_closing)
                                 {
-                                    lock (_connectionDroppedHandlingLock)
-                                    {
-                                        _connectionDroppedHandling = false;
-                                    }
+                                    EndConnectionDroppedHandling();
                                     return;
                                 }
                             }
@@ -594,6 +588,15 @@ namespace GALBEVIK.Communication.Logic
                     } while (!ChannelsConnected);
                 }
             }
+            EndConnectionDroppedHandling();
+        }
+
+        /// <summary>
+        /// Lets the next dropped connection be handled; every way out of HandleConnectionDropped
+        /// after it took the flag calls this.
+        /// </summary>
+        private void EndConnectionDroppedHandling()
+        {
             lock (_connectionDroppedHandlingLock)
             {
                 _connectionDroppedHandling = false;
