@@ -672,7 +672,8 @@ namespace BELNETEC.LORVORIX.Model.Events
                     // Uses the dismissal's month with RecDay. A RecDay past that month's length,
                     // such as 31 in April, falls on the month's last day.
                     DateTime monthDay = this.BuildRecurrenceDate(lastDismiss.Year, lastDismiss.Month);
-                    DateTime nextMonthDay = this.BuildRecurrenceDate(monthDay.AddMonths(1).Year, monthDay.AddMonths(1).Month);
+                    DateTime nextMonth = monthDay.AddMonths(1);
+                    DateTime nextMonthDay = this.BuildRecurrenceDate(nextMonth.Year, nextMonth.Month);
 
                     // When the dismiss day is not this month's RecDay, dismissDay is never inside
                     // the window. If dismissed after that day, the alarm moves to RecDay of the
@@ -696,18 +697,19 @@ namespace BELNETEC.LORVORIX.Model.Events
                     // example, RecMonth 3, RecDay 10 and dismissed in April gives 10 March of the
                     // next year.
                     DateTime yearDay = this.BuildRecurrenceDate(lastDismiss.Year, this.RecMonth);
+                    DateTime nextYearDay = this.BuildRecurrenceDate(lastDismiss.Year + 1, this.RecMonth);
 
                     if (yearDismissDay >= yearDay && yearDismissDay <= yearDay.AddSeconds(5))
                     {
                         if (lastDismiss <= yearDismissDay)
                             openingDate = yearDismissDay;
                         else
-                            openingDate = this.BuildRecurrenceDate(lastDismiss.Year + 1, this.RecMonth);
+                            openingDate = nextYearDay;
                     }
                     else if (yearDismissDay < yearDay)
                         openingDate = yearDay;
                     else if (yearDismissDay > yearDay.AddSeconds(5))
-                        openingDate = this.BuildRecurrenceDate(lastDismiss.Year + 1, this.RecMonth);
+                        openingDate = nextYearDay;
 
                     break;
             }
