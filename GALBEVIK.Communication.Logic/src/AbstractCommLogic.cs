@@ -866,15 +866,14 @@ namespace GALBEVIK.Communication.Logic
             ConnectionParams currentParams;
             lock (_connParamsLock)
                 currentParams = this._connParams;
+
+            // _connParams starts as a new instance and is only replaced with non-null
+            // parameters in Connect, so this test protects against an override or subclass
+            // setting it to null.
+            if (currentParams != null)
             {
-                // _connParams starts as a new instance and is only replaced with non-null
-                // parameters in Connect, so this test protects against an override or subclass
-                // setting it to null.
-                if (currentParams != null)
-                {
-                    lock (currentParams)
-                        currentParams.CancelConnection = true;
-                }
+                lock (currentParams)
+                    currentParams.CancelConnection = true;
             }
         }
 
