@@ -133,8 +133,14 @@ namespace Bluebox
             {
                 foreach (TcpClient c in clients)
                 {
-                    if (c.Client != null && c.Client.Connected)
+                    try
+                    {
                         c.LingerState = new LingerOption(true, 0); // reset, so the program's next write fails
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // the link has already closed this client's socket
+                    }
                     c.Close();
                 }
                 clients.Clear();
