@@ -1041,6 +1041,7 @@ namespace BELNETEC.LORVORIX.Business
                     // each removal. If a removal throws, RaiseListChangedEvents stays false.
                     eventsList.RaiseListChangedEvents = false;
 
+                    lock (eventsList)
                     for (int i = 100; i > 0; --i)
                     {
                         eventsList.RemoveAt(0);
@@ -1063,6 +1064,7 @@ namespace BELNETEC.LORVORIX.Business
                 {
                     errorsList.RaiseListChangedEvents = false;
 
+                    lock (errorsList)
                     for (int i = 100; i > 0; --i)
                     {
                         errorsList.RemoveAt(0);
@@ -1438,7 +1440,9 @@ namespace BELNETEC.LORVORIX.Business
             }
 
             // An empty description is still added as a blank line, without a timestamp.
-            eventsList.Add(stateDescriptionToShow);
+            // Under the list's own lock, which ConnectionStateForm takes to copy it.
+            lock (eventsList)
+                eventsList.Add(stateDescriptionToShow);
 
             if (EventsListUpdatedEvent != null)
             {
@@ -1504,7 +1508,8 @@ namespace BELNETEC.LORVORIX.Business
             // instance.
             string errorToShow = DateTime.Now.ToString() + " - " + commLogic.StateToString(state) + " " + exMsg;
 
-            errorsList.Add(errorToShow);
+            lock (errorsList)
+                errorsList.Add(errorToShow);
             Logger.WriteError(ex);
 
             if (ErrorsListUpdatedEvent != null)
@@ -1532,7 +1537,8 @@ namespace BELNETEC.LORVORIX.Business
             string exMsg = Resources.CommManagerConnectionDropped;
             string errorToShow = DateTime.Now.ToString() + " - " + exMsg;
 
-            errorsList.Add(errorToShow);
+            lock (errorsList)
+                errorsList.Add(errorToShow);
 
             Logger.WriteError(exMsg);
 

@@ -96,10 +96,8 @@ namespace BELNETEC.LORVORIX.Communications
                     copy = new string[lines.Count];
                     lines.CopyTo(copy, 0);
                 }
-                // The communication threads add lines without a lock, so a slot read while one is added can still be empty.
                 for (int i = copy.Length - 1; i >= 0; i--)
-                    if (copy[i] != null)
-                        listBox.Items.Add(copy[i]);
+                    listBox.Items.Add(copy[i]);
             }
             listBox.EndUpdate();
         }
