@@ -1038,7 +1038,7 @@ namespace BELNETEC.Mobile.GIS
             p3.X = X;
             p3.Y = Y;
 
-            double distance = TGIS_Utils.GisLine2Point(p2, p3, p1) * 0.539956803D; //converting meters to nm
+            double distance = TGIS_Utils.GisLine2Point(p2, p3, p1) * 0.539956803D; //converting meters to thousandths of a nm
 
             return distance;
         }
@@ -1782,7 +1782,8 @@ namespace BELNETEC.Mobile.GIS
 
         /// <summary>
         /// Zooms into the box only when the second corner is below the first on screen. Otherwise
-        /// it zooms out by a small fixed step, matching the red rectangle drawn during the drag.
+        /// it zooms out by the mouse wheel's factor of 0.8, matching the red rectangle drawn
+        /// during the drag.
         /// </summary>
         private void SetDragZoom(TGIS_Point pt)
         {
@@ -1790,8 +1791,8 @@ namespace BELNETEC.Mobile.GIS
             {
                 TGIS_Extent ext = new TGIS_Extent();
 
-                ext.XMax = this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).X;
-                ext.XMin = this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).X;
+                ext.XMax = Math.Max(this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).X, this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).X);
+                ext.XMin = Math.Min(this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).X, this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).X);
                 ext.YMax = this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).Y;
                 ext.YMin = this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).Y;
 
@@ -1799,7 +1800,7 @@ namespace BELNETEC.Mobile.GIS
             }
             else
             {
-                this.GisMapViewer.Zoom -= 0.001;
+                this.GisMapViewer.Zoom *= 0.8;
             }
         }
 

@@ -136,7 +136,7 @@ namespace TatukGIS.NDK
             set
             {
                 center = new TGIS_Point((value.XMin + value.XMax) / 2, (value.YMin + value.YMax) / 2);
-                Zoom = Math.Min(ClientSize.Width / Math.Abs(value.XMax - value.XMin), ClientSize.Height / Math.Abs(value.YMax - value.YMin));
+                Zoom = Math.Min(ClientSize.Width / (value.XMax - value.XMin), ClientSize.Height / (value.YMax - value.YMin));
                 Update();
             }
         }

@@ -82,6 +82,9 @@ namespace GIS.Tests
                 gis.Zoom(0.001);
 
                 gis.SwitchDragBoxZoom(); // menuZoom_Click
+                click(100, 200); // a box dragged upward zooms out a little
+                click(100, 100);
+                Assert.InRange(viewer.Zoom, 0.0005, 0.00099);
                 click(100, 100); // first corner
                 click(200, 200); // second corner: the box is zoomed to
                 double boxed = viewer.Zoom;
