@@ -759,6 +759,7 @@ namespace BELNETEC.DataAccess
                         else
                             loadedMap[idkey] = subject;
                     }
+                    connTransaction.Inserted.Add(new KeyValuePair<AbstractMapper, object>(this, idkey));
                 }
 
                 if (connTransaNull)
@@ -1575,6 +1576,9 @@ namespace BELNETEC.DataAccess
             finally
             {
                 connTrans.Connection.Close();
+                foreach (KeyValuePair<AbstractMapper, object> inserted in connTrans.Inserted)
+                    lock (inserted.Key.loadedMap)
+                        inserted.Key.loadedMap.Remove(inserted.Value);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data.Common;
 
 namespace BELNETEC.DataAccess
@@ -9,5 +10,9 @@ namespace BELNETEC.DataAccess
    {
       public DbConnection Connection;
       public DbTransaction Transaction;
+      /// <summary>
+      /// Objects inserted under the transaction, with their mapper, dropped from its cache on rollback.
+      /// </summary>
+      public List<KeyValuePair<AbstractMapper, object>> Inserted = new List<KeyValuePair<AbstractMapper, object>>();
    }
 }

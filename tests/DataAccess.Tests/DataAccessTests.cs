@@ -158,6 +158,20 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void AnInsertRolledBackIsNotFound()
+        {
+            bool recover;
+            var da = Open(folder, out recover);
+            ChatTextMessageMapper.Instance.SetDBConnectionSettings(Settings(da.UserDBConnectionString));
+            ConnTransaction transaction = ChatTextMessageMapper.Instance.CreateConnAndBeginTransaction();
+            var chat = new ChatTextMessage { Text = "hello", DateTime = DateTime.Now };
+            ChatTextMessageMapper.Instance.Insert(chat, transaction);
+            AbstractMapper.RollbackTransaction(transaction);
+
+            Assert.Null(ChatTextMessageMapper.Instance.Find(chat.ID));
+        }
+
+        [Fact]
         public void MessageAndRouteTimesKeepTheirFractionOfASecond()
         {
             bool recover;

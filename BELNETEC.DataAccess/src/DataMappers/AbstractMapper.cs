@@ -41,6 +41,11 @@ namespace BELNETEC.DataAccess.DataMappers
         protected static DbTransaction globalTransaction = null;
 
         /// <summary>
+        /// Objects inserted in the current transaction, with their mapper, dropped from its cache on rollback
+        /// </summary>
+        private static List<KeyValuePair<AbstractMapper, int>> insertedInTransaction = new List<KeyValuePair<AbstractMapper, int>>();
+
+        /// <summary>
         /// general cache of objects
         /// </summary>
         protected Hashtable loadedMap;
@@ -374,6 +379,10 @@ namespace BELNETEC.DataAccess.DataMappers
 
                     // Add the subject object to the loaded map
                     this.loadedMap.Add(subject.ID, subject);
+                    if (inTransaction)
+                    {
+                        insertedInTransaction.Add(new KeyValuePair<AbstractMapper, int>(this, subject.ID));
+                    }
 
                     // Reset the added flag
                     subject.DomainObjectState.Added = false;
@@ -1101,6 +1110,7 @@ namespace BELNETEC.DataAccess.DataMappers
 
                 // Create transaction
                 globalTransaction = globalDBConn.BeginTransaction();
+                insertedInTransaction.Clear();
 
                 // Set flag to active
                 inTransaction = true;
@@ -1156,6 +1166,12 @@ namespace BELNETEC.DataAccess.DataMappers
                 }
                 finally
                 {
+                    // Drop the rolled back inserts from their mappers' caches
+                    foreach (KeyValuePair<AbstractMapper, int> inserted in insertedInTransaction)
+                    {
+                        inserted.Key.loadedMap.Remove(inserted.Value);
+                    }
+
                     // Close connection
                     globalDBConn.Close();
 
