@@ -18,6 +18,12 @@ namespace BELNETEC.Communication.Logic
         private ICommunicationChannel channel;
         private System.Timers.Timer timer;
         private BackgroundWorker worker;
+        /// <summary>
+        /// Whether a read loop runs, guarded by readLoopLock, so that a connect starts a loop only
+        /// once the loop of an earlier connection has stopped.
+        /// </summary>
+        private bool readLoopRunning;
+        private object readLoopLock = new object();
 
         #region ICommunicationLogic Members
 
@@ -89,7 +95,24 @@ namespace BELNETEC.Communication.Logic
 
             // Waits 5 s after connecting before it starts the read loop and the GPS worker.
             System.Threading.Thread.Sleep(5 * 1000);
-            DoCheckForNewMessages();
+            // A read loop of an earlier connection that still runs goes on reading this one.
+            lock (readLoopLock)
+            {
+                if (!readLoopRunning)
+                {
+                    DoCheckForNewMessages();
+                }
+                readLoopRunning = true;
+            }
+            // A worker cancelled by a disconnect may still be busy in its 10 s pause, and
+            // RunWorkerAsync would throw, so a new worker is started; the old one ends on its
+            // own cancel.
+            if (worker.IsBusy)
+            {
+                worker = new BackgroundWorker();
+                worker.WorkerSupportsCancellation = true;
+                worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            }
             worker.RunWorkerAsync();
         }
 
@@ -196,8 +219,8 @@ namespace BELNETEC.Communication.Logic
         private delegate void ReadMessagesDelegat();
 
         /// <summary>
-        /// Each read reschedules itself when it completes, so this starts an endless read loop that
-        /// DoDisconnect does not stop.
+        /// Each read reschedules itself when it completes, so this starts a read loop that runs
+        /// until the channel is disconnected.
         /// </summary>
         protected override void DoCheckForNewMessages()
         {
@@ -237,9 +260,17 @@ namespace BELNETEC.Communication.Logic
             }
             finally
             {
-                // The next read starts 1 s after this one ends, even after a failure.
+                // The next read starts 1 s after this one ends, even after a failure, while the
+                // channel is connected.
                 System.Threading.Thread.Sleep(1000);
-                DoCheckForNewMessages();
+                lock (readLoopLock)
+                {
+                    readLoopRunning = channel.Connected;
+                    if (readLoopRunning)
+                    {
+                        DoCheckForNewMessages();
+                    }
+                }
             }
         }
 
@@ -276,7 +307,7 @@ namespace BELNETEC.Communication.Logic
             System.Threading.Thread.Sleep(1000);
 
             // Cancellation is only checked between loop passes, so stopping can take up to 10 s.
-            while (!worker.CancellationPending)
+            while (!((BackgroundWorker)sender).CancellationPending)
             {
                 try
                 {

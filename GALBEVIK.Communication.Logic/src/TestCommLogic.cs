@@ -13,8 +13,8 @@ using GALBEVIK.Communication.Logic.Simulators;
 namespace GALBEVIK.Communication.Logic
 {
     /// <summary>
-    /// Test logic that polls a single channel in an endless async loop and sends a simulated
-    /// position every ten seconds.
+    /// Test logic that polls a single channel in an async loop while it is connected and sends a
+    /// simulated position every ten seconds.
     /// </summary>
     class TestCommLogic : AbstractGPSSimulator
     {
@@ -22,7 +22,13 @@ namespace GALBEVIK.Communication.Logic
 
         private readonly ICommunicationChannel channel;
         private readonly List<ICommunicationChannel> channels = new List<ICommunicationChannel>();
-        private readonly BackgroundWorker worker;
+        private BackgroundWorker worker;
+        /// <summary>
+        /// Whether a read loop runs, guarded by readLoopLock, so that a connect starts a loop only
+        /// once the loop of an earlier connection has stopped.
+        /// </summary>
+        private bool readLoopRunning;
+        private readonly object readLoopLock = new object();
         private readonly GPSData lastGPSRep = new GPSData(38.24f, -9.24f);
         private readonly Random rand = new Random();
         /// <summary>
@@ -95,10 +101,23 @@ namespace GALBEVIK.Communication.Logic
             // Fixed five-second wait after connecting, before the read loop and the position
             // worker start.
             Thread.Sleep(5000);
-            // Starts the self-rescheduling read loop; each call to DoConnect starts another one.
-            DoCheckForNewMessages();
+            // Starts the self-rescheduling read loop, unless the loop of an earlier connection
+            // still runs; that loop then goes on reading this connection.
+            lock (readLoopLock)
+            {
+                if (!readLoopRunning)
+                    DoCheckForNewMessages();
+                readLoopRunning = true;
+            }
             // RunWorkerAsync throws if the worker is still busy, for example after a reconnect
-            // before the previous loop has seen the cancel.
+            // before the previous loop has seen the cancel, so a new worker is started then; the
+            // old one still ends on its own cancel.
+            if (worker.IsBusy)
+            {
+                worker = new BackgroundWorker();
+                worker.WorkerSupportsCancellation = true;
+                worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            }
             worker.RunWorkerAsync();
 
             OnConnectionProgressChangedEvent(this, new ProgressChangedEventArgs(100, null));
@@ -171,8 +190,8 @@ namespace GALBEVIK.Communication.Logic
             ReadMessagesDelegate del = new ReadMessagesDelegate(this.ReadMessages);
 
             AsyncCallback callback = new AsyncCallback(this.ReadMessagesDone);
-            // Each read schedules the next one from ReadMessagesDone, so once started the loop
-            // never stops, even after disconnect.
+            // Each read schedules the next one from ReadMessagesDone, until the channel is
+            // disconnected.
             del.BeginInvoke(callback, del);
         }
 
@@ -226,9 +245,14 @@ namespace GALBEVIK.Communication.Logic
             finally
             {
                 // The one-second pause sits in finally so it always runs before the next poll,
-                // even when EndInvoke throws.
+                // even when EndInvoke throws. The loop stops once the channel is disconnected.
                 Thread.Sleep(1000);
-                DoCheckForNewMessages();
+                lock (readLoopLock)
+                {
+                    readLoopRunning = channel.Connected;
+                    if (readLoopRunning)
+                        DoCheckForNewMessages();
+                }
             }
         }
 
@@ -243,7 +267,7 @@ namespace GALBEVIK.Communication.Logic
             Thread.Sleep(1000);
             // Polls the cancel flag once per ten-second cycle; position errors are swallowed so
             // the loop keeps going.
-            while (!worker.CancellationPending)
+            while (!((BackgroundWorker)sender).CancellationPending)
             {
                 try
                 {

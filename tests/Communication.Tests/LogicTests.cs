@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using GALBEVIK.Communication.Channel;
 using GALBEVIK.Communication.Channel.Configurations;
@@ -124,6 +125,49 @@ namespace Communication.Tests
             binL.Stop();
             telL.Stop();
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>A TCP channel that counts its reads, and the most of them running at once.</summary>
+        private class CountingTcpChannel : TCPChannel
+        {
+            public int Reads, Reading, MostReading;
+
+            public CountingTcpChannel(TCPChannelConfig config) : base(config) { }
+
+            public override int ReceiveData(byte[] data)
+            {
+                Interlocked.Increment(ref Reads);
+                MostReading = Math.Max(MostReading, Interlocked.Increment(ref Reading));
+                try { return base.ReceiveData(data); }
+                finally { Interlocked.Decrement(ref Reading); }
+            }
+        }
+
+        [Fact]
+        public void TestLogicReconnectsWhileItsPositionWorkerSleepsAndItsOneReadLoopStopsOnDisconnect()
+        {
+            var listener = ChannelTests.Listen(); // accepts into its backlog and never sends
+            var channel = new CountingTcpChannel(new TCPChannelConfig { HostPort = ChannelTests.Port(listener), DelayAfterConnectionMS = 0 });
+            var logic = (AbstractCommLogic)Activator.CreateInstance(typeof(AbstractCommLogic).Assembly.GetType("GALBEVIK.Communication.Logic.TestCommLogic"),
+                channel, new TestCommLogicConfig { UseGPSSimulator = false });
+            int fixes = 0;
+            logic.GPSDataReceivedEvent += (s, g) => Interlocked.Increment(ref fixes);
+            Func<bool> aFix = () => { for (int i = 0; i < 40 && fixes == 0; i++) Thread.Sleep(100); return Interlocked.Exchange(ref fixes, 0) > 0; };
+
+            logic.Connect();
+            Assert.True(aFix(), "no position"); // the worker now sleeps ten seconds
+            logic.Disconnect();
+            logic.Connect();
+            Interlocked.Exchange(ref fixes, 0);
+            Assert.True(aFix(), "no position after the reconnect");
+            Assert.Equal(1, channel.MostReading);
+
+            logic.Disconnect();
+            Thread.Sleep(2000); // the read ends and the loop's one-second pause passes
+            int reads = channel.Reads;
+            Thread.Sleep(2000);
+            Assert.Equal(reads, channel.Reads);
+            listener.Stop();
         }
 
         [Fact]
