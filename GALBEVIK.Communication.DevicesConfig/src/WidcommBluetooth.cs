@@ -22,6 +22,10 @@ namespace BELNETEC.Communication.DevicesConfig
         /// read the service records.
         /// </summary>
         EventWaitHandle waitH = new EventWaitHandle(false, EventResetMode.AutoReset);
+        /// <summary>
+        /// How long CreateCOMToBluetoothDevice waits for the discovery callback.
+        /// </summary>
+        int discoveryTimeoutMS = 60000;
         List<BTDevice> devices = new List<BTDevice>();
         /// <summary>
         /// Holds at most one record, because ReadDiscoveryRecords is asked for only one.
@@ -102,8 +106,8 @@ namespace BELNETEC.Communication.DevicesConfig
         }
 
         /// <summary>
-        /// Blocks the calling thread until service discovery completes, so it should not run on the
-        /// UI thread.
+        /// Blocks the calling thread until service discovery completes, for up to a minute, so it
+        /// should not run on the UI thread.
         /// </summary>
         public string CreateCOMToBluetoothDevice(BluetoothDevice device)
         {
@@ -130,11 +134,13 @@ namespace BELNETEC.Communication.DevicesConfig
             // Must be set before StartDiscovery, because the completion callback does nothing
             // while selDevice is null.
             this.selDevice = device;
+            // A callback of an earlier discovery that timed out must not release this wait.
+            waitH.Reset();
             bt.StartDiscovery(devAdd, Enums.eGuidServiceClass.SYS_CLASS_NONE);
-            // Waits with no timeout; if the callback never fires, this call never returns.
-            waitH.WaitOne();
+            // If the callback does not fire in time, the service counts as not found.
+            bool discovered = waitH.WaitOne(discoveryTimeoutMS);
 
-            if (services == null || services.Length < 1)
+            if (!discovered || services == null || services.Length < 1)
                 throw new ApplicationException(Resources.ErrorNotFoundSerialPortServiceForBluetoothDev);
 
             // Only the first service record is mapped to the virtual port.

@@ -145,6 +145,25 @@ namespace DevicesConfig.Tests
             Directory.Delete(dir, true);
         }
 
+        [Fact]
+        public void AWidcommDiscoveryThatNeverCallsBackEndsInAnError()
+        {
+            var bluetooth = new WidcommBluetooth();
+            FieldInfo bt = typeof(WidcommBluetooth).GetField("bt", BindingFlags.NonPublic | BindingFlags.Instance);
+            bt.SetValue(bluetooth, Activator.CreateInstance(bt.FieldType)); // the stand-in stack, whose discovery never completes
+            typeof(WidcommBluetooth).GetField("discoveryTimeoutMS", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bluetooth, 500);
+            Exception error = null;
+            var call = new Thread(() =>
+            {
+                try { bluetooth.CreateCOMToBluetoothDevice(new BluetoothDevice("Box", new byte[6], "00:00:00:00:00:00")); }
+                catch (Exception ex) { error = ex; }
+            }) { IsBackground = true };
+            call.Start();
+
+            Assert.True(call.Join(5000), "the call still waits");
+            Assert.IsType<ApplicationException>(error);
+        }
+
         /// <summary>
         /// A pseudo terminal, whose slave device stands for the COM port.
         /// </summary>
