@@ -1264,10 +1264,13 @@ namespace BELNETEC.LORVORIX.Business
 
         private void commLogic_GPSDataReceivedEvent(object sender, GPSData gpsData)
         {
-            // Every fix is stored, valid or not. SendMessage uses it for 15 minutes after receipt,
-            // timed by the PC clock.
-            lastGPSRep = gpsData;
-            lastGPSRepDate = DateTime.UtcNow;
+            // Only a valid fix is stored. SendMessage uses it for 15 minutes after receipt, timed
+            // by the PC clock.
+            if (gpsData.Valido)
+            {
+                lastGPSRep = gpsData;
+                lastGPSRepDate = DateTime.UtcNow;
+            }
 
             Interface.GPS_Report report = new Interface.GPS_Report(
                 gpsData.Latitude,

@@ -318,6 +318,22 @@ namespace Bluebox.Tests
         }
 
         [Fact]
+        public void AMessageSentAfterAFixFlaggedNotValidDoesNotTakeItsPosition()
+        {
+            CommunicationsManager cm = CommunicationsManager.Instance;
+            var fix = new GALBEVIK.Communication.Logic.Bluebox.Commands.GPSData { Latitude = 1, Longitude = 1, UTC = DateTime.UtcNow.AddSeconds(-30), Valido = false };
+            // As the logic reports a fix to the manager.
+            typeof(CommunicationsManager).GetMethod("commLogic_GPSDataReceivedEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(cm, new object[] { cm.CommunicationLogic, fix });
+            int id = cm.SendMessage(MessageTypeEnum.CommunicationTest, "Test", "Test",
+                new CommunicationTestMessage(new List<ReportDestinationEntity> { TripManager.GetReportDestinationEntity(ReportDestinationEntity.PORTUGAL) }).Serialize(), true, "", 0);
+
+            var sent = cm.GetOutboxMessageByID(id);
+            Assert.NotEqual(1.0, sent.Latitude);
+            Assert.NotEqual(fix.UTC, sent.DateHour);
+        }
+
+        [Fact]
         public void ConnectionAndTerminalStatusFormsShowTheLink()
         {
             AbstractCommLogic logic = CommunicationsManager.Instance.CommunicationLogic;
