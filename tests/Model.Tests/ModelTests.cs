@@ -119,6 +119,13 @@ public class EventStateTests
     }
 
     [Fact]
+    public void ASentChatThatNeverLeftShowsAsFailed()
+    {
+        var chat = new ChatTextMessage { Direction = ChatMessageDirectionEnum.Sent, DeliveryStateEnum = ChatMessageDeliveryStateEnum.TransmitionErros };
+        Assert.StartsWith("Falhou", chat.DeliveryStateAsString);
+    }
+
+    [Fact]
     public void RecurringUserEventMovesToItsNextOccurrence()
     {
         DateTime t = DateTime.Now.AddSeconds(-2);

@@ -144,7 +144,7 @@ namespace BELNETEC.LORVORIX.Model
                     return "Confirmada"; 
                 else if (mDeliveryStateEnum == ChatMessageDeliveryStateEnum.Confirmed)
                     return "Confirmada";
-                else if (mDeliveryStateEnum == ChatMessageDeliveryStateEnum.ConfirmedWithErrors)
+                else if (mDeliveryStateEnum == ChatMessageDeliveryStateEnum.ConfirmedWithErrors || mDeliveryStateEnum == ChatMessageDeliveryStateEnum.TransmitionErros)
                     return "Falhou (ocorreu um erro)";
                 else if (mDeliveryStateEnum == ChatMessageDeliveryStateEnum.TimeoutReached)
                     return "Falhou (confirmação não recebida)";
