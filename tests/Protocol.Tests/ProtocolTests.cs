@@ -52,6 +52,18 @@ namespace Protocol.Tests
         }
 
         [Fact]
+        public void AMarReportWithNoListStillEndsItsList()
+        {
+            var report = (MARReport)Make(typeof(MARReport), 6);
+            report.MARs = null;
+            BitArray sent = ReportSerializer.SerializeReport(report, E4, 13.3f);
+            var back = (MARReport)ReportSerializer.DeserializeReport(sent, E4);
+
+            Assert.Empty(back.MARs);
+            Assert.Equal(Text(sent), Text(ReportSerializer.SerializeReport(back, E4, 13.3f)));
+        }
+
+        [Fact]
         public void AMessageWithAChangedBitFailsItsCrc()
         {
             byte[] body = Wire(new BitArray(Encoding.ASCII.GetBytes("a message of a few blocks"))).Skip(4).ToArray();

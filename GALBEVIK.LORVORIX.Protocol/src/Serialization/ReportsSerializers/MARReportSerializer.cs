@@ -85,8 +85,7 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 			WriteFishingGearProperties( messageItems, report.FishingGear, reportVersion );
 			WriteLatLongTime( messageItems, report.LatLongTime, triggeringLatLong: true );
 
-			// With a null list no terminator bit is written at all. An empty list writes a single
-			// false bit.
+			// A null or empty list writes only the terminating false bit.
 			if (report.MARs != null) {
 				foreach (MAR item in report.MARs) {
 					messageItems.Add( Converter.ConvertBooleanToBits( true ) );
@@ -111,8 +110,8 @@ namespace GALBEVIK.LORVORIX.Protocol.Serialization.ReportsSerializers {
 					}
 					messageItems.Add( Converter.ConvertStringWithEmbeddedSizeToBits( observations, ENCODING_MAR_OBSERVATIONS_STRING_LENGTH_BITS, true, true ) );
 				}
-				messageItems.Add( Converter.ConvertBooleanToBits( false ) );
 			}
+			messageItems.Add( Converter.ConvertBooleanToBits( false ) );
 
 			return MergeMessageItems(messageItems);
 		}
