@@ -378,6 +378,25 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void APreviewWithItsDontSendBoxHiddenSendsTheReport()
+        {
+            OperationConfirmationForm.ShowDontSendReportCheckBox = false;
+            try
+            {
+                using (var form = new OperationConfirmationForm(true, new MARReport(), true, false))
+                {
+                    form.Show();
+                    Find<Button>(form, "buttonFinish").PerformClick();
+                    Assert.True(form.SendReport);
+                }
+            }
+            finally
+            {
+                OperationConfirmationForm.ShowDontSendReportCheckBox = null;
+            }
+        }
+
+        [Fact]
         public void EntitiesUpdateCompletesInItsDialog()
         {
             string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");

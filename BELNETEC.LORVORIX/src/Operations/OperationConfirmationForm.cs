@@ -46,9 +46,9 @@ namespace BELNETEC.LORVORIX.Operations
 
         private void buttonFinish_Click(object sender, EventArgs e)
         {
-            // Hidden checkbox means sendReport is false and no question is asked. The report is
-            // sent only when the box is visible and unchecked.
-            sendReport = !this.checkBoxDontSendReport.Checked && this.checkBoxDontSendReport.Visible;
+            // The report is sent unless the don't-send box is ticked; the question is asked only
+            // when the box is shown.
+            sendReport = !this.checkBoxDontSendReport.Checked;
             if (!sendReport && this.checkBoxDontSendReport.Visible)
             {
                 // The default button is No, so pressing Enter keeps the preview open.
