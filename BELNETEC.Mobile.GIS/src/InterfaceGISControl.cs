@@ -1791,10 +1791,13 @@ namespace BELNETEC.Mobile.GIS
             {
                 TGIS_Extent ext = new TGIS_Extent();
 
-                ext.XMax = Math.Max(this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).X, this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).X);
-                ext.XMin = Math.Min(this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).X, this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).X);
-                ext.YMax = this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y)).Y;
-                ext.YMin = this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y)).Y;
+                TGIS_Point first = this.GisMapViewer.ScreenToMap(new Point(this.dragBoxZoomPoint.X, this.dragBoxZoomPoint.Y));
+                TGIS_Point second = this.GisMapViewer.ScreenToMap(new Point((int)pt.X, (int)pt.Y));
+
+                ext.XMax = Math.Max(first.X, second.X);
+                ext.XMin = Math.Min(first.X, second.X);
+                ext.YMax = first.Y;
+                ext.YMin = second.Y;
 
                 this.gisMap.VisibleExtent = ext;
             }
