@@ -80,9 +80,7 @@ namespace BELNETEC.Communication.Logic
             timer.Enabled = false;
             timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
 
-            worker = new BackgroundWorker();
-            worker.WorkerSupportsCancellation = true;
-            worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            worker = CreateWorker();
         }
 
         #endregion constructor
@@ -109,9 +107,7 @@ namespace BELNETEC.Communication.Logic
             // own cancel.
             if (worker.IsBusy)
             {
-                worker = new BackgroundWorker();
-                worker.WorkerSupportsCancellation = true;
-                worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+                worker = CreateWorker();
             }
             worker.RunWorkerAsync();
         }
@@ -300,6 +296,14 @@ namespace BELNETEC.Communication.Logic
             res = GetGPSData();
 
             OnGPSDataReceivedEvent(this, res);
+        }
+
+        private BackgroundWorker CreateWorker()
+        {
+            BackgroundWorker newWorker = new BackgroundWorker();
+            newWorker.WorkerSupportsCancellation = true;
+            newWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            return newWorker;
         }
 
         private void worker_DoWork(object sender, DoWorkEventArgs e)

@@ -81,9 +81,7 @@ namespace GALBEVIK.Communication.Logic
             channels.Clear();
             channels.Add(channel);
 
-            worker = new BackgroundWorker();
-            worker.WorkerSupportsCancellation = true;
-            worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            worker = CreateWorker();
 
             this.channel.StateDescriptionChangedEvent += channel_StateDescriptionChangedEvent;
         }
@@ -113,11 +111,7 @@ namespace GALBEVIK.Communication.Logic
             // before the previous loop has seen the cancel, so a new worker is started then; the
             // old one still ends on its own cancel.
             if (worker.IsBusy)
-            {
-                worker = new BackgroundWorker();
-                worker.WorkerSupportsCancellation = true;
-                worker.DoWork += new DoWorkEventHandler(worker_DoWork);
-            }
+                worker = CreateWorker();
             worker.RunWorkerAsync();
 
             OnConnectionProgressChangedEvent(this, new ProgressChangedEventArgs(100, null));
@@ -260,6 +254,14 @@ namespace GALBEVIK.Communication.Logic
         {
             GPSData gpsGata = GetGPSData();
             OnGPSDataReceivedEvent(this, gpsGata);
+        }
+
+        private BackgroundWorker CreateWorker()
+        {
+            BackgroundWorker newWorker = new BackgroundWorker();
+            newWorker.WorkerSupportsCancellation = true;
+            newWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            return newWorker;
         }
 
         private void worker_DoWork(object sender, DoWorkEventArgs e)
